@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+using MelroVel;
+
+namespace STF101.Interop {
+    /// <summary>
+    /// A collapse case. Every setting comes from the base sheet mapping.
+    /// </summary>
+    [ComVisible(false)]
+    public class ExcelModelCaseCollapse : ExcelModelCase {
+        public ExcelModelCaseCollapse(ExcelIO io) : base(io) { }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+using MelroVel;
+
+namespace STF101.Interop {
+    /// <summary>
+    /// A case with no overrides. Every value comes from the base mapping.
+    /// </summary>
+    [ComVisible(false)]
+    public class ExcelModelCaseDcc : ExcelModelCase {
+        public ExcelModelCaseDcc(ExcelIO io) : base(io) { }
+    }
+}

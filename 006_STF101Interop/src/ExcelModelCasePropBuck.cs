@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+using MelroVel;
+
+namespace STF101.Interop {
+    /// <summary>
+    /// A propagation buckling case. It inherits all of its sheet mapping unchanged.
+    /// </summary>
+    [ComVisible(false)]
+    public class ExcelModelCasePropBuck : ExcelModelCase {
+        public ExcelModelCasePropBuck(ExcelIO io) : base(io) { }
+    }
+}

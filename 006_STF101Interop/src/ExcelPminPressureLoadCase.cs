@@ -1,0 +1,19 @@
+using System;
+using static System.Convert;
+using static System.Math;
+using MelroVel;
+using STF101.Models;
+using STF101.Interop;
+using static STF101.Constants;
+using System.Runtime.InteropServices;
+
+namespace STF101.Interop
+{
+  /// <summary>
+  /// Minimum pressure load case; uses the base pressure cell layout unchanged.
+  /// </summary>
+  [ComVisible(false)]
+  public class ExcelPminPressureLoadCase : ExcelPressureLoadCase
+  {
+  }
+}

@@ -1,0 +1,35 @@
+using Microsoft.Office.Interop.Excel;
+
+using STF101.Interop.CaseSheets;
+using STF101.Interop.Constants;
+using STF101.Interop.Loggers;
+using STF101.Interop.Reports.Standard;
+using STF101.Models;
+using STF101.Models.Interfaces.InputInterfaces;
+using STF101.Models.Interfaces.ResultInterfaces;
+
+using ST_F101;
+
+namespace STF101.Interop.Reports.Clad
+{
+    /// <summary>
+    /// Report sheet for load-controlled results on clad pipe; it shares LCCREPORT.SHNAME with the
+    /// lined version.
+    /// </summary>
+    public class LccReportClad : ReportBase
+    {
+        private ISTF101Inputs _inputs;
+        private ISTF101Results _results;
+        private log4net.ILog Log => LogHelper.GetLogger();
+        
+        public override void Create(bool replace = false)
+        {
+
+            // Base setup must come before the sheet is looked up by name.
+            base.Create(replace);
+
+            CreateExcelObjects(LCCREPORT.SHNAME);
+            ResultWriters.CladModels(c7, _results);
+        }
+    }
+}

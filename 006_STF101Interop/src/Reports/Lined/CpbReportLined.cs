@@ -1,0 +1,35 @@
+using Microsoft.Office.Interop.Excel;
+
+using STF101.Interop.CaseSheets;
+using STF101.Interop.Constants;
+using STF101.Interop.Loggers;
+using STF101.Interop.Reports.Standard;
+using STF101.Models;
+using STF101.Models.Interfaces.InputInterfaces;
+using STF101.Models.Interfaces.ResultInterfaces;
+
+using ST_F101;
+
+namespace STF101.Interop.Reports.Lined
+{
+    /// <summary>
+    /// Report sheet for collapse and propagation buckling results on lined pipe, found by
+    /// CPBREPORT.SHNAME.
+    /// </summary>
+    public class CpbReportLined : ReportBase
+    {
+        private ISTF101Inputs _inputs;
+        private ISTF101Results _results;
+        private log4net.ILog Log => LogHelper.GetLogger();
+        
+        public override void Create(bool replace = false)
+        {
+
+            // Base setup must come before CreateExcelObjects, which looks the sheet up by name.
+            base.Create(replace);
+
+            CreateExcelObjects(CPBREPORT.SHNAME);
+            ResultWriters.LinedModels(c7, _results);
+        }
+    }
+}
