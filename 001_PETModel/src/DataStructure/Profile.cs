@@ -1982,8 +1982,7 @@ namespace PET.Model.DataStructure
 		}
 
 		/// <summary>
-		/// SubmergedUnitSoilWeight, BottomRoughness and DryUnitSoilWeight are saved when set but
-		/// are never read by IsIdentical, so differences in them do not make two sections unequal.
+		/// SubmergedUnitSoilWeight, BottomRoughness and DryUnitSoilWeight are saved when set.
 		/// </summary>
 		public double? SubmergedUnitSoilWeight { get; set; }
 
@@ -2020,8 +2019,7 @@ namespace PET.Model.DataStructure
 
 		/// <summary>
 		/// t_storm and gamma have no ShouldSerialize method, so XmlSerializer writes them even when
-		/// they are null. IsIdentical never looks at them, so two sections that differ only here
-		/// compare equal.
+		/// they are null.
 		/// </summary>
 		public double? t_storm { get; set; }
 
@@ -3446,6 +3444,39 @@ namespace PET.Model.DataStructure
 			if (this.NotesMemo != null && input.NotesMemo != null)
 			{
 				if (!this.NotesMemo.Equals(input.NotesMemo))
+				{
+					return false;
+				}
+			}
+
+			if (!this.BottomRoughness.Equals(input.BottomRoughness))
+			{
+				return false;
+			}
+
+			if (!this.DryUnitSoilWeight.Equals(input.DryUnitSoilWeight))
+			{
+				return false;
+			}
+
+			if (!this.SubmergedUnitSoilWeight.Equals(input.SubmergedUnitSoilWeight))
+			{
+				return false;
+			}
+
+			if (!this.gamma.Equals(input.gamma))
+			{
+				return false;
+			}
+
+			if (!this.t_storm.Equals(input.t_storm))
+			{
+				return false;
+			}
+
+			if (this.BoundaryLayer != null && input.BoundaryLayer != null)
+			{
+				if (!this.BoundaryLayer.Equals(input.BoundaryLayer))
 				{
 					return false;
 				}

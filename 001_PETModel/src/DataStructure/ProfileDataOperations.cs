@@ -42,6 +42,19 @@ namespace PET.Model.DataStructure
             return Convert.ToString(value);
         }
 
+        /// <summary>
+        /// Gets data value for specified field of the current section (Data.ProfileIndex)
+        /// </summary>
+        public static double GetDoubleValue(string fieldName)
+        {
+            return GetDoubleValue(fieldName, Data.ProfileIndex);
+        }
+
+        public static string GetStringValue(string fieldName)
+        {
+            return GetStringValue(fieldName, Data.ProfileIndex);
+        }
+
         public static long GetLongValue(string fieldName, int profileIndex)
         {
             if (profileIndex == -1)

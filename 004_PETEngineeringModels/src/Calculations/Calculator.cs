@@ -35,7 +35,7 @@ namespace PET.EngineeringModels.Calculations
                 return smys * alphaU;
         }
 
-        public static double CharUltimateStrength(double smts, double tsDerated, bool derated, double alphaU, double alphaA)
+        public static double CharUltimateStrength(double smts, double tsDerated, bool derated, double alphaU, double alphaA = 1.0)
         {
             //Characteristic ultimate strength
 

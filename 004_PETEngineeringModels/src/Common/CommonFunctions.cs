@@ -5,7 +5,6 @@ using System.Windows.Media;
 using PET.Model.DataStructure;
 using PET.Model;
 using PET.EngineeringModels.Models;
-using ComboBoxSettings = PET.Model.DataStructure.Data.StoredData.ComboBoxSettings;
 
 namespace PET.EngineeringModels.Common
 {
@@ -18,6 +17,8 @@ namespace PET.EngineeringModels.Common
     /// </summary>
     public class CommonFunctions
     {
+        private static ComboBoxSettings ComboBoxSettings => Data.StoredData.ComboBoxSettings;
+
 
         /// <summary>
         /// Writes Warning and Error messages to the defined textbox in the forms

@@ -343,11 +343,11 @@ namespace PET.EngineeringModels.Models
             CathodicProtectionInputData.vAnodeMaterial = ProfileDataOperations.GetStringValue(
                 "AnodeMaterial", Data.ProfileIndex, "Aluminium");
 
-            // If no inner diameter is given, it defaults to the steel outer diameter so the
+            // If no inner diameter is given, it defaults to the pipe outer diameter so the
             // bracelet sits on the pipe.
             CathodicProtectionInputData.vAnodeInnerDiaMM = ProfileDataOperations.GetDoubleValue(
                 "AnodeInnerDiameter", Data.ProfileIndex,
-                CathodicProtectionInputData.SteelOd);
+                CathodicProtectionInputData.vDiameter);
 
             CathodicProtectionInputData.vAnodeThicknessMM = ProfileDataOperations.GetDoubleValue(
                 "AnodeThickness", Data.ProfileIndex, 70);

@@ -1,6 +1,4 @@
-using PET.Model.BasicFunctions;
 using PET.Model.DataStructure;
-using PET.Model.Modules.Route;
 
 namespace PET.EngineeringModels.Models
 {

@@ -1,20 +1,15 @@
 using System;
-using StoredData = PET.Model.DataStructure.Data.StoredData;
-using ExpansionReportData = PET.Model.DataStructure.Data.ResultsData.ExpansionReportData;
-using PET.EngineeringModels.Data;
-using PET.EngineeringModels.Data.BaseData;
-using PET.EngineeringModels.ProfileCalculation;
-using PET.EngineeringModels.Extensions;
 using PET.EngineeringModels.Calculations;
-using PET.EngineeringModels.ModelOperations.Helpers;
 using PET.Model.DataStructure;
-using PET.EngineeringModels.Managers;
 using System.Windows;
 
 namespace PET.EngineeringModels.Models
 {
     public class ExpansionModel
     {
+        private static DataModel StoredData => Data.StoredData;
+        private static ExpansionReportData ExpansionReportData => Data.ResultsData.ExpansionReportData;
+
         #region Calculate
 
         /// <summary>
@@ -259,9 +254,9 @@ namespace PET.EngineeringModels.Models
             //properties are needed in the 2 different loops
             
 			//Section properties
-			ExpansionInputData.DSectionStartEnd[0] = StoredData.Profile[currentPageProfileIndex].KpStart;
+			ExpansionInputData.DSectionStartEnd[0] = StoredData.Profile[currentCalculationProfileIndex].KpStart;
             // When no end is given, the section length defaults to the start plus 10.
-            ExpansionInputData.DSectionStartEnd[1] = StoredData.Profile[currentPageProfileIndex].KPEnd ?? ExpansionInputData.DSectionStartEnd[0]+10;
+            ExpansionInputData.DSectionStartEnd[1] = StoredData.Profile[currentCalculationProfileIndex].KPEnd ?? ExpansionInputData.DSectionStartEnd[0]+10;
 
             ExpansionInputData.SteelDChk = ProfileDataOperations.GetStringValue("OdIdChoice", currentCalculationProfileIndex, "");
             ExpansionInputData.SteelD = ProfileDataOperations.GetDoubleValue("Diameter", currentCalculationProfileIndex, 0) * 1e-3;

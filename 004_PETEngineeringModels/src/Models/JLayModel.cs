@@ -71,6 +71,8 @@ namespace PET.EngineeringModels.Models
         /// </summary>
         public static void JLay_ReadInput(ref String errorMessage)
         {
+            // Code mapping
+            FENVARIOModel.FENVARIO_ReadInput();
             errorMessage = Calculator.GetWeightsAndDiameters(ref JLayInputData.PipeSubmWeight, ref JLayInputData.PipeDryWeight,
                 ref JLayInputData.PipeOd, ref JLayInputData.PipeId);
             JLayInputData.IntDens = ProfileDataOperations.GetDoubleValue("ReelingContentDensity", Data.ProfileIndex, 0);

@@ -123,7 +123,7 @@ namespace PET.EngineeringModels.Models
         public static void ReelPacking_ReadInput(ref String errorMessage)
         {
             // KP values are in km and are converted to metres of section length.
-            ReelPackingInputData.SectionPipeLength = (ProfileDataOperations.GetDoubleValue("KPEnd", Data.ProfileIndex, 0) - ProfileDataOperations.GetDoubleValue("KPStart", Data.ProfileIndex, 0)) * 1000;
+            ReelPackingInputData.SectionPipeLength = (ProfileDataOperations.GetDoubleValue("KPEnd", Data.ProfileIndex, 0) - ProfileDataOperations.GetDoubleValue("KpStart", Data.ProfileIndex, 0)) * 1000;
             ReelPackingInputData.SteelDChk = ProfileDataOperations.GetStringValue("OdIdChoice", Data.ProfileIndex, "");
             ReelPackingInputData.SteelD = ProfileDataOperations.GetDoubleValue("Diameter", Data.ProfileIndex, 0) * 0.001;
             ReelPackingInputData.SteelTh = ProfileDataOperations.GetDoubleValue("ThicknessNom", Data.ProfileIndex, 0) * 0.001;

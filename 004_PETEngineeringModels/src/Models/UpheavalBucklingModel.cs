@@ -305,9 +305,9 @@ namespace PET.EngineeringModels.Models
                 UpheavalBucklingInputData.dP_i[(int) LoadCase.LayConst] * 1e-5;
 
             // The test case takes no temperature load: its temperature change is set to zero and
-            // the same zero is written to the expansion report.
+            // the same zero is written to the upheaval buckling report.
             UpheavalBucklingInputData.DTemp[(int) LoadCase.LayConst] =
-                Data.ResultsData.ExpansionReportData.Temperature[(int) LoadCase.LayConst] = 0;
+                Data.ResultsData.UpheavalBucklingReportData.Temperature[(int) LoadCase.LayConst] = 0;
 
             // Read pipe weight and diameters
             errorMsg = errorMsg + Calculator.GetWeightsAndDiameters(ref UpheavalBucklingInputData.PipeSubmWeight[(int) LoadCase.LayConst],
@@ -358,6 +358,7 @@ namespace PET.EngineeringModels.Models
                                                                 1e-5;
 
             UpheavalBucklingInputData.DTemp[(int) LoadCase.HydroConst] = ProfileDataOperations.GetDoubleValue("Temperature");
+            Data.ResultsData.UpheavalBucklingReportData.Temperature[(int) LoadCase.HydroConst] = UpheavalBucklingInputData.DTemp[(int) LoadCase.HydroConst];
 
             // Read pipe weight and diameters
             errorMsg = errorMsg + Calculator.GetWeightsAndDiameters(ref UpheavalBucklingInputData.PipeSubmWeight[(int) LoadCase.HydroConst],

@@ -1,8 +1,6 @@
 using PET.EngineeringModels.Calculations;
 using PET.EngineeringModels.Common;
 using PET.Model.DataStructure;
-using PET.Model.EnumLibrary;
-using PET.Model.ModelDataLibrary;
 using System;
 using System.Linq;
 using System.Globalization;
