@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using DNVS.BRIX.Components.Win.WizardControl;
 using Microsoft.Win32;
 using PET.EngineeringModels.Common;
 using PET.EngineeringViewModels.ViewModels;
@@ -217,7 +216,7 @@ namespace PET.OtherForms
 				// The manual is expected in a doc folder next to the executable's parent folder.
 				// Any failure to start the viewer, including a missing file or no PDF handler,
 				// gives the same message.
-				System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\..\\doc" + "\\PET User Manual.pdf");
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(System.Windows.Forms.Application.StartupPath + "\\..\\doc" + "\\PET User Manual.pdf") { UseShellExecute = true });
 			}
 			catch
 			{

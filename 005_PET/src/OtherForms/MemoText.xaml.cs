@@ -1,5 +1,5 @@
 using System.Windows;
-using PET.Model.DataStructure.Data;
+using static PET.Model.DataStructure.Data;
 
 namespace PET.OtherForms {
     /// <summary>

@@ -148,7 +148,7 @@ namespace PET.OtherForms {
             System.Windows.Forms.FileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
             // The picker starts in the user's Documents folder.
             fileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            fileDialog.Filter = Resources.OpenFileDialogFilter;
+            fileDialog.Filter = Properties.Resources.OpenFileDialogFilter;
             if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 string fileNameWithFullPath = fileDialog.FileName;

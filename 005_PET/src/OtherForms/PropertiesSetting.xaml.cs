@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.IO;
-using PET.Model.DataStructure.Data;
+using static PET.Model.DataStructure.Data;
 using PET.Model.FileIO;
 
 namespace PET.OtherForms

@@ -10,7 +10,7 @@ namespace PET.OtherForms
     using System.Windows.Threading;
 
     using PET.Model.DataStructure;
-    using PET.Model.DataStructure.Data;
+    using static PET.Model.DataStructure.Data;
 
     /// <summary>
     /// Defines the <see cref="Sectioning" />
@@ -496,6 +496,7 @@ namespace PET.OtherForms
                 profile.SubmergedUnitSoilWeight = ProfileDataOperations.GetDoubleValue("SubmergedUnitSoilWeight", i, 0.0);
                 profile.DryUnitSoilWeight = ProfileDataOperations.GetDoubleValue("DryUnitSoilWeight", i, 0.0);
                 profile.gamma = ProfileDataOperations.GetDoubleValue("gamma", i, 0.0);
+                profile.BoundaryLayer = ProfileDataOperations.GetStringValue("BoundaryLayer", i, "");
                 profile.JLayTension = ProfileDataOperations.GetDoubleValue("JLayTension", i, 0.0);
                 profile.JLayAngle = ProfileDataOperations.GetDoubleValue("JLayAngle", i, 0.0);
                 profile.CurrAngle001yr = ProfileDataOperations.GetDoubleValue("CurrAngle001yr", i, 0.0);

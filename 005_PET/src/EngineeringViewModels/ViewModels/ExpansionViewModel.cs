@@ -450,8 +450,8 @@ namespace PET.EngineeringViewModels.ViewModels
             }
 
             // Set error messages.
-            CommonFunctions.WriteWarningAndErrorMessages(_errorMsg, _warngMsg, "", out this._errorMessage,
-                out this._errorMessageBackground);
+            CommonFunctions.WriteWarningAndErrorMessages(_errorMsg, _warngMsg, "", ref this._errorMessage,
+                ref this._errorMessageBackground);
 
             // Write all results
             Expansion_WriteResults();

@@ -69,7 +69,8 @@ namespace PET.EngineeringViewModels.ViewModels
             }
 
             _utility = new double[8];
-            _thRequired = new string[8];
+            // "-1" is the model's marker for a check that was not requested.
+            _thRequired = Enumerable.Repeat("-1", 8).ToArray();
             _utilisationWidth = new double[8];
             _utilisationFill = new Brush[8];
             _thRequiredBackGround = new Brush[8];

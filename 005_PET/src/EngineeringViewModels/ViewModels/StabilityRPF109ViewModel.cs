@@ -5,9 +5,7 @@ using System.ComponentModel;
 using PET.EngineeringModels.Models;
 using System.Windows.Media;
 using PET.EngineeringModels.Common;
-using PET.DataStructure;
 using PET.Model.DataStructure;
-using PET.EngineeringViewModels.Common;
 using System.Collections.ObjectModel;
 
 namespace PET.EngineeringViewModels.ViewModels

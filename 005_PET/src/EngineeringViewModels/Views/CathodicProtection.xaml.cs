@@ -7,9 +7,7 @@ using System.Windows.Shapes;
 using PET.EngineeringViewModels.ViewModels;
 using PET.EngineeringModels.Common;
 using PET.OtherForms;
-using PET.EngineeringModels.Models.CathodicProtection;
 using System.Windows;
-using PET.MelvenixData.Models.CommonData;
 
 namespace PET.EngineeringViewModels.Views
 {
@@ -87,7 +85,7 @@ namespace PET.EngineeringViewModels.Views
             if (dd.Parent == null) return;
             var docdir = dd.Parent.FullName;
             // Process.Start hands the file to whatever program is associated with .pdf.
-            Process.Start(docdir + @"\doc\melvenix-rp-f103.pdf");
+            Process.Start(new ProcessStartInfo(docdir + @"\doc\melvenix-rp-f103.pdf") { UseShellExecute = true });
         }
         #endregion
 

@@ -7,8 +7,6 @@ using System.Windows;
 using System.Windows.Media;
 
 using PET.EngineeringModels.Common;
-using PET.EngineeringModels.StressLib;
-using PET.EngineeringModels.BuckleArrestors;
 using PET.EngineeringViewModels.ViewModels;
 using PET.EngineeringViewModels.Views;
 using PET.OtherForms;
@@ -363,7 +361,7 @@ namespace PET.EngineeringViewModels.Views
             var projectDirectory = info.Parent.FullName;
         
             // Process.Start opens the file with the program the shell associates with .pdf.
-            System.Diagnostics.Process.Start(projectDirectory + "\\doc\\melvenix-os-f101.pdf");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(projectDirectory + "\\doc\\melvenix-os-f101.pdf") { UseShellExecute = true });
         
         }
 

@@ -6,8 +6,6 @@ using System.Windows.Media;
 using PET.OtherForms;
 using PET.EngineeringModels.Common;
 using PET.Model.DataStructure;
-using DNVS.BRIX.Components.Win.Controls;
-using PET.EngineeringModels.M_SLay;
 
 
 namespace PET.EngineeringViewModels.Views

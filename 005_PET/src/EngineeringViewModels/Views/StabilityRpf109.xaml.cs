@@ -476,7 +476,7 @@ namespace PET.EngineeringViewModels.Views
             // folder. For example, C:\PET\bin\PET.exe resolves to C:\PET\doc\melvenix-rp-f109.pdf.
             // Process.Start opens the file in the viewer associated with .pdf and throws if the
             // file or the association is missing.
-            System.Diagnostics.Process.Start(baseFolder + @"\doc\melvenix-rp-f109.pdf");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(baseFolder + @"\doc\melvenix-rp-f109.pdf") { UseShellExecute = true });
         }
     }
 }
