@@ -60,8 +60,7 @@ namespace ExcelBridge
             Name = name;
         }
 
-        public InvalidNameException(string name, string message, Exception innerException) : base(nameof(name),
-            message, innerException)
+        public InvalidNameException(string name, string message, Exception innerException) : base(message, innerException)
         {
             Name = name;
         }

@@ -10,7 +10,7 @@ namespace ExcelBridge
     // To add parser: AddParser(name, parserdelegate)
     // To operate: ReadNamedCell(name), WriteNamedRange(name, value)
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public class ExcelIO : IDisposable
+    public partial class ExcelIO : IDisposable
     {
         public event ExcelEventHandler AfterConnect;
         public event BeforeCloseEventHandler BeforeClose;
@@ -59,13 +59,15 @@ namespace ExcelBridge
             // ExcelScreenUpdating holds the application instance.
             ExcelScreenUpdating?.Dispose();
 
-            if (Workbook != null)
+            if (Workbook != null && Marshal.IsComObject(Workbook))
                 Marshal.FinalReleaseComObject(Workbook);
-            if (ExcelApplicationInstance != null)
+            if (ExcelApplicationInstance != null && Marshal.IsComObject(ExcelApplicationInstance))
                 Marshal.FinalReleaseComObject(ExcelApplicationInstance);
 
             ExcelApplicationInstance = null;
             Workbook = null;
+            if (Current == this)
+                Current = null;
             _parsersByName.Clear();
             _parsersByType.Clear();
             _mappers.Clear();
@@ -89,9 +91,11 @@ namespace ExcelBridge
                 if (!cancel)
                     Dispose();
             };
+            book.SheetChange += _onSheetChange;
             Workbook = book;
             ExcelApplicationInstance = book.Application;
             HasControl = true;
+            Current = this;
             // Fires only after Workbook, ExcelApplicationInstance and HasControl are all set, so
             // handlers can use them.
             AfterConnect?.Invoke();
@@ -105,7 +109,9 @@ namespace ExcelBridge
             // This path disposes on BeforeClose even when a subscriber sets cancel, unlike the
             // handler in LinkToWorkbook.
             Workbook.BeforeClose += _onWorkBookBeforeClose;
+            Workbook.SheetChange += _onSheetChange;
             HasControl = true;
+            Current = this;
             AfterConnect?.Invoke();
         }
 
@@ -244,11 +250,12 @@ namespace ExcelBridge
         
         public Excel.Range GetNamedRange(string name, string sheetName = null)
         {
-            var resolvedname = _getNameFromSheet(name, sheetName);
             try
             {
-                // RefersToRange throws COMException when the name does not refer to a range, for
-                // example a constant or formula name. That exception is rewrapped below.
+                // Names.Item throws COMException for an unknown name, and RefersToRange when the
+                // name does not refer to a range, for example a constant or formula name. That
+                // exception is rewrapped below.
+                var resolvedname = _getNameFromSheet(name, sheetName);
                 return resolvedname.RefersToRange;
             }
             catch (COMException e)
@@ -356,11 +363,11 @@ namespace ExcelBridge
                     leftover = namedRange.Columns.Count % ((value as Array)?.Rank ?? 1),
                     minRow = namedRange.Row;
                 if (e is ArgumentException)
-                    throw new WriteRangeException(name, namedRange, leftover == 0
+                    throw new WriteRangeException(namedRange, value, leftover == 0
                             ? $"Datatype passed {(value is Array ? value.GetType().BaseType : value.GetType())} is (unexpectedly) unable to convert to [1x{namedRange.Columns.Count}] output to nd-range of [{namedRange.Rows.Count}x { namedRange.Columns.Count}] - Wrong objecttpe for the parser / type selected!"
                             : $"Datatype passed {(value is Array ? value.GetType().BaseType : value.GetType())} is (unexpectedly) unable to convert to [1x{namedRange.Columns.Count}] output to nd-range of [{namedRange.Rows.Count}x{namedRange.Columns.Count}] - Wrong objecttpe for the parser / type selected! Partially written " + (leftover == 0 ? "" : $"(missing {leftover % ((value as Array)?.Rank ?? 1)} columns)"), e);
                 else if (e is InvalidCastException)
-                    throw new WriteRangeException(name, namedRange, $"Not parser not set to " +
+                    throw new WriteRangeException(namedRange, value, $"Not parser not set to " +
                         (typeof(Array) == typeof(object[, ]) ?
                             $"'Dimensioned' to give a {((value as Array)?.Rank ?? 1)}-D array " :
                             $"handle array of {typeof(object).GetType()} to a 2-D range " +
@@ -383,11 +390,11 @@ namespace ExcelBridge
                     leftover = namedRange.Columns.Count % ((value as Array)?.Rank ?? 1),
                     minRow = namedRange.Row;
                 if (e is ArgumentException)
-                    throw new WriteRangeException(name, namedRange, leftover == 0
+                    throw new WriteRangeException(namedRange, value, leftover == 0
                         ? $"Datatype passed {(value is Array ? value.GetType().BaseType : value.GetType())} is (unexpectedly) unable to convert to [1x{namedRange.Columns.Count}] output to nd-range of [{namedRange.Rows.Count}x { namedRange.Columns.Count}] - Wrong objecttpe for the parser / type selected!"
                         : $"Datatype passed {(value is Array ? value.GetType().BaseType : value.GetType())} is (unexpectedly) unable to convert to [1x{namedRange.Columns.Count}] output to nd-range of [{namedRange.Rows.Count}x{namedRange.Columns.Count}] - Wrong objecttpe for the parser / type selected! Partially written " + (leftover == 0 ? "" : $"(missing {leftover % ((value as Array)?.Rank ?? 1)} columns)"), e);
                 else if( e is InvalidCastException)
-                    throw new WriteRangeException(name, namedRange, $"Not parser not set to " + 
+                    throw new WriteRangeException(namedRange, value, $"Not parser not set to " + 
                         (typeof(Array) == typeof(object[,]) ? 
                         $"'Dimensioned' to give a {((value as Array)?.Rank ?? 1)}-D array " :
                         $"handle array of {typeof(object).GetType()} to a 2-D range " +

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Runtime.CompilerServices;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace ExcelBridge
 {
@@ -39,7 +40,7 @@ namespace ExcelBridge
     /// Switches Application.ScreenUpdating on and off with a nesting counter, so one On call does
     /// not undo an Off made by an outer caller.
     /// </summary>
-    public class ExcelScreenUpdating
+    public class ExcelScreenUpdating : IDisposable
     {
         private readonly Microsoft.Office.Interop.Excel.Application _excelAppInstance;
         private bool _screenUpdatingIsOn;
@@ -75,6 +76,16 @@ namespace ExcelBridge
             if (this._screenUpdatingIsOn)
                 this.DisableScreenUpdating();
         }
+        /// <summary>
+        /// Restores screen updating whatever the nesting, as the holder is given up.
+        /// </summary>
+        public void Dispose()
+        {
+            _counter = _counterLimit;
+            if (!this._screenUpdatingIsOn)
+                this.EnableScreenUpdating();
+        }
+
         private void EnableScreenUpdating()
         {
             if (_counter <= _counterLimit)
