@@ -1,7 +1,6 @@
 using FluentValidation.Results;
 using log4net;
 using Microsoft.Office.Interop.Excel;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using STF101.Interop.Auth;
 using STF101.Interop.Reports.Standard;
@@ -19,6 +18,8 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using Window = System.Windows.Window;
+using Range = Microsoft.Office.Interop.Excel.Range;
+using ValidationResult = STF101.RuntimeValidation.validationRuntime.ValidationResult;
 
 namespace STF101.Interop
 {
@@ -28,7 +29,7 @@ namespace STF101.Interop
     /// </summary>
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class ExcelAdapter : MelroVel.ExcelIO
+    public partial class ExcelAdapter : ExcelIO
     {
         public ExcelInputData Inputs
         {
@@ -61,7 +62,7 @@ namespace STF101.Interop
         }
 
         public ExcelAdapter()
-            : this(new WinForms())
+            : this(new GuiService())
         {
         }
 
@@ -75,25 +76,20 @@ namespace STF101.Interop
             {
                 DesignForm.InjectUiService(uiService);
                 LoadForm.InjectUiService(uiService);
+                GlobalLogging.Initialize(uiService);
             }
             AuthToken = _getNewAuthToken(auth);
+            if (AuthToken is not null)
+                AuthToken.Expired += _onLicenceExpires;
 
-            if (AuthToken?.Authorized == true)
-            {
-                // The close hook is attached only when authorized, so an unauthorized session
-                // never releases a token.
-                _initialize();
-            }
-
-            // Version and licence status are written whether or not authorization succeeded, so
-            // the sheet always shows the outcome.
-            _writeAssemblyVersion();
-            _writeLicenceStatus();
+            // The workbook is handed in afterwards (ConnectExcel), and the rest of the start
+            // runs once it is connected.
+            AfterConnect += () => _onWorkbookConnect(this);
         }
 
         private void _initialize()
         {
-            XlWorkBook.BeforeClose += _onWorkBookBeforeClose;
+            Workbook.BeforeClose += _onWorkBookBeforeClose;
             MelroVel.Trace.d("Before close event attached.");
         }
 
@@ -113,16 +109,16 @@ namespace STF101.Interop
         /// </summary>
         private void _ensureCaseSheetIsProperlyWiredUp(object sh)
         {
-            if (sh is Worksheet worksheet && worksheet.Name == Constants.SHEET_CASE)
+            if (sh is Worksheet worksheet && worksheet.Name == STF101.Constants.SHEET_CASE)
             {
                 return;
             }
-            else if (sh is Worksheet worksheet1 && worksheet1.Name == Constants.SHEET_MAIN)
+            else if (sh is Worksheet worksheet1 && worksheet1.Name == STF101.Constants.SHEET_MAIN)
             {
-                Uiu.ReAttachDeletedCaseSheet(Constants.Model.STF101, XlApp);
+                Uiu.ReAttachDeletedCaseSheet(STF101.Constants.Model.STF101, ExcelApplicationInstance);
                 // Each pass adds another subscription of this same handler, so handlers accumulate
                 // with each re-attach.
-                XlWorkBook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
+                Workbook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
                 return;
             }
             else
@@ -135,12 +131,12 @@ namespace STF101.Interop
         {
             if (sh is Worksheet worksheet)
             {
-                if (worksheet.Name == Constants.SHEET_CASE)
+                if (worksheet.Name == STF101.Constants.SHEET_CASE)
                 {
-                    Uiu.ReAttachDeletedCaseSheet(Constants.Model.STF101, XlApp);
+                    Uiu.ReAttachDeletedCaseSheet(STF101.Constants.Model.STF101, ExcelApplicationInstance);
                     // Deleting the case sheet re-attaches it at once and subscribes this check
                     // again.
-                    XlWorkBook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
+                    Workbook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
                 }
             }
         }
@@ -151,19 +147,19 @@ namespace STF101.Interop
             // formatting exactly.
             switch (target.Address)
             {
-                case Constants.CELL_SEASPAN:
-                    var infoEdit = (Range)XlApp.Selection;
+                case STF101.Constants.CELL_SEASPAN:
+                    var infoEdit = (Range)ExcelApplicationInstance.Selection;
                     // The girth weld factor is recalculated only when the span cell changes while
                     // the span info cell is selected; the result is discarded.
-                    if (infoEdit.Address == Constants.CELL_SPANINFO)
+                    if (infoEdit.Address == STF101.Constants.CELL_SPANINFO)
                     {
                         _ = CalculateGirthWeldFactor();
                     }
                     break;
-                case Constants.CELL_SEAROD:
-                case Constants.CELL_SEAWT:
-                case Constants.CELL_SEALENG:
-                case Constants.CELL_SEASEG:
+                case STF101.Constants.CELL_SEAROD:
+                case STF101.Constants.CELL_SEAWT:
+                case STF101.Constants.CELL_SEALENG:
+                case STF101.Constants.CELL_SEASEG:
                     break;
             }
         }
@@ -172,11 +168,11 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_SEADEPTH:
+                case STF101.Constants.CELL_SEADEPTH:
                     break;
-                case Constants.CELL_SEADRY:
+                case STF101.Constants.CELL_SEADRY:
                     break;
-                case Constants.CELL_SEADEPTHTYPE:
+                case STF101.Constants.CELL_SEADEPTHTYPE:
                     break;
             }
         }
@@ -185,10 +181,10 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_SEAPEXT:
-                case Constants.CELL_SEAPINT:
-                case Constants.CELL_SEAPENV:
-                case Constants.CELL_SEAPDD:
+                case STF101.Constants.CELL_SEAPEXT:
+                case STF101.Constants.CELL_SEAPINT:
+                case STF101.Constants.CELL_SEAPENV:
+                case STF101.Constants.CELL_SEAPDD:
                     break;
             }
         }
@@ -197,20 +193,20 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_SPYIELD:
-                case Constants.CELL_SPUTENS:
-                case Constants.CELL_SPYIELDOVER:
-                case Constants.CELL_SPSTRAINAX:
-                case Constants.CELL_SPTEMP:
-                case Constants.CELL_SPHOOPLIM:
+                case STF101.Constants.CELL_SPYIELD:
+                case STF101.Constants.CELL_SPUTENS:
+                case STF101.Constants.CELL_SPYIELDOVER:
+                case STF101.Constants.CELL_SPSTRAINAX:
+                case STF101.Constants.CELL_SPTEMP:
+                case STF101.Constants.CELL_SPHOOPLIM:
                     break;
-                case Constants.CELL_SPMATTYPE:
+                case STF101.Constants.CELL_SPMATTYPE:
                     break;
-                case Constants.CELL_SPINTREINF:
+                case STF101.Constants.CELL_SPINTREINF:
                     break;
-                case Constants.CELL_SPINTEND:
+                case STF101.Constants.CELL_SPINTEND:
                     break;
-                case Constants.CELL_SPINTTUBING:
+                case STF101.Constants.CELL_SPINTTUBING:
                     break;
             }
         }
@@ -219,7 +215,7 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_SPLINER:
+                case STF101.Constants.CELL_SPLINER:
                     break;
             }
         }
@@ -228,7 +224,7 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_LTMOPTIONCALC:
+                case STF101.Constants.CELL_LTMOPTIONCALC:
                     break;
             }
         }
@@ -237,7 +233,7 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_LTFOPTIONCALC:
+                case STF101.Constants.CELL_LTFOPTIONCALC:
                     break;
             }
         }
@@ -246,7 +242,7 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_LTSOPTIONCALC:
+                case STF101.Constants.CELL_LTSOPTIONCALC:
                     break;
             }
         }
@@ -255,64 +251,82 @@ namespace STF101.Interop
         {
             switch (target.Address)
             {
-                case Constants.CELL_LFDSF:
+                case STF101.Constants.CELL_LFDSF:
                     break;
             }
         }
 
-        private void _onWorkbookConnect(MelroVel.ExcelIO sender)
+        private void _onWorkbookConnect(ExcelIO sender)
         {
+            if (AuthToken?.Authorized == true)
+            {
+                // The close hook is attached only when authorized, so an unauthorized session
+                // never releases a token.
+                _initialize();
+            }
+
+            // Version and licence status are written whether or not authorization succeeded, so
+            // the sheet always shows the outcome.
+            _writeAssemblyVersion();
+            _writeLicenceStatus();
+
+            // The case sheets' texts: pipeline condition, safety class and yes/no.
+            AddMapper("pipelineConditionMapper", new MelroVel.Mapper { { "System test", "Test" } });
+            AddMapper("safetyClassMapper", new MelroVel.Mapper());
+            AddMapper("boolMapper", new MelroVel.Mapper { { "Yes", "true" }, { "No", "false" } });
+            AddMapper("inputOptionMapper", new MelroVel.Mapper());
+            ResetModel(ExcelInputData.Get(this));
             _addEventHandlers(sender);
         }
 
-        private void _addEventHandlers(MelroVel.ExcelIO sender)
+        private void _addEventHandlers(ExcelIO sender)
         {
             // Data is downloaded before any handler is attached, so no change events fire against
             // missing data.
-            Download.Data(Constants.Model.STF101, true, true, false);
+            Download.Data(STF101.Constants.Model.STF101, true, true, false);
 
-            sender.XlWorkBook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
-            sender.XlWorkBook.SheetDelete += _onSheetDelete;
-            sender.SubscribeRange(Constants.CELL_SEASPAN, _onSizeChange);
-            sender.SubscribeRange(Constants.CELL_SEAROD, _onSizeChange);
-            sender.SubscribeRange(Constants.CELL_SEAWT, _onSizeChange);
-            sender.SubscribeRange(Constants.CELL_SEALENG, _onSizeChange);
-            sender.SubscribeRange(Constants.CELL_SEASEG, _onSizeChange);
+            sender.Workbook.SheetDeactivate += _ensureCaseSheetIsProperlyWiredUp;
+            sender.Workbook.SheetBeforeDelete += _onSheetDelete;
+            sender.SubscribeRange(STF101.Constants.CELL_SEASPAN, _onSizeChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAROD, _onSizeChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAWT, _onSizeChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEALENG, _onSizeChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEASEG, _onSizeChange);
 
-            sender.SubscribeRange(Constants.CELL_SEADEPTH, _onDistChange);
-            sender.SubscribeRange(Constants.CELL_SEADRY, _onDistChange);
-            sender.SubscribeRange(Constants.CELL_SEADEPTHTYPE, _onDistChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEADEPTH, _onDistChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEADRY, _onDistChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEADEPTHTYPE, _onDistChange);
 
-            sender.SubscribeRange(Constants.CELL_SEAPEXT, _onPressureChange);
-            sender.SubscribeRange(Constants.CELL_SEAPINT, _onPressureChange);
-            sender.SubscribeRange(Constants.CELL_SEAPENV, _onPressureChange);
-            sender.SubscribeRange(Constants.CELL_SEAPDD, _onPressureChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAPEXT, _onPressureChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAPINT, _onPressureChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAPENV, _onPressureChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SEAPDD, _onPressureChange);
 
-            sender.SubscribeRange(Constants.CELL_SPYIELD, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPUTENS, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPHOOPLIM, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPMATTYPE, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPINTREINF, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPINTEND, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPINTTUBING, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPYIELDOVER, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPSTRAINAX, _onStressChange);
-            sender.SubscribeRange(Constants.CELL_SPTEMP, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPYIELD, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPUTENS, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPHOOPLIM, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPMATTYPE, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPINTREINF, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPINTEND, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPINTTUBING, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPYIELDOVER, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPSTRAINAX, _onStressChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPTEMP, _onStressChange);
 
-            sender.SubscribeRange(Constants.CELL_SPLINER, _onLinerConfigurationChange);
+            sender.SubscribeRange(STF101.Constants.CELL_SPLINER, _onLinerConfigurationChange);
 
-            sender.SubscribeRange(Constants.CELL_LTMOPTIONCALC, _onMomentInputOptionChange);
-            sender.SubscribeRange(Constants.CELL_LTFOPTIONCALC, _onForceInputOptionChange);
-            sender.SubscribeRange(Constants.CELL_LTSOPTIONCALC, _onStrainInputOptionChange);
-            sender.SubscribeRange(Constants.CELL_LFDSF, _dccSafetyFactorChange);
+            sender.SubscribeRange(STF101.Constants.CELL_LTMOPTIONCALC, _onMomentInputOptionChange);
+            sender.SubscribeRange(STF101.Constants.CELL_LTFOPTIONCALC, _onForceInputOptionChange);
+            sender.SubscribeRange(STF101.Constants.CELL_LTSOPTIONCALC, _onStrainInputOptionChange);
+            sender.SubscribeRange(STF101.Constants.CELL_LFDSF, _dccSafetyFactorChange);
         }
 
         private void _writeAssemblyVersion()
         {
             // Passes the version string to a workbook macro; the workbook must contain that macro
             // or Run throws.
-            XlApp.Run(Constants.Macros.WRITE_ASSEMBLY_VERSION,
-                Constants.Version.STF101.Get());
+            ExcelApplicationInstance.Run(STF101.Constants.Macros.WRITE_ASSEMBLY_VERSION,
+                STF101.Constants.Version.STF101.Get());
         }
 
         private AuthToken _getNewAuthToken(IAuthService auth)
@@ -349,8 +363,8 @@ namespace STF101.Interop
         }
 
         private void _writeLicenceStatus()
-            => XlApp.Run(
-                Constants.Macros.WRITE_LICENCE_STATUS,
+            => ExcelApplicationInstance.Run(
+                STF101.Constants.Macros.WRITE_LICENCE_STATUS,
                 AuthToken?.Status == "Authorized" ? "Licence verified" : AuthToken is null is false ? "Server unavailable" : "Licence expired"
             );
 
@@ -361,7 +375,7 @@ namespace STF101.Interop
             ClearResults();
             _writeLicenceStatus();
             // Written silently so the change does not fire sheet events.
-            Constants.ExtraNamedRanges.validateLicence.setValueSilent(true);
+            STF101.Constants.ExtraNamedRanges.validateLicence.setValueSilent(true);
             WriteLicenceExpired();
         }
         # endregion
@@ -369,9 +383,10 @@ namespace STF101.Interop
         # region EventHandlers
         private void HandleModelWarning(object caller, ModelEventArgs e)
         {
-            // Ignores warnings from models other than the current one, for example an instance
-            // replaced by ResetModel.
-            if (caller is Model model && model == Model)
+            // The checks run as models of their own on the current model's inputs. Warnings from
+            // models other than the current one, for example an instance replaced by ResetModel,
+            // are ignored.
+            if (caller is Model model && model.Inputs == Model.Inputs)
             {
                 // All warnings are cleared first, so only the latest model warning stays set.
                 Results.ClearCollapseWarning();
@@ -414,78 +429,92 @@ namespace STF101.Interop
             // HandleModelWarning filters it out.
             Model = DataServices.Create<ExcelModel, ExcelInputData>(inputs);
             Model.Warning += HandleModelWarning;
+            // The cases, pressure cases and loads bind their cells on the connected workbook.
+            Model.XlIo = this;
+            Model.BurstOperationCase = new ExcelModelCaseBurstOperation(this);
+            Model.BurstTestCase = new ExcelModelCaseBurstTest(this);
+            Model.CollapseCase = new ExcelModelCaseCollapse(this);
+            Model.PropagatingBucklingCase = new ExcelModelCasePropBuck(this);
+            Model.LccCase = new ExcelModelCaseLcc(this);
+            Model.DccCase = new ExcelModelCaseDcc(this);
+            Model.OperationPressure = new ExcelOperationDesignLoadCase(this);
+            Model.TestPressure = new ExcelTestPressureLoadCase(this);
+            Model.MinimumPressure = new ExcelPminPressureLoadCase(this);
+            Model.Moments = new ExcelMomentLoads(this);
+            Model.Forces = new ExcelAxialForceLoads(this);
+            Model.Strains = new ExcelStrainLoads(this);
         }
         # endregion
 
         # region ReportingEvents
         private void ClearBurstResultsFromMain()
         {
-            Constants.ResultNamedRanges.BurstAccuracyLevel.clearValues();
-            Constants.ResultNamedRanges.BurstAcceptanceFlag.clearValues();
-            Constants.ResultNamedRanges.BurstFactor.clearValues();
-            Constants.ResultNamedRanges.BurstOptNum.clearValues();
-            Constants.ExtraResultNamedRanges.GirthWeldMsg.clearValues();
+            STF101.Constants.ResultNamedRanges.BurstAccuracyLevel.clearValues();
+            STF101.Constants.ResultNamedRanges.BurstAcceptanceFlag.clearValues();
+            STF101.Constants.ResultNamedRanges.BurstFactor.clearValues();
+            STF101.Constants.ResultNamedRanges.BurstOptNum.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.GirthWeldMsg.clearValues();
         }
 
         private void ClearCollapseResultsFromMain()
         {
-            Constants.ResultNamedRanges.CollapseAccuracyLevel.clearValues();
-            Constants.ResultNamedRanges.CollapseAcceptanceFlag.clearValues();
-            Constants.ResultNamedRanges.CollapseFactor.clearValues();
-            Constants.ResultNamedRanges.CollapseOptNum.clearValues();
+            STF101.Constants.ResultNamedRanges.CollapseAccuracyLevel.clearValues();
+            STF101.Constants.ResultNamedRanges.CollapseAcceptanceFlag.clearValues();
+            STF101.Constants.ResultNamedRanges.CollapseFactor.clearValues();
+            STF101.Constants.ResultNamedRanges.CollapseOptNum.clearValues();
         }
 
         private void ClearPropBucklingResultsFromMain()
         {
-            Constants.ResultNamedRanges.PropAccuracyLevel.clearValues();
-            Constants.ResultNamedRanges.PropAcceptanceFlag.clearValues();
-            Constants.ResultNamedRanges.PropFactor.clearValues();
-            Constants.ResultNamedRanges.PropOptNum.clearValues();
-            Constants.ExtraResultNamedRanges.PropAlphaFab.clearValues();
+            STF101.Constants.ResultNamedRanges.PropAccuracyLevel.clearValues();
+            STF101.Constants.ResultNamedRanges.PropAcceptanceFlag.clearValues();
+            STF101.Constants.ResultNamedRanges.PropFactor.clearValues();
+            STF101.Constants.ResultNamedRanges.PropOptNum.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.PropAlphaFab.clearValues();
         }
 
         private void ClearLccResultsFromMain()
         {
-            Constants.ResultNamedRanges.LoadMomentAccuracyLevel.clearValues();
-            Constants.ResultNamedRanges.LoadMomentAcceptanceFlag.clearValues();
-            Constants.ResultNamedRanges.LoadMomentFactor.clearValues();
-            Constants.ResultNamedRanges.LoadMomentOptNum.clearValues();
+            STF101.Constants.ResultNamedRanges.LoadMomentAccuracyLevel.clearValues();
+            STF101.Constants.ResultNamedRanges.LoadMomentAcceptanceFlag.clearValues();
+            STF101.Constants.ResultNamedRanges.LoadMomentFactor.clearValues();
+            STF101.Constants.ResultNamedRanges.LoadMomentOptNum.clearValues();
         }
 
         private void ClearDccResultsFromMain()
         {
-            Constants.ResultNamedRanges.DCLmutAccuracyLevel.clearValues();
-            Constants.ResultNamedRanges.DCLmutAcceptanceFlag.clearValues();
-            Constants.ResultNamedRanges.DCLmutFactor.clearValues();
-            Constants.ResultNamedRanges.DCLmutOptNum.clearValues();
+            STF101.Constants.ResultNamedRanges.DCLmutAccuracyLevel.clearValues();
+            STF101.Constants.ResultNamedRanges.DCLmutAcceptanceFlag.clearValues();
+            STF101.Constants.ResultNamedRanges.DCLmutFactor.clearValues();
+            STF101.Constants.ResultNamedRanges.DCLmutOptNum.clearValues();
         }
 
         internal void CopyDesignResultsToExcel(bool burst, bool collapseAndPropBuckling)
         {
             // The value read is always overwritten with true, so the all-check ranges are always
             // set to true.
-            var inputs = Constants.ExtraNamedRanges.girthweldAllChk.getValue<bool>();
+            var inputs = STF101.Constants.ExtraNamedRanges.girthweldAllChk.getValue<bool>();
             inputs = true;
             if (burst)
-                Constants.ResultNamedRanges.BurstAllChk.setValue(inputs);
+                STF101.Constants.ResultNamedRanges.BurstAllChk.setValue(inputs);
 
             if (collapseAndPropBuckling)
             {
-                Constants.ResultNamedRanges.CollapseAllChk.setValue(inputs);
-                Constants.ResultNamedRanges.PropAllChk.setValue(inputs);
+                STF101.Constants.ResultNamedRanges.CollapseAllChk.setValue(inputs);
+                STF101.Constants.ResultNamedRanges.PropAllChk.setValue(inputs);
             }
         }
 
         internal void CopyLoadsResultsToExcel(bool lcc, bool dcc)
         {
-            var inputs = Constants.ExtraNamedRanges.girthweldAllChk.getValue<bool>();
+            var inputs = STF101.Constants.ExtraNamedRanges.girthweldAllChk.getValue<bool>();
             inputs = true;
             if (lcc)
-                Constants.ResultNamedRanges.LoadMomentAllChk.setValue(inputs);
+                STF101.Constants.ResultNamedRanges.LoadMomentAllChk.setValue(inputs);
 
             if (dcc)
             {
-                Constants.ResultNamedRanges.DCLmutAllChk.setValue(inputs);
+                STF101.Constants.ResultNamedRanges.DCLmutAllChk.setValue(inputs);
             }
         }
         # endregion
@@ -499,6 +528,11 @@ namespace STF101.Interop
 
         public void RunDesign()
         {
+            if (!_isValidAuthorization())
+                return;
+            Inputs.BurstRunFlag = BurstRunFlag;
+            Inputs.CollapseAndPropBucklingRunFlag = CollapseAndPropBucklingRunFlag;
+
             // Validation runs before anything is cleared, so a failed validation keeps the
             // previous results visible.
             var result = ValidateDesign();
@@ -508,7 +542,9 @@ namespace STF101.Interop
                 return;
             }
 
-            ClearResults();
+            ClearBurstReport();
+            ClearCollapseReport();
+            ClearPropBucklingReport();
 
             Results.AppResults.DesignStatus = "Calculating...";
 
@@ -553,11 +589,12 @@ namespace STF101.Interop
 
         internal CalcStatus CalculateBurst()
         {
-            // Reads the flag from Inputs, not from the adapter's BurstRunFlag property.
+            // Reads the flag from Inputs, which RunDesign sets from the adapter's BurstRunFlag.
             if (!Inputs.BurstRunFlag) return CalcStatus.Skip;
             MelroVel.Trace.d("Burst button clicked");
             ClearBurstReport();
             Model.Burst();
+            (Model as ExcelModel).WriteOutputsToCells();
             MelroVel.Trace.d("Burst Model is run");
 
             // Generate Reports
@@ -581,6 +618,7 @@ namespace STF101.Interop
             MelroVel.Trace.d("Collapse button clicked");
             ClearCollapseReport();
             Model.Collapse();
+            (Model as ExcelModel).WriteOutputsToCells();
             MelroVel.Trace.d("Collapse Model is run");
 
             // Generate Reports
@@ -603,6 +641,7 @@ namespace STF101.Interop
             MelroVel.Trace.d("Propagating buckling button clicked");
             ClearPropBucklingReport();
             Model.PropagatingBuckling();
+            (Model as ExcelModel).WriteOutputsToCells();
             MelroVel.Trace.d("Propagating buckling Model is run");
 
             // Generate Reports
@@ -619,6 +658,11 @@ namespace STF101.Interop
 
         public void RunLoadInteraction()
         {
+            if (!_isValidAuthorization())
+                return;
+            Inputs.LccRunFlag = LccRunFlag;
+            Inputs.DccRunFlag = DccRunFlag;
+
             var abortCalc = false;
             try
             {
@@ -629,9 +673,10 @@ namespace STF101.Interop
                     return;
                 }
 
-                // Clears all results, including the design results from RunDesign, so CalculateAll
-                // keeps only load-interaction outputs in the results model.
-                ClearResults();
+                // Clears only the load-interaction results, so CalculateAll keeps the design results
+                // from RunDesign.
+                ClearLccReport();
+                ClearDccReport();
 
                 Results.AppResults.LoadInteractionStatus = "Calculating...";
                 abortCalc = CalculateLcc() == CalcStatus.Abort;
@@ -666,8 +711,8 @@ namespace STF101.Interop
             ClearLccReport();
             // The cursor is restored only on the normal path; an exception leaves the wait cursor
             // showing.
-            var org = XlApp.Cursor;
-            XlApp.Cursor = XlMousePointer.xlWait;
+            var org = ExcelApplicationInstance.Cursor;
+            ExcelApplicationInstance.Cursor = XlMousePointer.xlWait;
             Model.LoadEffect();
             MelroVel.Trace.d("Load effect Model is run");
             (Model as ExcelModel).WriteOutputsToCells();
@@ -680,7 +725,7 @@ namespace STF101.Interop
             lccReport.Open();
             CopyLoadsResultsToExcel(true, false);
             MelroVel.Trace.d("Load effect report is generated");
-            XlApp.Cursor = org;
+            ExcelApplicationInstance.Cursor = org;
             return CalcStatus.Run;
         }
 
@@ -689,8 +734,8 @@ namespace STF101.Interop
             if (!Inputs.DccRunFlag) return CalcStatus.Skip;
             MelroVel.Trace.d("Design criteria calculation check button clicked");
             ClearDccReport();
-            var org = XlApp.Cursor;
-            XlApp.Cursor = XlMousePointer.xlWait;
+            var org = ExcelApplicationInstance.Cursor;
+            ExcelApplicationInstance.Cursor = XlMousePointer.xlWait;
 
             Model.DesignCriteria();
             (Model as ExcelModel).WriteOutputsToCells();
@@ -705,7 +750,7 @@ namespace STF101.Interop
             dccReport.Open();
             CopyLoadsResultsToExcel(false, true);
             MelroVel.Trace.d("Design criteria report is generated");
-            XlApp.Cursor = org;
+            ExcelApplicationInstance.Cursor = org;
             return CalcStatus.Run;
         }
 
@@ -771,7 +816,7 @@ namespace STF101.Interop
             Log.Info($"Opening diagnostics log file");
 
             // Opens the log with the shell's default handler for its file type.
-            Process.Start(LogProvider.LogFilePath);
+            Process.Start(new ProcessStartInfo(LogProvider.LogFilePath) { UseShellExecute = true });
         }
 
         public void OpenReleaseNotes()
@@ -786,17 +831,17 @@ namespace STF101.Interop
 
         public void OpenDocumentFromInstallFolder(string fileName)
         {
-            var filepath = Path.Combine(Constants.SoftwareInstallPath, fileName);
+            var filepath = Path.Combine(STF101.Constants.SoftwareInstallPath, fileName);
             Log.Info($"Opening file: {filepath}");
             try
             {
                 // Relies on the shell to pick the viewer from the file extension.
-                Process.Start(filepath);
+                Process.Start(new ProcessStartInfo(filepath) { UseShellExecute = true });
             }
             catch (FileNotFoundException)
             { ExcelApp.UiService?.ShowWarning($"Failed to open file:\n{filepath}"); }
             catch (Exception)
-            { ExcelApp.UiService?.ShowWarning($"Can't open file from folder:\n{Constants.SoftwareInstallPath}"); }
+            { ExcelApp.UiService?.ShowWarning($"Can't open file from folder:\n{STF101.Constants.SoftwareInstallPath}"); }
         }
         # endregion
 
@@ -823,6 +868,8 @@ namespace STF101.Interop
             Results.Validation.Design = Inputs.RunValidation(onxl);
 
             WriteDesignValidationResults();
+            ClearStatusInputValidationCell();
+            WriteToStatusInputValidationCell(Results.Validation.Design);
             return Results.Validation.Design.Success;
         }
 
@@ -835,6 +882,8 @@ namespace STF101.Interop
             Results.Validation.LoadInteraction = Inputs.RunValidation(onxl);
 
             WriteLoadInteractionValidationResults();
+            ClearStatusInputValidationCell();
+            WriteToStatusInputValidationCell(Results.Validation.LoadInteraction);
             return Results.Validation.LoadInteraction.Success;
         }
 
@@ -865,13 +914,13 @@ namespace STF101.Interop
         private void WriteCollapseValidationStatus(ValidationResult result)
         {
             DropErrorRanges(Results.Validation.CollapseNamedRanges,
-                r => result.status(r) || result.status(Constants.ExtraNamedRanges.overrideFabChk));
+                r => result.status(r) || result.status(STF101.Constants.ExtraNamedRanges.overrideFabChk));
         }
 
         private void WritePropBucklingValidationStatus(ValidationResult result)
         {
             DropErrorRanges(Results.Validation.PropBucklingNamedRanges,
-                r => result.status(r) || result.status(Constants.ExtraNamedRanges.overrideFabChk));
+                r => result.status(r) || result.status(STF101.Constants.ExtraNamedRanges.overrideFabChk));
         }
 
         private void WriteLccValidationStatus(ValidationResult result)
@@ -888,8 +937,8 @@ namespace STF101.Interop
 
         private void ClearStatusInputValidationCell()
         {
-            MainCell blank = new(Constants.CELL_INVALMSG, "");
-            XlApp.Run(Constants.Macros.WRITE_CELL_VALUE, blank.ToJson());
+            MainCell blank = new(STF101.Constants.CELL_INVALMSG, "");
+            ExcelApplicationInstance.Run(STF101.Constants.Macros.WRITE_CELL_VALUE, blank.ToJson());
         }
 
         private void WriteToStatusInputValidationCell(ValidationResult result)
@@ -922,8 +971,8 @@ namespace STF101.Interop
             if (allInputErrors.Count() > 0)
                 errorMessage = $"\n\nError Input: \n \n{String.Join(null, allInputErrors)}".TrimEnd();
 
-            MainCell cell = new(Constants.CELL_INVALMSG, result.GetEnumString() + errorMessage);
-            XlApp.Run(Constants.Macros.WRITE_CELL_VALUE, cell.ToJson());
+            MainCell cell = new(STF101.Constants.CELL_INVALMSG, result.GetEnumString() + errorMessage);
+            ExcelApplicationInstance.Run(STF101.Constants.Macros.WRITE_CELL_VALUE, cell.ToJson());
         }
 
         private void WriteModelSpecificValidationFailure(string namedRange, string model)
@@ -933,12 +982,12 @@ namespace STF101.Interop
 
             CellFont cellFont = new()
             {
-                Font = Constants.FONT_BASE,
+                Font = STF101.Constants.FONT_BASE,
                 Color = System.Windows.Media.Brushes.Red,
                 B = true
             };
             MainCell mainCell = new($"{namedRange}", $"The value(s) has failed the {model} validation", cellFont);
-            XlApp.Run(Constants.Macros.WRITE_NEW_CELL_COMMENT, mainCell.ToJson());
+            ExcelApplicationInstance.Run(STF101.Constants.Macros.WRITE_NEW_CELL_COMMENT, mainCell.ToJson());
         }
 
         /// <summary>
@@ -950,18 +999,18 @@ namespace STF101.Interop
 
             CellFont cellFont = new()
             {
-                Font = Constants.FONT_BASE,
+                Font = STF101.Constants.FONT_BASE,
                 Color = System.Windows.Media.Brushes.Orange,
                 B = true
             };
             MainCell mainCell = new($"{namedRange}", $"The value(s) has failed the {model} validation", cellFont);
-            XlApp.Run(Constants.Macros.WRITE_NEW_CELL_COMMENT, mainCell.ToJson());
+            ExcelApplicationInstance.Run(STF101.Constants.Macros.WRITE_NEW_CELL_COMMENT, mainCell.ToJson());
         }
 
         private void ClearModelSpecificValidationFailure(string namedRange)
-            => XlApp.Run(
-                Constants.Macros.CLEAR_CELL_COMMENT,
-                new MainCell(namedRange) { CellName = Constants.FONT_BASE }.ToJson()
+            => ExcelApplicationInstance.Run(
+                STF101.Constants.Macros.CLEAR_CELL_COMMENT,
+                new MainCell(namedRange) { CellName = STF101.Constants.FONT_BASE }.ToJson()
                 );
 
 
@@ -970,7 +1019,7 @@ namespace STF101.Interop
         public bool ValidationEnabled()
         {
             // Reads the flag that licence expiry sets to true.
-            return Constants.ExtraNamedRanges.validateLicence.getValue<bool>();
+            return STF101.Constants.ExtraNamedRanges.validateLicence.getValue<bool>();
         }
     }
 }

@@ -260,6 +260,10 @@ namespace STF101.Interop
     /// compile error; the optional target parameter lets them be invoked with the changed range or
     /// with none.
     /// </summary>
+    public virtual void OnArrestorDiameterChange(Range target = null)
+    {
+    }
+
     public virtual void OnMaterialClassToCustom(Range target = null)
     {
     }

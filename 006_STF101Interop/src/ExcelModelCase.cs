@@ -36,7 +36,7 @@ namespace STF101.Interop
         }
 
         private string conditionRange;
-        public string ConditionRange { [MethodImpl(MethodImplOptions.NoInlining)] get => null; [MethodImpl(MethodImplOptions.NoInlining)] protected set { } }
+        public string ConditionRange { [MethodImpl(MethodImplOptions.NoInlining)] get => conditionRange; [MethodImpl(MethodImplOptions.NoInlining)] protected set { conditionRange = value; } }
 
         /// <summary>
         /// The value comes from the condition cell text via the mapper. Assigning to this property
@@ -51,7 +51,7 @@ namespace STF101.Interop
         }
 
         private string safetyClassRange;
-        public string SafetyClassRange { [MethodImpl(MethodImplOptions.NoInlining)] get => null; [MethodImpl(MethodImplOptions.NoInlining)] protected set { } }
+        public string SafetyClassRange { [MethodImpl(MethodImplOptions.NoInlining)] get => safetyClassRange; [MethodImpl(MethodImplOptions.NoInlining)] protected set { safetyClassRange = value; } }
 
         /// <summary>
         /// The value is mapped from the safety class cell text. The setter has no effect on the
@@ -66,7 +66,7 @@ namespace STF101.Interop
         }
 
         private string corrodedRange;
-        public string CorrodedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => null; [MethodImpl(MethodImplOptions.NoInlining)] protected set { } }
+        public string CorrodedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => corrodedRange; [MethodImpl(MethodImplOptions.NoInlining)] protected set { corrodedRange = value; } }
 
         /// <summary>
         /// One boolMapper serves the corrosion, erosion and derating flags, so the yes/no text in
@@ -81,7 +81,7 @@ namespace STF101.Interop
         }
 
         private string erodedRange;
-        public string ErodedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => null; [MethodImpl(MethodImplOptions.NoInlining)] protected set { } }
+        public string ErodedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => erodedRange; [MethodImpl(MethodImplOptions.NoInlining)] protected set { erodedRange = value; } }
 
         public override bool? IncludeErosionAllowance
         {
@@ -92,7 +92,7 @@ namespace STF101.Interop
         }
 
         private string deratedRange;
-        public string DeratedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => null; [MethodImpl(MethodImplOptions.NoInlining)] protected set { } }
+        public string DeratedRange { [MethodImpl(MethodImplOptions.NoInlining)] get => deratedRange; [MethodImpl(MethodImplOptions.NoInlining)] protected set { deratedRange = value; } }
 
         public override bool? IncludeDerating
         {

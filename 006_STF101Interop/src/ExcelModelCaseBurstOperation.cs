@@ -12,7 +12,13 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCaseBurstOperation : ExcelModelCase {
-        public ExcelModelCaseBurstOperation(ExcelIO io) : base(io) { }
+        public ExcelModelCaseBurstOperation(ExcelIO io) : base(io)
+        {
+            SafetyClassRange = Interop.Constants.MAINSHEET.BURSTSAFETYCLASSOPERATION;
+            CorrodedRange = Interop.Constants.MAINSHEET.BURSTINCLUDECORROSIONALLOWANCEOPERATION;
+            ErodedRange = Interop.Constants.MAINSHEET.BURSTINCLUDEEROSIONALLOWANCEOPERATION;
+            DeratedRange = Interop.Constants.MAINSHEET.BURSTINCLUDEDERATINGOPERATION;
+        }
         public override PipelineCondition? PipelineCondition { [MethodImpl(MethodImplOptions.NoInlining)] get => PipelineConditions.Operation; [MethodImpl(MethodImplOptions.NoInlining)] set { } }
     }
 }

@@ -13,7 +13,12 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCaseBurstTest : ExcelModelCase {
-        public ExcelModelCaseBurstTest(ExcelIO io) : base(io) { }
+        public ExcelModelCaseBurstTest(ExcelIO io) : base(io)
+        {
+            CorrodedRange = Interop.Constants.MAINSHEET.BURSTINCLUDECORROSIONALLOWANCETEST;
+            ErodedRange = Interop.Constants.MAINSHEET.BURSTINCLUDEEROSIONALLOWANCETEST;
+            DeratedRange = Interop.Constants.MAINSHEET.BURSTINCLUDEDERATINGTEST;
+        }
         public override PipelineCondition? PipelineCondition { [MethodImpl(MethodImplOptions.NoInlining)] get => PipelineConditions.Test; [MethodImpl(MethodImplOptions.NoInlining)] set { } }
         /// <summary>
         /// BurstHoldTest replaces the sheet's safety class, so this case ignores SafetyClassRange.

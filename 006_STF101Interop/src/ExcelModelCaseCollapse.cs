@@ -7,6 +7,13 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCaseCollapse : ExcelModelCase {
-        public ExcelModelCaseCollapse(ExcelIO io) : base(io) { }
+        public ExcelModelCaseCollapse(ExcelIO io) : base(io)
+        {
+            ConditionRange = Interop.Constants.MAINSHEET.COLLAPSELOADCONDITION;
+            SafetyClassRange = Interop.Constants.MAINSHEET.COLLAPSESAFETYCLASS;
+            CorrodedRange = Interop.Constants.MAINSHEET.COLLAPSEINCLUDECORROSIONALLOWANCE;
+            ErodedRange = Interop.Constants.MAINSHEET.COLLAPSEINCLUDEEROSIONALLOWANCE;
+            DeratedRange = Interop.Constants.MAINSHEET.COLLAPSEINCLUDEDERATING;
+        }
     }
 }

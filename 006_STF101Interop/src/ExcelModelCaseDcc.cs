@@ -7,6 +7,13 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCaseDcc : ExcelModelCase {
-        public ExcelModelCaseDcc(ExcelIO io) : base(io) { }
+        public ExcelModelCaseDcc(ExcelIO io) : base(io)
+        {
+            ConditionRange = Interop.Constants.MAINSHEET.DCCLOADCONDITION;
+            SafetyClassRange = Interop.Constants.MAINSHEET.DCCSAFETYCLASS;
+            CorrodedRange = Interop.Constants.MAINSHEET.DCCINCLUDECORROSIONALLOWANCE;
+            ErodedRange = Interop.Constants.MAINSHEET.DCCINCLUDEEROSIONALLOWANCE;
+            DeratedRange = Interop.Constants.MAINSHEET.DCCINCLUDEDERATING;
+        }
     }
 }

@@ -7,6 +7,13 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCaseLcc : ExcelModelCase {
-        public ExcelModelCaseLcc(ExcelIO io) : base(io) { }
+        public ExcelModelCaseLcc(ExcelIO io) : base(io)
+        {
+            ConditionRange = Interop.Constants.MAINSHEET.LCCLOADCONDITION;
+            SafetyClassRange = Interop.Constants.MAINSHEET.LCCSAFETYCLASS;
+            CorrodedRange = Interop.Constants.MAINSHEET.LCCINCLUDECORROSIONALLOWANCE;
+            ErodedRange = Interop.Constants.MAINSHEET.LCCINCLUDEEROSIONALLOWANCE;
+            DeratedRange = Interop.Constants.MAINSHEET.LCCINCLUDEDERATING;
+        }
     }
 }

@@ -7,6 +7,13 @@ namespace STF101.Interop {
     /// </summary>
     [ComVisible(false)]
     public class ExcelModelCasePropBuck : ExcelModelCase {
-        public ExcelModelCasePropBuck(ExcelIO io) : base(io) { }
+        public ExcelModelCasePropBuck(ExcelIO io) : base(io)
+        {
+            ConditionRange = Interop.Constants.MAINSHEET.PROPBUCKLINGLOADCONDITION;
+            SafetyClassRange = Interop.Constants.MAINSHEET.PROPBUCKLINGSAFETYCLASS;
+            CorrodedRange = Interop.Constants.MAINSHEET.PROPBUCKLINGINCLUDECORROSIONALLOWANCE;
+            ErodedRange = Interop.Constants.MAINSHEET.PROPBUCKLINGINCLUDEEROSIONALLOWANCE;
+            DeratedRange = Interop.Constants.MAINSHEET.PROPBUCKLINGINCLUDEDERATING;
+        }
     }
 }

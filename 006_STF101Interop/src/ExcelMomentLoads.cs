@@ -27,6 +27,13 @@ namespace STF101.Interop
         {
             // A null lookup keeps the previously installed mapper instead of clearing it.
             Mappers.inputOptionMapper = io.Mapper(nameof(Mappers.inputOptionMapper)) ?? Mappers.inputOptionMapper;
+            io.Map(this, new Mapper
+            {
+                {Interop.Constants.MAINSHEET.MOMENTINPUTOPTION, "InputOption", STF101.Constants.enumConverter(typeof(MomentInputOption))},
+                {Interop.Constants.MAINSHEET.MOMENTFUNCTIONAL, "Functional"},
+                {Interop.Constants.MAINSHEET.MOMENTENVIRONMENTAL, "Environmental"},
+                {Interop.Constants.MAINSHEET.LOADEFFECTFACTORMOMENT, "LoadEffectFactor"},
+            });
         }
 
         public override MomentInputOption? InputOption

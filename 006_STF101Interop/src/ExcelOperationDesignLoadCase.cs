@@ -10,10 +10,14 @@ using System.Runtime.InteropServices;
 namespace STF101.Interop
 {
   /// <summary>
-  /// Operation design load case; uses the base pressure cell layout unchanged.
+  /// Operation design load case; binds the main sheet's ranges of that case.
   /// </summary>
   [ComVisible(false)]
   public class ExcelOperationDesignLoadCase : ExcelPressureLoadCase
   {
+    public ExcelOperationDesignLoadCase(ExcelIO io)
+      : base(io, Interop.Constants.MAINSHEET.PRESSUREINTERNALOPERATION, Interop.Constants.MAINSHEET.REFERENCEDEPTHOPERATION, Interop.Constants.MAINSHEET.MASSDENSITYINTERNALOPERATION)
+    {
+    }
   }
 }

@@ -10,10 +10,14 @@ using System.Runtime.InteropServices;
 namespace STF101.Interop
 {
   /// <summary>
-  /// Minimum pressure load case; uses the base pressure cell layout unchanged.
+  /// Minimum pressure load case; binds the main sheet's ranges of that case.
   /// </summary>
   [ComVisible(false)]
   public class ExcelPminPressureLoadCase : ExcelPressureLoadCase
   {
+    public ExcelPminPressureLoadCase(ExcelIO io)
+      : base(io, Interop.Constants.MAINSHEET.PRESSUREINTERNALMIN, Interop.Constants.MAINSHEET.REFERENCEDEPTHMIN, Interop.Constants.MAINSHEET.MASSDENSITYINTERNALMIN)
+    {
+    }
   }
 }

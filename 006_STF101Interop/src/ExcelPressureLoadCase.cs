@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 namespace STF101.Interop
 {
   /// <summary>
-  /// Base for pressure load cases; each subclass reads the same cell layout relative to TOP.
+  /// Base for pressure load cases; each subclass binds its own pressure, reference depth and density ranges.
   /// </summary>
   [ComVisible(false)]
   public abstract class ExcelPressureLoadCase : PressureLoadCase
@@ -19,16 +19,17 @@ namespace STF101.Interop
     private string _massDensityRange;
 
     /// <summary>
-    /// Currently always returns null; the setter discards its value.
+    /// The range that holds the case's pressure; each subclass sets its own.
     /// </summary>
     public string PressureRange
     {
       get
       {
-        return null;
+        return _pressureRange;
       }
       protected set
       {
+        _pressureRange = value;
       }
     }
 
@@ -36,10 +37,11 @@ namespace STF101.Interop
     {
       get
       {
-        return null;
+        return _heightRange;
       }
       protected set
       {
+        _heightRange = value;
       }
     }
 
@@ -47,26 +49,30 @@ namespace STF101.Interop
     {
       get
       {
-        return null;
+        return _massDensityRange;
       }
       protected set
       {
+        _massDensityRange = value;
       }
     }
 
-    protected ExcelPressureLoadCase(ExcelIO io)
+    protected ExcelPressureLoadCase(ExcelIO io, string pressureRange, string heightRange, string massDensityRange)
     {
       _io = io;
+      PressureRange = pressureRange;
+      HeightRange = heightRange;
+      MassDensityRange = massDensityRange;
 
       // The TOP+3 entry has no property name, so it only binds the cell.
       var mapper = new Mapper
       {
         {Cell(TOP + 3)},
 
-        {Cell(TOP + 5), "PressureInternal", XlValue, FromXlValue },
+        {PressureRange, "PressureInternal", XlValue, FromXlValue },
 
-        {Cell(TOP + 6), "ReferenceDepth" },
-        {Cell(TOP + 7), "MassDensityInternal" },
+        {HeightRange, "ReferenceDepth" },
+        {MassDensityRange, "MassDensityInternal" },
       };
 
       io.Map(this, mapper);

@@ -28,6 +28,13 @@ namespace STF101.Interop
         {
             // A null lookup leaves an existing mapper in place.
             Mappers.inputOptionMapper = io.Mapper(nameof(Mappers.inputOptionMapper)) ?? Mappers.inputOptionMapper;
+            io.Map(this, new Mapper
+            {
+                {Interop.Constants.MAINSHEET.STRAININPUTOPTION, "InputOption", STF101.Constants.enumConverter(typeof(StrainInputOption))},
+                {Interop.Constants.MAINSHEET.STRAINFUNCTIONAL, "Functional"},
+                {Interop.Constants.MAINSHEET.STRAINENVIRONMENTAL, "Environmental"},
+                {Interop.Constants.MAINSHEET.LOADEFFECTFACTORSTRAIN, "LoadEffectFactor"},
+            });
         }
 
         public override StrainInputOption? InputOption

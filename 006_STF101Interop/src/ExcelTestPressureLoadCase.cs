@@ -10,10 +10,14 @@ using System.Runtime.InteropServices;
 namespace STF101.Interop
 {
   /// <summary>
-  /// Test pressure load case; uses the base pressure cell layout unchanged.
+  /// Test pressure load case; binds the main sheet's ranges of that case.
   /// </summary>
   [ComVisible(false)]
   public class ExcelTestPressureLoadCase : ExcelPressureLoadCase
   {
+    public ExcelTestPressureLoadCase(ExcelIO io)
+      : base(io, Interop.Constants.MAINSHEET.PRESSUREINTERNALTEST, Interop.Constants.MAINSHEET.REFERENCEDEPTHTEST, Interop.Constants.MAINSHEET.MASSDENSITYINTERNALTEST)
+    {
+    }
   }
 }

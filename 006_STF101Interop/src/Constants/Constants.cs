@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Policy;
 using Microsoft.Office.Interop.Excel;
-using STF101.Interop.Constants.Addresses;
 
 namespace STF101.Interop.Constants
 {

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using STF101.Models.Repositories;
 
 namespace STF101.Interop.Constants
 {

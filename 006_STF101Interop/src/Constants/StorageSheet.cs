@@ -1,4 +1,3 @@
-using STF101.Models.Repositories;
 
 namespace STF101.Interop.Constants
 {

@@ -8,7 +8,6 @@ using STF101.Models;
 using STF101.Models.Interfaces.InputInterfaces;
 using STF101.Models.Interfaces.ResultInterfaces;
 
-using ST_F101;
 
 namespace STF101.Interop.Reports.Lined
 {

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using MelroVel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace STF101.Interop.Reports.Standard
 {
@@ -17,7 +18,34 @@ namespace STF101.Interop.Reports.Standard
         {
             // A null ExcelIO leaves the application null, and the later null-forgiving uses will
             // then throw.
-            _excelApplicationInstance = xlIo?.Application;
+            _excelApplicationInstance = xlIo?.ExcelApplicationInstance;
+        }
+
+        protected ReportBase()
+        {
+        }
+
+        public ReportBase(ExcelModel model)
+            : this(model?.XlIo)
+        {
+            Model = model;
+        }
+
+        /// <summary>The model whose inputs and results the report shows.</summary>
+        public ExcelModel Model { get; }
+
+        /// <summary>Cell C7 of the report sheet, where the report's content starts (null without a sheet).</summary>
+        protected Range c7;
+
+        protected void CreateExcelObjects(string shname)
+        {
+            c7 = GetReportSheet(shname)?.Range["C7"];
+        }
+
+        /// <summary>Shows the report sheet.</summary>
+        public void Open()
+        {
+            c7?.Worksheet.Activate();
         }
 
         public virtual void Create(bool replace = false)
