@@ -1265,9 +1265,8 @@ namespace PET.EngineeringViewModels.ViewModels
             RaisePropertyChanged("KPEnd");
             RaisePropertyChanged("SectionNameList");
             RaisePropertyChanged("PipeSectionName");
-            // The name raised here differs in case from the OdidChoice property, so a binding to
-            // OdidChoice is not refreshed by this call.
-            RaisePropertyChanged("ODIDChoice");
+            RaisePropertyChanged("OdidChoice");
+            RaisePropertyChanged("DesignLife");
             RaisePropertyChanged("Diameter");
             RaisePropertyChanged("ThicknessNom");
             RaisePropertyChanged("Buried");

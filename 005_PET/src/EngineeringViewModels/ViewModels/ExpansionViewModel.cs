@@ -550,6 +550,7 @@ namespace PET.EngineeringViewModels.ViewModels
             RaisePropertyChanged("SteelTempExpansion");
             RaisePropertyChanged("LayTension");
             RaisePropertyChanged("AxialCoeffFriction");
+            RaisePropertyChanged("AxialResistanceType");
         }
 
         private void RefreshGraphicResults()

@@ -39,7 +39,7 @@ namespace PET.EngineeringViewModels.Views
         /// </summary>
         private void InitializeComboBoxs()
         {
-            // cboSection gets its items "1", "2" and "3" from the XAML, so index 0 selects "1".
+            // cboSection takes its items from the view model's section list, so index 0 selects the first section.
             cboSection.SelectedIndex = 0;
 
             // Clearing before adding keeps the lists from doubling if this method runs again.
