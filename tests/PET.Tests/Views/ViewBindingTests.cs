@@ -34,6 +34,12 @@ namespace PET.Tests.Views
         [InlineData("CathodicProtection", "CathodicProtectionViewModel")]
         [InlineData("Expansion", "ExpansionViewModel")]
         [InlineData("FreeSpan", "FreeSpanViewModel")]
+        [InlineData("UpheavalBuckling", "UpheavalBucklingViewModel")]
+        [InlineData("frm_ReelPacking", "ReelPackingViewModel")]
+        [InlineData("ReelPipeStraining", "ReelPipeStrainingViewModel")]
+        [InlineData("SLay", "SLayViewModel")]
+        [InlineData("frm_JLay", "JLayViewModel")]
+        [InlineData("BuckleArrestors", "BuckleArrestorsViewModel")]
         public void EveryBindingNamesAPropertyOfTheViewModel(string view, string viewModel)
         {
             var type = ViewModel(viewModel);

@@ -199,6 +199,12 @@ namespace PET.EngineeringViewModels.ViewModels
             set { ProfileDataOperations.SetValue("AlignerDiameter", Data.ProfileIndex, value); Calculate(); }
         }
 
+        public double MinDiameterBetween
+        {
+            get { return ProfileDataOperations.GetDoubleValue("MinDiameterBetween", Data.ProfileIndex, 0); }
+            set { ProfileDataOperations.SetValue("MinDiameterBetween", Data.ProfileIndex, value); Calculate(); }
+        }
+
         public double OverallOuterDiameter { get; set; }
 
         public string StrainOnReel { get; set; }
@@ -411,6 +417,7 @@ namespace PET.EngineeringViewModels.ViewModels
             RaisePropertyChanged("SMTS");
             RaisePropertyChanged("ReelDiameter");
             RaisePropertyChanged("AlignerDiameter");
+            RaisePropertyChanged("MinDiameterBetween");
             RaisePropertyChanged("MaterialGrade");
             RaisePropertyChanged("Barge");
         }

@@ -580,6 +580,8 @@ namespace PET.EngineeringViewModels.ViewModels
             RaisePropertyChanged("LayAngle");
             RaisePropertyChanged("Inclination");
             RaisePropertyChanged("LateralCoeffFriction");
+            RaisePropertyChanged("StingerHeight");
+            RaisePropertyChanged("ContentText");
         }
 
         /// <summary>

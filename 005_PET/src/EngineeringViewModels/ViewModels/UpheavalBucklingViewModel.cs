@@ -573,7 +573,11 @@ namespace PET.EngineeringViewModels.ViewModels
             // values, apart from the safety margins reset to NaN. Only the error message is
             // refreshed.
             if (!String.Equals(ErrorMsg, ""))  // error -> no results
+            {
+                RaisePropertyChanged("ErrorMessage");
+                RaisePropertyChanged("ErrorMessageBackground");
                 return;
+            }
 
             // The model arrays have three entries, but only indices 1 and 2 are shown. Display
             // index i always reads model index i + 1.
@@ -658,6 +662,8 @@ namespace PET.EngineeringViewModels.ViewModels
             RaisePropertyChanged("UpliftCoeffB1");
             RaisePropertyChanged("CoverHeight0");
             RaisePropertyChanged("CoverHeight1");
+            RaisePropertyChanged("Backfill");
+            RaisePropertyChanged("Cover");
         }
 
 

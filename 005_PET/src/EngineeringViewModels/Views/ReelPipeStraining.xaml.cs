@@ -325,6 +325,11 @@ namespace PET.EngineeringViewModels.Views
             SetTxtInfoHelpText(CommonFunctions.GetHelpText(FormName, "txtAlignerDiameter", 0.0, null));
         }
 
+        private void txtMinDiameterBetween_GotFocus(object sender, RoutedEventArgs e)
+        {
+            SetTxtInfoHelpText(CommonFunctions.GetHelpText(FormName, "txtMinDiameterBetween", 0.0, null));
+        }
+
         private void txtReelDiameter_GotFocus(object sender, RoutedEventArgs e)
         {
             SetTxtInfoHelpText(CommonFunctions.GetHelpText(FormName, "txtReelDiameter", 0.0, null));
