@@ -76,7 +76,6 @@ namespace STF101.Interop
             {
                 DesignForm.InjectUiService(uiService);
                 LoadForm.InjectUiService(uiService);
-                GlobalLogging.Initialize(uiService);
             }
             AuthToken = _getNewAuthToken(auth);
             if (AuthToken is not null)
