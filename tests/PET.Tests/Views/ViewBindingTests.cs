@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -15,16 +14,11 @@ namespace PET.Tests.Views
     /// </summary>
     public class ViewBindingTests
     {
-        private static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", ".."));
+        private static readonly string Root = PetAssembly.Root;
 
         private static Type ViewModel(string name)
         {
-            string configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name;
-            string pet = Path.Combine(Root, "005_PET", "bin", configuration, "net10.0-windows", "PET.dll");
-            string runtime = RuntimeEnvironment.GetRuntimeDirectory();
-            var paths = Directory.GetFiles(runtime, "*.dll").Concat(Directory.GetFiles(Path.GetDirectoryName(pet), "*.dll"));
-            var context = new MetadataLoadContext(new PathAssemblyResolver(paths));
-            return context.LoadFromAssemblyPath(pet).GetType("PET.EngineeringViewModels.ViewModels." + name, true);
+            return PetAssembly.Load().GetType("PET.EngineeringViewModels.ViewModels." + name, true);
         }
 
         [Theory]
