@@ -53,7 +53,7 @@ namespace STF101.Models
         {
             double diameter = OutsideDiameter(nominal) / 1000, t1 = CheckThickness(nominal, modelCase, true) / 1000;
             var (fy, fu) = Strengths(modelCase, condition);
-            return Math.Min(Calculator.PressureContainResistance(t1, diameter, fy), Calculator.PressureContainResistance(t1, diameter, fu / 1.15));
+            return ContainmentResistance(t1, diameter, fy, fu);
         }
 
         private double Utilisation(double nominal, ModelCase modelCase, SafetyClass safetyClass, string condition, double pressureDifference)
@@ -95,11 +95,7 @@ namespace STF101.Models
         {
             double diameter = OutsideDiameter(nominal) / 1000, t = CheckThickness(nominal, modelCase, true) / 1000;
             var (fy, _) = Strengths(modelCase, modelCase.PipelineCondition == PipelineCondition.Test ? "system test" : "empty");
-            double e = Need(Inputs.Emodulus, "Emodulus") * 1e6, nu = Need(Inputs.PoissonsRatio, "PoissonsRatio");
-            double f0 = Math.Max((Inputs.OutOfRoundness ?? 0) / 100, 0.005);
-            double pel = Calculator.PressureElasticCollapse(t, diameter, e, nu);
-            double pp = Calculator.PressurePlasticCollapse(t, diameter, fy, Inputs.FabricationFactor ?? 1);
-            return (pel, pp, Calculator.PressureCollapse(pel, pp, fy, diameter, t, f0, e, nu));
+            return CollapsePressures(t, diameter, fy);
         }
     }
 
@@ -200,11 +196,8 @@ namespace STF101.Models
             double md = DesignMoment(combination, safetyClass);
             double pd = pi > pe ? Calculator.gamma_P(safetyClass) * (pi - pe) : pi - pe;
 
-            double pb = Math.Min(Calculator.PressureContainResistance(t, d, fy), Calculator.PressureContainResistance(t, d, fu / 1.15));
-            double e = Need(Inputs.Emodulus, "Emodulus") * 1e6, nu = Need(Inputs.PoissonsRatio, "PoissonsRatio");
-            double pel = Calculator.PressureElasticCollapse(t, d, e, nu);
-            double pc = Calculator.PressureCollapse(pel, Calculator.PressurePlasticCollapse(t, d, fy, Inputs.FabricationFactor ?? 1), fy, d, t,
-                Math.Max((Inputs.OutOfRoundness ?? 0) / 100, 0.005), e, nu);
+            double pb = ContainmentResistance(t, d, fy, fu);
+            double pc = CollapsePressures(t, d, fy).pc;
             double beta = d / t < 15 ? 0.5 : d / t > 60 ? 0 : (60 - d / t) / 90;
             double alpha = 1 - beta + beta * fu / fy;
             double pressureTerm = (pi - pe) / pb < 2.0 / 3 ? 1 - beta : 1 - 3 * beta * (1 - (pi - pe) / pb);
@@ -263,12 +256,10 @@ namespace STF101.Models
             double capacity = (t / d - 0.01) * Math.Pow(0.85 / Inputs.MaxYieldToTensileRatio.Value, 1.5) * Inputs.GirthWeldFactor.Value;
             if (pi >= pe)
             {
-                double pb = Math.Min(Calculator.PressureContainResistance(t, d, fy), Calculator.PressureContainResistance(t, d, fu / 1.15));
+                double pb = ContainmentResistance(t, d, fy, fu);
                 return strain / Luders(capacity * (1 + 20.0 / 3 * Math.Pow((pi - pe) / pb, 2))) * gammaEps;
             }
-            double e = Need(Inputs.Emodulus, "Emodulus") * 1e6, nu = Need(Inputs.PoissonsRatio, "PoissonsRatio");
-            double pc = Calculator.PressureCollapse(Calculator.PressureElasticCollapse(t, d, e, nu),
-                Calculator.PressurePlasticCollapse(t, d, fy, Inputs.FabricationFactor ?? 1), fy, d, t, Math.Max((Inputs.OutOfRoundness ?? 0) / 100, 0.005), e, nu);
+            double pc = CollapsePressures(t, d, fy).pc;
             return Math.Pow(Math.Abs(strain) / Luders(capacity) * gammaEps, 0.8) + pe / pc * Calculator.gamma_SC("loadcomb", name) * Calculator.gamma_m(name);
         }
 

@@ -145,6 +145,22 @@ namespace STF101.Models
             return (fy * 1e6, fu * 1e6);
         }
 
+        /// <summary>Pressure containment resistance (Pa): the lesser of p_b(f_y) and p_b(f_u / 1.15); t and d in m.</summary>
+        private protected static double ContainmentResistance(double t, double d, double fy, double fu)
+        {
+            return Math.Min(Calculator.PressureContainResistance(t, d, fy), Calculator.PressureContainResistance(t, d, fu / 1.15));
+        }
+
+        /// <summary>Elastic, plastic (α_fab) and characteristic collapse pressures (Pa), ovality f0 at least 0.5 %; t and d in m.</summary>
+        private protected (double pel, double pp, double pc) CollapsePressures(double t, double d, double fy)
+        {
+            double e = Need(Inputs.Emodulus, "Emodulus") * 1e6, nu = Need(Inputs.PoissonsRatio, "PoissonsRatio");
+            double f0 = Math.Max((Inputs.OutOfRoundness ?? 0) / 100, 0.005);
+            double pel = Calculator.PressureElasticCollapse(t, d, e, nu);
+            double pp = Calculator.PressurePlasticCollapse(t, d, fy, Inputs.FabricationFactor ?? 1);
+            return (pel, pp, Calculator.PressureCollapse(pel, pp, fy, d, t, f0, e, nu));
+        }
+
         /// <summary>External pressure at the water depth (Pa).</summary>
         private protected double ExternalPressure()
         {
