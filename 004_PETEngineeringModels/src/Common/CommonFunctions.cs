@@ -1121,13 +1121,10 @@ namespace PET.EngineeringModels.Common
             if (FENVARIOInputData.DesignMassDens < 0) { warngMsg = warngMsg + pretxt + "Mass density on design product < 0." + "\n"; }
 
             if (FENVARIOInputData.TestRefPress < 0) { warngMsg = warngMsg + pretxt + "Reference test pressure < 0." + "\n"; }
-            // The test pressure is compared with the design pressure stored in the profile data
-            // for the current profile, with a fallback of 0.0 when none is stored. It is not
-            // compared with the in-memory FENVARIOInputData value.
-            if (FENVARIOInputData.TestRefPress < ProfileDataOperations.GetDoubleValue("DesignRefPressure", Data.ProfileIndex, 0.0)) { warngMsg = warngMsg + pretxt + "Reference test pressure < Reference design pressure" + "\n"; }
+            if (FENVARIOInputData.TestRefPress < FENVARIOInputData.DesignRefPressure) { warngMsg = warngMsg + pretxt + "Reference test pressure < Reference design pressure" + "\n"; }
             if (FENVARIOInputData.TestRefPress > MinSMTSxODxtxPI) { warngMsg = warngMsg + pretxt + "Reference test pressure > 10*SMYS*t/D." + "\n"; }
 
-            if (FENVARIOInputData.DesignMassDens < 0) { warngMsg = warngMsg + pretxt + "Mass density on test product < 0." + "\n"; }
+            if (FENVARIOInputData.TestMassDens < 0) { warngMsg = warngMsg + pretxt + "Mass density on test product < 0." + "\n"; }
 
             if (FENVARIOInputData.IncDesPresRatio < 0) { errorMsg = errorMsg + pretxt + "Incidental to design pressure ratio < 0." + "\n"; }
             if (FENVARIOInputData.IncDesPresRatio < 1) { warngMsg = warngMsg + pretxt + "Incidental to design pressure ratio < 1." + "\n"; }

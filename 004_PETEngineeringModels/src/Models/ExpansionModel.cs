@@ -46,8 +46,7 @@ namespace PET.EngineeringModels.Models
                 for (i = 1; i <= StoredData.Profile.Count; i++)
 				{
 					// Input data for each section is read into the shared static
-					// ExpansionInputData before its values are copied into the local arrays. The
-					// read always uses the current page's profile index for the section bounds.
+					// ExpansionInputData before its values are copied into the local arrays.
 					Expansion_ReadInput(i-1, currentProfileIndex, ref errorMsg, ref warngMsg);
 
                     // The effective force is negated so that the sign matches the friction that
@@ -353,9 +352,8 @@ namespace PET.EngineeringModels.Models
 				// Beregner last 1: temperature and 2: pressure
 				DPointBlockFrc[0] = Calculator.AxialForceTemp(Calculator.Area(ExpansionInputData.SteelOd, ExpansionInputData.SteelTh), ExpansionInputData.Emod, ExpansionInputData.TempExp, ExpansionInputData.DTemp[DucropCount]);
 				DPointBlockFrc[1] = Calculator.AxialForcePress(Calculator.Area(ExpansionInputData.SteelId, ExpansionInputData.SteelId / 2), ExpansionInputData.Dpi[DucropCount], ExpansionInputData.Poiss);
-				// Lay tension is multiplied by 1e3 to convert kN into N. It is read for the page
-				// profile index, not the calculation one.
-				ExpansionInputData.Seff[DucropCount] = DPointBlockFrc[0] + DPointBlockFrc[1] + ProfileDataOperations.GetDoubleValue("LayTension", currentPageProfileIndex, 0)*1e3;
+				// Lay tension is multiplied by 1e3 to convert kN into N.
+				ExpansionInputData.Seff[DucropCount] = DPointBlockFrc[0] + DPointBlockFrc[1] + ProfileDataOperations.GetDoubleValue("LayTension", currentCalculationProfileIndex, 0)*1e3;
 			}
 		}
         #endregion

@@ -380,7 +380,7 @@ namespace PET.EngineeringModels.Models
         /// </summary>
         public static void FreeSpan_ReadInput(ref string errorMsg, bool ignoreRestrictions, int loadcase)
         {
-
+            FENVARIOModel.FENVARIO_ReadInput();
             FreeSpanInputData.SteelDChk = ProfileDataOperations.GetStringValue("OdIdChoice", Data.ProfileIndex);
             FreeSpanInputData.SteelD = ProfileDataOperations.GetDoubleValue("Diameter", Data.ProfileIndex) * 0.001;
             FreeSpanInputData.SteelTh = ProfileDataOperations.GetDoubleValue("ThicknessNom", Data.ProfileIndex) * 0.001;

@@ -112,14 +112,22 @@ namespace PET.Tests.Models
         [Fact]
         public void FreeSpanAllowsLongerStaticThanDynamicSpans()
         {
-            FENVARIOModel.FENVARIO_ReadInput();
-            FreeSpanModel.FreeSpan_ReadInput(ref _error, false, 1);
-            CommonFunctions.FreeSpan_CheckInput(ref _error, ref _warning, 1);
-            Assert.Equal("", _error);
+            double[] RunForSecondSection(int f101InputReadFor)
+            {
+                Data.ProfileIndex = f101InputReadFor;
+                FENVARIOModel.FENVARIO_ReadInput();
+                Data.ProfileIndex = 1;
+                FreeSpanModel.FreeSpan_ReadInput(ref _error, false, 1);
+                CommonFunctions.FreeSpan_CheckInput(ref _error, ref _warning, 1);
+                Assert.Equal("", _error);
+                new FreeSpanModel().Calculate(ref _error, ref _warning, 1);
+                return (double[])FreeSpanInputData.AllowableLength.Clone();
+            }
 
-            new FreeSpanModel().Calculate(ref _error, ref _warning, 1);
+            var lengths = RunForSecondSection(1);
 
-            var lengths = FreeSpanInputData.AllowableLength;
+            // The static check uses the steel of the section on screen, not of the last F101 input read.
+            Assert.Equal(lengths, RunForSecondSection(0));
             Assert.True(lengths[0] > 1 && lengths[0] < lengths[1] && lengths[1] < lengths[2], string.Join(", ", lengths));
         }
 

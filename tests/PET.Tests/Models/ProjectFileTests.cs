@@ -96,6 +96,20 @@ namespace PET.Tests.Models
         }
 
         [Fact]
+        public void AnInputCheckWarnsOfATestBelowTheDesignPressureAndANegativeTestDensity()
+        {
+            Data.StoredData.Profile[0].TestRefPress = 100;
+            Data.StoredData.Profile[0].TestMassDens = -1;
+            string error = "", warning = "";
+
+            FENVARIOModel.FENVARIO_ReadInput();
+            CommonFunctions.CheckFenvarioInput(ref error, ref warning);
+
+            Assert.Contains("Reference test pressure < Reference design pressure", warning);
+            Assert.Contains("Mass density on test product < 0", warning);
+        }
+
+        [Fact]
         public void HelpTextFollowsTheProjectsCodeVersion()
         {
             Data.StoredData.ComboBoxSettings.Codeversion = 2000;

@@ -2,7 +2,8 @@ using PET.Model.DataStructure;
 
 namespace PET.Tests.Models
 {
-    /// <summary>A two-section project as the program holds it: 10 km of 323.9 x 15.9 mm X65 pipe, then 5 km more.</summary>
+    /// <summary>A two-section project as the program holds it: 10 km of 323.9 x 15.9 mm X65 pipe, then 5 km of 12.7 mm wall laid
+    /// with twice the tension.</summary>
     public static class TwoSectionProject
     {
         public static Profile Section(double kpStart, double kpEnd)
@@ -52,7 +53,10 @@ namespace PET.Tests.Models
         {
             Data.StoredData = new DataModel();
             Data.StoredData.Profile.Add(Section(0, 10));
-            Data.StoredData.Profile.Add(Section(10, 15));
+            var second = Section(10, 15);
+            second.ThicknessNom = 12.7;
+            second.LayTension = 200;
+            Data.StoredData.Profile.Add(second);
             Data.StoredData.Project.Add(new Project());
             Data.StoredData.ComboBoxSettings.Codeversion = 2017;
             Data.StoredData.ComboBoxSettings.RPVersion = "MELVENIX-RP-F105:February 2006";

@@ -144,6 +144,7 @@ namespace PET.EngineeringViewModels.ViewModels
         /// </summary>
         private void Calculate()
         {
+            _warngMsg = "";
             _model.ReadInput(ref _warngMsg);
 
             string errorMessage = _model.Calculate(ref _warngMsg);
@@ -156,10 +157,9 @@ namespace PET.EngineeringViewModels.ViewModels
 
             WriteResults();
             RefreshGraphicResults();
-            // Warnings raised by the model are cleared before they are written, so the message
-            // area only shows an empty warning.
-            _warngMsg = "";
             CommonFunctions.WriteWarningAndErrorMessages("", _warngMsg, "", ref _errorMessage, ref _errorMessageBackground);
+            RaisePropertyChanged("ErrorMessage");
+            RaisePropertyChanged("ErrorMessageBackground");
         }
 
         /// <summary>

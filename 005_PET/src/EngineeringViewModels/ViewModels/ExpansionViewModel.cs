@@ -541,6 +541,8 @@ namespace PET.EngineeringViewModels.ViewModels
         {
             RaisePropertyChanged("KPStart");
             RaisePropertyChanged("KPEnd");
+            RaisePropertyChanged("KPStartFirstSection");
+            RaisePropertyChanged("KPEndFirstSection");
             RaisePropertyChanged("SectionNameList");
             RaisePropertyChanged("PipeSectionName");
             RaisePropertyChanged("ODIDChoice");
