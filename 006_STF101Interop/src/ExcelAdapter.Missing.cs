@@ -5,6 +5,9 @@ namespace STF101.Interop
 {
     public partial class ExcelAdapter
     {
+        /// <summary>The inputs are bound and watched on the main sheet, whichever sheet shows when the workbook connects.</summary>
+        public override Microsoft.Office.Interop.Excel.Worksheet Worksheet => Workbook.Sheets[STF101.Constants.SHEET_MAIN];
+
         /// <summary>
         /// Marks each input range of a check whose validation failed with a comment, and clears the comment of the
         /// others. The ranges come as input names and are marked on the main sheet cell that holds the input.

@@ -453,6 +453,8 @@ namespace STF101.Interop
             STF101.Constants.ResultNamedRanges.BurstFactor.clearValues();
             STF101.Constants.ResultNamedRanges.BurstOptNum.clearValues();
             STF101.Constants.ExtraResultNamedRanges.GirthWeldMsg.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.BurstPressureMinTest.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.BurstPressureMinMillTest.clearValues();
         }
 
         private void ClearCollapseResultsFromMain()
@@ -470,6 +472,8 @@ namespace STF101.Interop
             STF101.Constants.ResultNamedRanges.PropFactor.clearValues();
             STF101.Constants.ResultNamedRanges.PropOptNum.clearValues();
             STF101.Constants.ExtraResultNamedRanges.PropAlphaFab.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.ArrestorUtilisation.clearValues();
+            STF101.Constants.ExtraResultNamedRanges.ArrestorMinimumDepth.clearValues();
         }
 
         private void ClearLccResultsFromMain()
@@ -659,19 +663,24 @@ namespace STF101.Interop
         {
             if (!_isValidAuthorization())
                 return;
+            CalculateLoadInteraction();
+        }
+
+        internal void CalculateLoadInteraction()
+        {
             Inputs.LccRunFlag = LccRunFlag;
             Inputs.DccRunFlag = DccRunFlag;
+
+            var inputValidationResult = ValidateLoadInteraction();
+            if (!inputValidationResult)
+            {
+                Results.AppResults.LoadInteractionStatus = "Can't Calculate";
+                return;
+            }
 
             var abortCalc = false;
             try
             {
-                var inputValidationResult = ValidateLoadInteraction();
-                if (!inputValidationResult)
-                {
-                    Results.AppResults.LoadInteractionStatus = "Can't Calculate";
-                    return;
-                }
-
                 // Clears only the load-interaction results, so CalculateAll keeps the design results
                 // from RunDesign.
                 ClearLccReport();

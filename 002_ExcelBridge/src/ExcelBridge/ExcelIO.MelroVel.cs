@@ -7,7 +7,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace ExcelBridge
 {
     /// <summary>
-    /// The MelroVel layer of ExcelIO: cells on the active (input) sheet addressed in A1 form, bound to object
+    /// The MelroVel layer of ExcelIO: cells on the input sheet addressed in A1 form, bound to object
     /// properties, and named text-to-value mappers.
     /// </summary>
     public partial class ExcelIO
@@ -17,8 +17,8 @@ namespace ExcelBridge
         /// <summary>The ExcelIO last connected to a workbook; cell handlers and named-range handles act through it.</summary>
         public static ExcelIO Current { get; private set; }
 
-        /// <summary>The sheet that the A1 addresses of Map and SubscribeRange refer to: the active one.</summary>
-        public Excel.Worksheet Worksheet => (Excel.Worksheet)ExcelApplicationInstance?.ActiveSheet;
+        /// <summary>The sheet that the A1 addresses of Map and SubscribeRange refer to: the active one, unless the workbook names its input sheet.</summary>
+        public virtual Excel.Worksheet Worksheet => (Excel.Worksheet)ExcelApplicationInstance?.ActiveSheet;
 
         /// <summary>Runs handler whenever the cell (or block) at address is changed.</summary>
         public void SubscribeRange(string address, Action<Excel.Range> handler)

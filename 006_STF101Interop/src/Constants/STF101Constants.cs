@@ -102,27 +102,27 @@ namespace STF101
 
         public static class ResultNamedRanges
         {
-            public static readonly XlName BurstAccuracyLevel = new XlName("Main_BurstAccuracyLevel");
+            public static readonly XlName BurstAccuracyLevel = new XlName(MAINSHEET.STATUSBURSTCALCULATIONS);
             public static readonly XlName BurstAcceptanceFlag = new XlName("Main_BurstAcceptanceFlag");
             public static readonly XlName BurstFactor = new XlName(MAINSHEET.BURSTUTILISATIONFACTOR);
             public static readonly XlName BurstOptNum = new XlName(MAINSHEET.BURSTWALLTHICKNESSMINIMUMREQUIRED);
             public static readonly XlName BurstAllChk = new XlName("Main_BurstAllChk");
-            public static readonly XlName CollapseAccuracyLevel = new XlName("Main_CollapseAccuracyLevel");
+            public static readonly XlName CollapseAccuracyLevel = new XlName(MAINSHEET.STATUSCOLLAPSECALCULATIONS);
             public static readonly XlName CollapseAcceptanceFlag = new XlName("Main_CollapseAcceptanceFlag");
             public static readonly XlName CollapseFactor = new XlName(MAINSHEET.COLLAPSEUTILISATIONFACTOR);
             public static readonly XlName CollapseOptNum = new XlName(MAINSHEET.COLLAPSEWALLTHICKNESSMINIMUMREQUIRED);
             public static readonly XlName CollapseAllChk = new XlName("Main_CollapseAllChk");
-            public static readonly XlName PropAccuracyLevel = new XlName("Main_PropAccuracyLevel");
+            public static readonly XlName PropAccuracyLevel = new XlName(MAINSHEET.STATUSPROPBUCKLINGCALCULATIONS);
             public static readonly XlName PropAcceptanceFlag = new XlName("Main_PropAcceptanceFlag");
             public static readonly XlName PropFactor = new XlName(MAINSHEET.PROPBUCKLINGUTILISATIONFACTOR);
             public static readonly XlName PropOptNum = new XlName(MAINSHEET.PROPBUCKLINGWALLTHICKNESSMINIMUMREQUIRED);
             public static readonly XlName PropAllChk = new XlName("Main_PropAllChk");
-            public static readonly XlName LoadMomentAccuracyLevel = new XlName("Main_LoadMomentAccuracyLevel");
+            public static readonly XlName LoadMomentAccuracyLevel = new XlName(MAINSHEET.STATUSLCCCALCULATIONS);
             public static readonly XlName LoadMomentAcceptanceFlag = new XlName("Main_LoadMomentAcceptanceFlag");
             public static readonly XlName LoadMomentFactor = new XlName(MAINSHEET.LCCUTILISATIONFACTOR);
             public static readonly XlName LoadMomentOptNum = new XlName(MAINSHEET.LCCWALLTHICKNESSMINIMUMREQUIRED);
             public static readonly XlName LoadMomentAllChk = new XlName("Main_LoadMomentAllChk");
-            public static readonly XlName DCLmutAccuracyLevel = new XlName("Main_DCLmutAccuracyLevel");
+            public static readonly XlName DCLmutAccuracyLevel = new XlName(MAINSHEET.STATUSDCCCALCULATIONS);
             public static readonly XlName DCLmutAcceptanceFlag = new XlName("Main_DCLmutAcceptanceFlag");
             public static readonly XlName DCLmutFactor = new XlName(MAINSHEET.DCCUTILISATIONFACTOR);
             public static readonly XlName DCLmutOptNum = new XlName(MAINSHEET.DCCWALLTHICKNESSMINIMUMREQUIRED);
@@ -140,6 +140,10 @@ namespace STF101
         {
             public static readonly XlName GirthWeldMsg = new XlName("Main_GirthWeldMsg");
             public static readonly XlName PropAlphaFab = new XlName("Main_PropAlphaFab");
+            public static readonly XlName BurstPressureMinTest = new XlName(MAINSHEET.BURSTPRESSURESYSTEMTESTMINIMUM);
+            public static readonly XlName BurstPressureMinMillTest = new XlName(MAINSHEET.BURSTPRESSUREMILLTESTMINIMUM);
+            public static readonly XlName ArrestorUtilisation = new XlName(MAINSHEET.ARRESTORUTILISATION);
+            public static readonly XlName ArrestorMinimumDepth = new XlName(MAINSHEET.ARRESTORMINDEPTHREQ);
         }
 
         /// <summary>The main sheet's input rows: range name, row, and the input property bound to it.</summary>

@@ -62,6 +62,22 @@ namespace PET.Tests.STF101
         }
 
         [Fact]
+        public void TheInputsAreBoundOnTheMainSheetWhicheverSheetShowsAtTheStart()
+        {
+            var book = ExampleWorkbook.Create();
+            ((Worksheet)book.Sheets[BURSTREPORT.SHNAME]).Activate();
+            var adapter = new ExcelAdapter();
+            adapter.ConnectExcel(ref book);
+            Worksheet main = book.Sheets[MAINSHEET.SHNAME];
+
+            main.Range[MAINSHEET.STEELWALLTHICKNESSNOMINAL].Value2 = 20.6;
+
+            Assert.Equal(323.9, adapter.Inputs.SteelDiameter);
+            Assert.Equal(450, adapter.Inputs.SMYS);
+            Assert.Equal(20.6, adapter.Inputs.SteelWallThicknessNominal);
+        }
+
+        [Fact]
         public void EachCheckWritesItsResultsToTheMainSheetAndItsReport()
         {
             Assert.Equal(global::STF101.Models.CalcStatus.Run, _adapter.CalculateBurst());
@@ -87,6 +103,18 @@ namespace PET.Tests.STF101
             Worksheet dccReport = _book.Sheets[DCCREPORT.SHNAME];
             Assert.Equal(results.DC.UtilisationA, dccReport.Range[DCCREPORT.COMPRESSIVESTRAINA][2].Value2);
             Assert.Same(dccReport, _book.ActiveSheet);
+        }
+
+        [Fact]
+        public void AnInvalidInputStopsTheLoadInteractionWhateverTheLastResults()
+        {
+            _adapter.CalculateLoadInteraction();
+            Assert.Equal("Passed", _adapter.Results.AppResults.LoadInteractionStatus);
+
+            _main.Range[MAINSHEET.MASSDENSITYEXTERNAL].Value2 = null;
+            _adapter.CalculateLoadInteraction();
+
+            Assert.Equal("Can't Calculate", _adapter.Results.AppResults.LoadInteractionStatus);
         }
 
         [Fact]
@@ -125,13 +153,21 @@ namespace PET.Tests.STF101
         public void ClearResultsEmptiesTheResultCells()
         {
             _adapter.CalculateBurst();
+            _adapter.CalculatePropBuckling();
             _adapter.CalculateLcc();
             Assert.NotNull(Cell(MAINSHEET.LCCUTILISATIONFACTOR));
+            Assert.NotNull(Cell(MAINSHEET.ARRESTORMINDEPTHREQ));
 
             _adapter.ClearResults();
 
             Assert.Null(Cell(MAINSHEET.BURSTUTILISATIONFACTOR));
             Assert.Null(Cell(MAINSHEET.LCCWALLTHICKNESSMINIMUMREQUIRED));
+            Assert.Null(Cell(MAINSHEET.STATUSBURSTCALCULATIONS));
+            Assert.Null(Cell(MAINSHEET.STATUSLCCCALCULATIONS));
+            Assert.Null(Cell(MAINSHEET.BURSTPRESSURESYSTEMTESTMINIMUM));
+            Assert.Null(Cell(MAINSHEET.BURSTPRESSUREMILLTESTMINIMUM));
+            Assert.Null(Cell(MAINSHEET.ARRESTORUTILISATION));
+            Assert.Null(Cell(MAINSHEET.ARRESTORMINDEPTHREQ));
             Assert.False(_adapter.Results.Burst.Success);
         }
     }
