@@ -40,25 +40,25 @@ namespace STF101.Interop
         public void WriteOutputsToCells()
         {
             var results = (ResultData)Results;
-            Write(results.Burst, Interop.Constants.MAINSHEET.STATUSBURSTCALCULATIONS, STF101.Constants.ResultNamedRanges.BurstFactor,
+            Write(results.Burst, STF101.Constants.ResultNamedRanges.BurstAccuracyLevel, STF101.Constants.ResultNamedRanges.BurstFactor,
                 STF101.Constants.ResultNamedRanges.BurstOptNum, STF101.Constants.ResultNamedRanges.BurstAcceptanceFlag);
-            Write(results.Collapse, Interop.Constants.MAINSHEET.STATUSCOLLAPSECALCULATIONS, STF101.Constants.ResultNamedRanges.CollapseFactor,
+            Write(results.Collapse, STF101.Constants.ResultNamedRanges.CollapseAccuracyLevel, STF101.Constants.ResultNamedRanges.CollapseFactor,
                 STF101.Constants.ResultNamedRanges.CollapseOptNum, STF101.Constants.ResultNamedRanges.CollapseAcceptanceFlag);
-            Write(results.PropagatingBuckling, Interop.Constants.MAINSHEET.STATUSPROPBUCKLINGCALCULATIONS, STF101.Constants.ResultNamedRanges.PropFactor,
+            Write(results.PropagatingBuckling, STF101.Constants.ResultNamedRanges.PropAccuracyLevel, STF101.Constants.ResultNamedRanges.PropFactor,
                 STF101.Constants.ResultNamedRanges.PropOptNum, STF101.Constants.ResultNamedRanges.PropAcceptanceFlag);
-            Write(results.LoadEffect, Interop.Constants.MAINSHEET.STATUSLCCCALCULATIONS, STF101.Constants.ResultNamedRanges.LoadMomentFactor,
+            Write(results.LoadEffect, STF101.Constants.ResultNamedRanges.LoadMomentAccuracyLevel, STF101.Constants.ResultNamedRanges.LoadMomentFactor,
                 STF101.Constants.ResultNamedRanges.LoadMomentOptNum, STF101.Constants.ResultNamedRanges.LoadMomentAcceptanceFlag);
-            Write(results.DC, Interop.Constants.MAINSHEET.STATUSDCCCALCULATIONS, STF101.Constants.ResultNamedRanges.DCLmutFactor,
+            Write(results.DC, STF101.Constants.ResultNamedRanges.DCLmutAccuracyLevel, STF101.Constants.ResultNamedRanges.DCLmutFactor,
                 STF101.Constants.ResultNamedRanges.DCLmutOptNum, STF101.Constants.ResultNamedRanges.DCLmutAcceptanceFlag);
             if (results.Burst.Success)
             {
-                XlIo.GetNamedRange(Interop.Constants.MAINSHEET.BURSTPRESSURESYSTEMTESTMINIMUM).Value2 = results.Burst.MinimumSystemTestPressure;
-                XlIo.GetNamedRange(Interop.Constants.MAINSHEET.BURSTPRESSUREMILLTESTMINIMUM).Value2 = results.Burst.MinimumMillTestPressure;
+                XlIo.GetNamedRange(STF101.Constants.ExtraResultNamedRanges.BurstPressureMinTest).Value2 = results.Burst.MinimumSystemTestPressure;
+                XlIo.GetNamedRange(STF101.Constants.ExtraResultNamedRanges.BurstPressureMinMillTest).Value2 = results.Burst.MinimumMillTestPressure;
             }
             if (results.PropagatingBuckling.Success)
             {
-                XlIo.GetNamedRange(Interop.Constants.MAINSHEET.ARRESTORUTILISATION).Value2 = results.PropagatingBuckling.ArrestorUtilisation;
-                XlIo.GetNamedRange(Interop.Constants.MAINSHEET.ARRESTORMINDEPTHREQ).Value2 = results.PropagatingBuckling.ArrestorMinimumDepth;
+                XlIo.GetNamedRange(STF101.Constants.ExtraResultNamedRanges.ArrestorUtilisation).Value2 = results.PropagatingBuckling.ArrestorUtilisation;
+                XlIo.GetNamedRange(STF101.Constants.ExtraResultNamedRanges.ArrestorMinimumDepth).Value2 = results.PropagatingBuckling.ArrestorMinimumDepth;
             }
         }
 
