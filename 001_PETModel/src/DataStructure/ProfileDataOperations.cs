@@ -62,9 +62,9 @@ namespace PET.Model.DataStructure
                 return 0;
             }
 
-            // Unlike the double and string getters, this falls back straight to section 0 and
-            // skips the sections in between.
-            var value = GetFieldValue(fieldName, profileIndex) ?? GetFieldValue(fieldName, 0);
+            // Same backward fallback as the double and string getters, ending with 0 when no
+            // section holds a value.
+            var value = GetFieldValue(fieldName, profileIndex) ?? GetLongValue(fieldName, profileIndex - 1);
             return Convert.ToInt64(value);
         }
 
