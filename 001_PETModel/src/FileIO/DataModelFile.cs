@@ -41,9 +41,8 @@ namespace PET.Model.FileIO
 
                 if (File.Exists(fileNameWithFullPath))
                 {
-                    // The extension test is case-sensitive, so ".PET" or ".XML" files are not
-                    // loaded, yet an empty string is still returned.
-                    if (ext.Equals(".pet"))
+                    // The extension test ignores case; other extensions return a message.
+                    if (ext.Equals(".pet", StringComparison.OrdinalIgnoreCase))
                     {
                         if (pathName != null)
                         {
@@ -55,12 +54,16 @@ namespace PET.Model.FileIO
                                 return message;
                         }
                     }
-                    else if (ext.Equals(".xml"))
+                    else if (ext.Equals(".xml", StringComparison.OrdinalIgnoreCase))
                     {
                         // No path is passed here, so the reader presumably works from the target
                         // path and name set above.
                         var storedData = DataModelSerialization.DeserializeFromXml();
                         Data.StoredData = storedData;
+                    }
+                    else
+                    {
+                        return "Unsupported file type!";
                     }
                 }
                 else
