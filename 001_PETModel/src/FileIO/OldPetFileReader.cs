@@ -46,6 +46,8 @@ namespace PET.Model.FileIO
             // Opening is where a missing, locked or unreadable file fails. That exception is
             // outside the try block above and is thrown to the caller.
             myOleDbConnection.Open();
+            try
+            {
             // The restriction array follows the OLE DB order: catalog, schema, table name, table
             // type. Only the table type is set. "TABLE" keeps user tables and leaves out system
             // tables, views and linked tables, so only plain user tables are read.
@@ -1112,9 +1114,13 @@ namespace PET.Model.FileIO
                 }
             }
 
-            // This line is reached only when every table was read and converted without an
-            // exception.
-            myOleDbConnection.Close();
+            }
+            finally
+            {
+                // The connection is closed whether or not every table was read and converted
+                // without an exception.
+                myOleDbConnection.Close();
+            }
 
             // The new model replaces the stored one as a whole, even when the file held none of
             // the known tables.
