@@ -70,7 +70,7 @@ namespace ExcelBridge
         }
         public void Off()
         {
-            if (_counter < _counterLimit)
+            if (_counter < _counterLimit || _counterLimit == 0)
                 _counter++;
 
             if (this._screenUpdatingIsOn)
