@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace ExcelBridge
@@ -73,6 +74,7 @@ namespace ExcelBridge
         {
             // Strings may come back as null or a bool; every other value goes to
             // Convert.ToBoolean.
+            if (value == null) return null;
             if (Type.GetTypeCode(value.GetType()) == TypeCode.String) return ParseBool((string)value);
 
             return Convert.ToBoolean(value);
@@ -109,7 +111,7 @@ namespace ExcelBridge
             Match myMatch = LengthRegEx.Match(value);
             if (!myMatch.Success) throw new FormatException($"parsing as length failed: '{value}'");
 
-            return Convert.ToDouble(myMatch.Groups["value"].Value) * LengthConverter[myMatch.Groups["unit"].Value.ToLower()];
+            return Convert.ToDouble(myMatch.Groups["value"].Value.Replace(',', '.'), CultureInfo.InvariantCulture) * LengthConverter[myMatch.Groups["unit"].Value.ToLower()];
         }
 
         // value to length in mm
@@ -148,7 +150,7 @@ namespace ExcelBridge
             if (!myMatch.Success) throw new FormatException($"parsing as pressure failed: '{value}'");
 
             // The unit key is lower-cased, so "MPa" and "Pa" are looked up as "mpa" and "pa".
-            return Convert.ToDouble(myMatch.Groups["value"].Value) * PressureConverter[myMatch.Groups["unit"].Value.ToLower()];
+            return Convert.ToDouble(myMatch.Groups["value"].Value.Replace(',', '.'), CultureInfo.InvariantCulture) * PressureConverter[myMatch.Groups["unit"].Value.ToLower()];
         }
 
         public static dynamic ParsePressureTobar(dynamic value)
