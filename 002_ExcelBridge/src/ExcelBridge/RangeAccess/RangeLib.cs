@@ -151,7 +151,8 @@ namespace ExcelBridge.RangeAccess
             {
                 int lastDim = checked(valueArray.Rank - 1);
                 int dim = 0;
-                // Every dimension except the last must have length 1, or the shapes cannot match.
+                // Beyond a 2-D block, every dimension except the last must have length 1, or the
+                // shapes cannot match.
                 while (true)
                 {
                     if (dim >= lastDim)
@@ -159,7 +160,7 @@ namespace ExcelBridge.RangeAccess
                         break;
                     }
 
-                    if (valueArray.GetLength(dim) != 1)
+                    if (valueArray.Rank != 2 && valueArray.GetLength(dim) != 1)
                     {
                         return false;
                     }
@@ -169,10 +170,10 @@ namespace ExcelBridge.RangeAccess
                     }
                 }
 
-                ExtProjLinuxLib.Array.ForEach(valueArray.GetLength((valueArray.Rank == 2) ? 1 : 0),
+                ExtProjLinuxLib.Array.ForEach((valueArray.Rank == 2) ? 2 : 1,
                     delegate (int i)
                 {
-                    valueShape[i] = valueArray.GetLength((valueArray.Rank == 2) ? 1 : 0);
+                    valueShape[1 - i] = valueArray.GetLength(lastDim - i);
                 });
             }
 
@@ -317,7 +318,7 @@ namespace ExcelBridge.RangeAccess
                     string input = refersTo;
                     // This handles a RefersTo that gives a bare sheet name, optionally in quotes,
                     // right after "=".
-                    string pattern = "=\"?([0-9a-zA-Z_]*)\"?";
+                    string pattern = "^=\"?(\\w+)\"?!";
                     if (TextUtil.RegEx.Find(input, pattern, out System.Text.RegularExpressions.Match result, System.Text.RegularExpressions.RegexOptions.Compiled) && result.Success && result.Groups.Count >= 2)
                     {
                         string refSheetName = result.Groups[1].Value;
