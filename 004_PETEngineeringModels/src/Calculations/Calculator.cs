@@ -1243,7 +1243,7 @@ namespace PET.EngineeringModels.Calculations
                 else if (dAnodeTemperature <= 60)
                     dClosedCircuitPotential = dClosedCircuitPotentialAluminium;
                 else
-                    dClosedCircuitPotential = dClosedCircuitPotentialAluminium + 0.05 * (80 - dAnodeTemperature) / (80 - 60);
+                    dClosedCircuitPotential = dClosedCircuitPotentialAluminium + 0.05 * (dAnodeTemperature - 60) / (80 - 60);
             }
 
             return dClosedCircuitPotential;
