@@ -103,9 +103,10 @@ namespace PET.EngineeringModels.Common
             // Get the registry path for the current version
             var curVersion = ApplicationAttributes.Version;
             int dotIndex = curVersion.LastIndexOf('.');
+            if (dotIndex < 0) return "";
             // The key path is fixed here and does not use the company or product names that the
             // registry persister reads.
-            string regkey = "Software\\GALDALOR\\PET\\" + curVersion.Remove(dotIndex, 2);
+            string regkey = "Software\\GALDALOR\\PET\\" + curVersion.Remove(dotIndex);
 
             // Open the relevant key in the registry
             using(var rk = Registry.CurrentUser.OpenSubKey(regkey))
