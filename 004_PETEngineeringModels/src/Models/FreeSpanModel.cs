@@ -324,13 +324,13 @@ namespace PET.EngineeringModels.Models
 
                     if (FreeSpanInputData.bIgnoreRestrictions == false)
                     {
-                        // dPE is not updated in this loop and still holds the value left by the
-                        // cross-flow search.
-                        if (F1 < 1 && -FreeSpanInputData.Seff > 0.499 * FreeSpanInputData.dPE)
+                        // The test uses the static Euler load from this pass.
+                        if (F1 < 1 && -FreeSpanInputData.Seff > 0.499 * FreeSpanInputData.dBuckForce[2])
                         {
-                            // Lres is recomputed from that carried-over dPE, so it equals the span
-                            // implied by the cross-flow Euler load.
-                            Lres = Math.Sqrt((1 + FreeSpanInputData.dCSF) * FreeSpanInputData.dC_BC[2] * Math.Pow(Math.PI, 2) * FreeSpanInputData.dEI / FreeSpanInputData.dPE);
+                            // Lres is set so that the compression is exactly 49.9% of the static
+                            // Euler load.
+                            Lres = Math.Sqrt(FreeSpanInputData.dC_BC[2] * Math.PI * Math.PI * FreeSpanInputData.dEI / (-FreeSpanInputData.Seff / 0.499));
+                            FreeSpanInputData.dBuckForce[2] = FreeSpanInputData.dC_BC[2] * Math.PI * Math.PI * FreeSpanInputData.dEI / Lres / Lres;
                             warngMsg += string.Format("{0} Static free span: Span length is governed by S_eff <= 0.5*P_E.\n", added_res); break;
                         }
                     }
