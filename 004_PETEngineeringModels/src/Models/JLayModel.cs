@@ -99,7 +99,7 @@ namespace PET.EngineeringModels.Models
             else
             {
                 JLayInputData.SteelOd = JLayInputData.SteelD + 2 * JLayInputData.SteelTh;
-                JLayInputData.SteelId = JLayInputData.SteelOd;
+                JLayInputData.SteelId = JLayInputData.SteelD;
             }
             JLayInputData.Emod = ProfileDataOperations.GetDoubleValue("Emod", Data.ProfileIndex, 0) * 1e9;
             JLayInputData.LateralCoeffFric = ProfileDataOperations.GetDoubleValue("LateralCoeffFriction", Data.ProfileIndex, 0);
