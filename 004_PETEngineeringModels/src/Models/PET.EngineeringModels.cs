@@ -645,7 +645,7 @@ namespace PET.EngineeringModels.Models
                 Model.DataStructure.Data.ResultsData.IntemediateData.LCC_Sd[step] = S_d * 0.001;  //Technical documentation uses MN, whereas this file uses kN. 
 
                 //If all loads are zero, utilization is set to null without further calculations.
-                if (Math.Abs(M_d) < 0.000000001 && Math.Abs(S_d) < 0.000000001 && Math.Abs(p_d) < 0.000000001)
+                if (Math.Abs(M_d) < 0.000000001 && Math.Abs(S_d) < 0.000000001 && Math.Abs(p_diff) < 0.000000001)
                 { return ""; }
 
                 // Only a positive internal overpressure receives the pressure load factor; an
