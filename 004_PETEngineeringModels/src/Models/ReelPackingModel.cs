@@ -48,7 +48,7 @@ namespace PET.EngineeringModels.Models
 
                 ReelPackingInputData.PipeOd = Calculator.OverallOuterDiameter();
                 // Wraps per layer across the width, truncated; if the reel is narrower than the
-                // pipe this is 0 and no length accumulates, so the capacity loop below never ends.
+                // pipe this is 0 and no length accumulates, so the capacity loop below is not run.
                 ReelPackingInputData.NofRoundsH = Convert.ToInt32(Math.Truncate(ReelPackingInputData.ReelWidth / ReelPackingInputData.PipeOd));
 
                 Double Ltot = 0;
@@ -81,8 +81,12 @@ namespace PET.EngineeringModels.Models
                 ReelPackingInputData.NofRoundsV[1] = 0;
                 ReelPackingInputData.dTOP[1] = ReelPackingInputData.PipeOd;
 
-                // Adds whole layers until the weight reaches capacity. A zero dry weight never
-                // meets the limit, so the loop does not stop.
+                // Adds whole layers until the weight reaches capacity. A zero dry weight or zero
+                // wraps per layer never meets the limit, so those inputs are rejected first.
+                if (ReelPackingInputData.NofRoundsH < 1 || ReelPackingInputData.PipeDryWeight <= 0)
+                {
+                    return "Error in reel packing calculations. Check input.";
+                }
                 while (Mtot < ReelPackingInputData.Loadcapacity)
                 {
                     Ltot += Math.PI * d_av * ReelPackingInputData.NofRoundsH;
@@ -136,7 +140,7 @@ namespace PET.EngineeringModels.Models
             else
             {
                 ReelPackingInputData.SteelOd = ReelPackingInputData.SteelD + 2 * ReelPackingInputData.SteelTh;
-                ReelPackingInputData.SteelId = ReelPackingInputData.SteelOd;
+                ReelPackingInputData.SteelId = ReelPackingInputData.SteelD;
             }
 
             errorMessage = Calculator.GetWeightsAndDiameters(ref ReelPackingInputData.PipeSubmWeight, ref ReelPackingInputData.PipeDryWeight, ref ReelPackingInputData.PipeOd, ref ReelPackingInputData.PipeId);
