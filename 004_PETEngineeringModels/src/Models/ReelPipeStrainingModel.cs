@@ -214,7 +214,7 @@ namespace PET.EngineeringModels.Models
             else
             {
                 ReelPipeStrainingInputData.SteelOd = ReelPipeStrainingInputData.SteelD + 2 * ReelPipeStrainingInputData.SteelTh;
-                ReelPipeStrainingInputData.SteelId = ReelPipeStrainingInputData.SteelOd;
+                ReelPipeStrainingInputData.SteelId = ReelPipeStrainingInputData.SteelD;
             }
 
             // MPa to Pa and GPa to Pa; the report values are converted back.
