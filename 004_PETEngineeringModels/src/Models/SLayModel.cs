@@ -34,8 +34,8 @@ namespace PET.EngineeringModels.Models
                 // when the input is read.
                 double fDistanceToTouchdown = (SLayInputData.Depth + SLayInputData.StingerHeight -
                                                (SLayInputData.StingerRadius *
-                                                (Math.Sin(SLayInputData.LayAngle)
-                                                 - Math.Sin(SLayInputData.Inclination))));
+                                                (Math.Cos(SLayInputData.Inclination)
+                                                 - Math.Cos(SLayInputData.LayAngle))));
                 double fPipeBuoyWeight = SLayInputData.PipeSubmWeight;
 
                 // Maximum curvature and moment in stinger
