@@ -174,9 +174,12 @@ namespace PET.EngineeringModels.Models
                 {
                     intCounter = intCounter + 1;
                     dWeightOfDisplace = 0.4d * dReqWeight + 0.6d * dWeightOfDisplace;
-                    // This zero is overwritten on the next pass, but if the loop ends on the count
-                    // limit, the mean returned is half the last guess.
-                    dReqWeight = 0;
+                    // This zero is overwritten on the next pass. If the loop ends on the count
+                    // limit, the last computed weight is kept for the mean returned.
+                    if (intCounter < 1000)
+                    {
+                        dReqWeight = 0;
+                    }
                 }
                 else
                 {
