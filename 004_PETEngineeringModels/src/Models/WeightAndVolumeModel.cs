@@ -520,8 +520,10 @@ namespace PET.EngineeringModels.Models
 
 			// Parse water absorption percentage and check if the percentage is in weight or volume 
             string[] WaterAbs = ProfileDataOperations.GetStringValue("WaterAbsPercent", Data.ProfileIndex,"").Split(' ');
-            WeightAndVolumeInputData.ConcrWater = Convert.ToDouble(WaterAbs[0]) * 0.01;
-            if(Convert.ToString(WaterAbs[1]).ToLower().Equals("weight"))
+            double waterAbsPercent;
+            double.TryParse(WaterAbs[0], out waterAbsPercent);
+            WeightAndVolumeInputData.ConcrWater = waterAbsPercent * 0.01;
+            if(WaterAbs.Length > 1 && Convert.ToString(WaterAbs[1]).ToLower().Equals("weight"))
 			{
 				// A percentage by weight is turned into a volume fraction by the density ratio.
 				// Example: 5% by weight with concrete at 3040 and water at 1025 gives about 0.148.
