@@ -580,7 +580,7 @@ namespace PET.EngineeringViewModels.ViewModels
 
             OverallOuterDiameter = Math.Round(FreeSpanInputData.PipeOd * 1000,1);
 
-            _pipeSubmWeight[loadcase] = Math.Round(FreeSpanInputData.PipeEffMass, 1);
+            _pipeSubmWeight[loadcase] = Math.Round(FreeSpanInputData.PipeSubmWeight, 1);
             Data.ResultsData.FreeSpanReportData.dResult[1][loadcase] = FreeSpanInputData.PipeEffMass;
             Data.ResultsData.FreeSpanReportData.dResult[3][loadcase] = FreeSpanInputData.PipeSubmWeight;
 
