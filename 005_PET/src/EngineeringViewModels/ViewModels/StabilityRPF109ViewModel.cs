@@ -85,22 +85,22 @@ namespace PET.EngineeringViewModels.ViewModels
             RefreshSectionNameList();
 
             // These setters write values into the active profile; because they run while
-            // _isInitialized is false, no calculation is triggered. The fixed values on the
-            // following lines overwrite any values already loaded for this profile each time the
-            // view model is built.
+            // _isInitialized is false, no calculation is triggered. The fixed soil, roughness,
+            // gamma and storm values below are written only where the profile holds zero, while
+            // the load combination is set each time the view model is built.
             chkNeglectBoundaryLayer = ProfileDataOperations.GetStringValue("BoundaryLayer", Data.ProfileIndex, "").Equals("True");
             SoilType = ProfileDataOperations.GetStringValue("SoilType", Data.ProfileIndex, "");
             // Setting SoilType to itself runs the soil setter, which applies the highlight colours
             // for the stored soil type.
-            BottomRoughness = 0.000050;
-            DryUnitSoilWeight = 18000;
-            SubmergedUnitSoilWeight = 18000;
-            ClayShearStrength = 10000;
-            gamma = 3.3;
+            if (BottomRoughness == 0.0) BottomRoughness = 0.000050;
+            if (DryUnitSoilWeight == 0.0) DryUnitSoilWeight = 18000;
+            if (SubmergedUnitSoilWeight == 0.0) SubmergedUnitSoilWeight = 18000;
+            if (ClayShearStrength == 0.0) ClayShearStrength = 10000;
+            if (gamma == 0.0) gamma = 3.3;
 
             StabilityLoadComb0 = "10-year and 10-year RPV Combination";
 
-            t_storm = 3;
+            if (t_storm == 0.0) t_storm = 3;
         }
 
          /// <summary>
