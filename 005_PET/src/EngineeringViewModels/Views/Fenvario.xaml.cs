@@ -201,6 +201,13 @@ namespace PET.EngineeringViewModels.Views
 		
         private void txtSMYS_LostFocus(object sender, System.Windows.RoutedEventArgs e)
         {
+            double smys;
+            if (!double.TryParse(txtSMYS.Text, out smys))
+            {
+                cboMaterialGrade.SelectedIndex = cboMaterialGrade.Items.Count -1;
+                SetDefaultTxtInfoStyle();
+                return;
+            }
             if (System.Math.Abs(System.Convert.ToDouble(txtSMYS.Text) - 245.0) < 0.000000001)
             {
               cboMaterialGrade.SelectedIndex = 0;  
@@ -276,6 +283,13 @@ namespace PET.EngineeringViewModels.Views
             // Tensile-strength counterpart of txtSMYS_LostFocus. The indexes line up with the same
             // grade list, for example 535 selects index 4 (MELVENIX450). If SMYS and SMTS point to
             // different grades, whichever field loses focus last sets the grade.
+            double smts;
+            if (!double.TryParse(txtSMTS.Text, out smts))
+            {
+                cboMaterialGrade.SelectedIndex = cboMaterialGrade.Items.Count -1;
+                SetDefaultTxtInfoStyle();
+                return;
+            }
             if (System.Math.Abs(System.Convert.ToDouble(txtSMTS.Text) - 370) < 0.000000001)
             {
               cboMaterialGrade.SelectedIndex = 0;  
@@ -589,13 +603,24 @@ namespace PET.EngineeringViewModels.Views
             // The test pressure hint is the design pressure times the incidental ratio, plus 1E-5
             // × density × 9.81 × (reference height + depth). For example, ratio 1.1, design
             // pressure 200, density 1025, height 10 and depth 90 give 220 + 10.06 = 230.06. Any
-            // empty or non-numeric field among these throws here, on focus.
-            double testPressure = System.Convert.ToDouble(txtIncDesPresRatio.Text) * System.Convert.ToDouble(txtDesignRefPressure.Text) + 1E-5 * System.Convert.ToDouble(txtDesignMassDens.Text) * 9.81 * (System.Convert.ToDouble(txtDesignRefHeight.Text) + System.Convert.ToDouble(txtDepth.Text));
-            // Uses the same head term but with the test-fluid density. For example, density 1025
-            // over a height of 100 gives 10.06.
-            double testHydrostatic = 1E-5 * System.Convert.ToDouble(txtTestMassDens.Text) * 9.81 * (System.Convert.ToDouble(txtDesignRefHeight.Text) + System.Convert.ToDouble(txtDepth.Text));
-            // Both values are passed to GetHelpText so that the help text can quote them.
-            SetTxtInfoHelpText(CommonFunctions.GetHelpText(FormName, "txtTestRefPressure", testPressure, testHydrostatic));
+            // empty or non-numeric field among these leaves the help text empty.
+            try
+            {
+                double testPressure = System.Convert.ToDouble(txtIncDesPresRatio.Text) * System.Convert.ToDouble(txtDesignRefPressure.Text) + 1E-5 * System.Convert.ToDouble(txtDesignMassDens.Text) * 9.81 * (System.Convert.ToDouble(txtDesignRefHeight.Text) + System.Convert.ToDouble(txtDepth.Text));
+                // Uses the same head term but with the test-fluid density. For example, density 1025
+                // over a height of 100 gives 10.06.
+                double testHydrostatic = 1E-5 * System.Convert.ToDouble(txtTestMassDens.Text) * 9.81 * (System.Convert.ToDouble(txtDesignRefHeight.Text) + System.Convert.ToDouble(txtDepth.Text));
+                // Both values are passed to GetHelpText so that the help text can quote them.
+                SetTxtInfoHelpText(CommonFunctions.GetHelpText(FormName, "txtTestRefPressure", testPressure, testHydrostatic));
+            }
+            catch (FormatException)
+            {
+                SetDefaultTxtInfoStyle();
+            }
+            catch (OverflowException)
+            {
+                SetDefaultTxtInfoStyle();
+            }
         }
 
         private void txtTestRefHeight_GotFocus(object sender, System.Windows.RoutedEventArgs e)
@@ -716,8 +741,13 @@ namespace PET.EngineeringViewModels.Views
         private void cmdBuckleArrestors_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // _txtURatio_3 is the utilisation that decides whether arrestors are needed. An empty
-            // or non-numeric value throws here.
-            double uTot = Convert.ToDouble(_txtURatio_3.Text);
+            // or non-numeric value shows a message instead.
+            double uTot;
+            if (!double.TryParse(_txtURatio_3.Text, out uTot))
+            {
+                MessageBox.Show("No valid utilisation result available.");
+                return;
+            }
             // Values below 1.001 count as not requiring arrestors, so a ratio of exactly 1.0 or
             // 1.0005 shows the message instead of opening the dialog.
             if (uTot < 1.001)
