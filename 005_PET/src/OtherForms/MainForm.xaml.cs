@@ -240,6 +240,14 @@ namespace PET.OtherForms
 			};
 			if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
+				if (TabControl.Items.Count != 0)
+				{
+					if (!SaveProjectPopUpWindow())
+					{
+						return;
+					}
+				}
+
 				// Tabs are cleared even if the chosen file then fails to open.
 				TabControl.Items.Clear();
 				var result = DataModelFile.OpenDataFile( dlg.FileName );
