@@ -216,7 +216,7 @@ namespace PET.OtherForms
                 var toBeMerged = Convert.ToInt32(this.SectionNumberMerge0.Text);
                 // The last section has no following section to merge with, so N must be less than
                 // the row count.
-                if (toBeMerged < this._editingTableDatas.Length)
+                if (toBeMerged >= 1 && toBeMerged < this._editingTableDatas.Length)
                 {
                     // The combo box names for the merged table come from the current edited names.
                     var sectionNames = this._editingTableDatas.Select(tableData => tableData.Name).ToList();
@@ -670,9 +670,11 @@ namespace PET.OtherForms
                 }
 
                 var toBeSplit = Convert.ToInt32(this.SectionNumberSplit.Text);
-                // Upper bound check only. The split position itself is parsed from the KP box
-                // without a range check.
-                if (toBeSplit <= this._editingTableDatas.Length)
+                // The section number must be 1 to row count, and the split KP must lie strictly
+                // inside the selected section.
+                if (toBeSplit >= 1 && toBeSplit <= this._editingTableDatas.Length
+                    && Convert.ToDouble(this.NewSplitKp.Text) > this._editingTableDatas[toBeSplit - 1].Start
+                    && Convert.ToDouble(this.NewSplitKp.Text) < this._editingTableDatas[toBeSplit - 1].End)
                 {
                     for (var i = 0; i < this._editingTableDatas.Length; i++)
                     {
@@ -997,7 +999,7 @@ namespace PET.OtherForms
         {
             // Get current selected sections
             var cmbContainer = sender as ComboBox;
-            if (cmbContainer == null)
+            if (cmbContainer == null || cmbContainer.SelectedItem == null)
             {
                 return;
             }
