@@ -393,9 +393,15 @@ namespace STF101.Interop
 
         public static string MapPipelineCondition(object value)
         {
-            // Only "0" maps to the as-welded text; every other value, including an
-            // AnnealedOrNormalized or Quenched code, reports as quenched and tempered.
-            switch (Convert.ToString(value, CultureInfo.InvariantCulture))
+            // "0" and the AnnealedOrNormalized code map to the as-welded text; every other value,
+            // including a Quenched code, reports as quenched and tempered.
+            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (text == ((int)PipelineCondition.AnnealedOrNormalized).ToString(CultureInfo.InvariantCulture))
+            {
+                return "As-welded or Fully Annealed or Normalized";
+            }
+
+            switch (text)
             {
                 case "0":
                     return "As-welded or Fully Annealed or Normalized";
