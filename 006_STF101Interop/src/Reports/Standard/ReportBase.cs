@@ -67,9 +67,10 @@ namespace STF101.Interop.Reports.Standard
                 }
                 if (s.Name == shname)
                 {
+                    s.Visible = XlSheetVisibility.xlSheetVisible;
                     return s;
                 }
-                else if (s.Visible == XlSheetVisibility.xlSheetVisible)
+                else if (s.Visible == XlSheetVisibility.xlSheetVisible && VisibleSheetCount(st) > 1)
                 {
                     s.Visible = XlSheetVisibility.xlSheetHidden;
                 }
@@ -102,6 +103,19 @@ namespace STF101.Interop.Reports.Standard
                 return null;
             }
             return os;
+        }
+
+        private static int VisibleSheetCount(Sheets st)
+        {
+            int n = 0;
+            foreach (Worksheet? w in st)
+            {
+                if (w is not null && w.Visible == XlSheetVisibility.xlSheetVisible)
+                {
+                    n++;
+                }
+            }
+            return n;
         }
 
         private string? GetTemplatePath()
