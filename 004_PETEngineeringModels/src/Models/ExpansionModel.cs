@@ -271,7 +271,7 @@ namespace PET.EngineeringModels.Models
             else
             {
                 ExpansionInputData.SteelOd = ExpansionInputData.SteelD + 2 * ExpansionInputData.SteelTh;
-                ExpansionInputData.SteelId = ExpansionInputData.SteelOd;
+                ExpansionInputData.SteelId = ExpansionInputData.SteelD;
             }
 
 			// The modulus is multiplied by 1e9 to convert the input into Pa.
