@@ -848,7 +848,7 @@ namespace PET.OtherForms
 		/// </summary>
 		private static bool IsDataBaseModified()
 		{
-			if (DataModelFile.FileExtention.Equals(".pet"))
+			if (DataModelFile.FileExtention.Equals(".pet", StringComparison.OrdinalIgnoreCase))
 			{
 				return true;
 			}
@@ -872,7 +872,7 @@ namespace PET.OtherForms
 		/// </summary>
 		private bool SaveProjectPopUpWindow()
 		{
-			var displayString = DataModelFile.FileExtention.Equals(".pet") ? "The project file used is in old *.pet file format, do you want to save to xml file format " +
+			var displayString = DataModelFile.FileExtention.Equals(".pet", StringComparison.OrdinalIgnoreCase) ? "The project file used is in old *.pet file format, do you want to save to xml file format " +
 			                                                                 "with the same file name? Select No will discard all changes!" : "Do you want to save the project?";
 
 			if (displayString.Equals("Do you want to save the project?") && !IsDataBaseModified())
