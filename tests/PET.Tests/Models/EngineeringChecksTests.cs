@@ -1,4 +1,5 @@
 using System;
+using PET.EngineeringModels.Calculations;
 using PET.EngineeringModels.Common;
 using PET.EngineeringModels.Models;
 using PET.Model.DataStructure;
@@ -40,6 +41,22 @@ namespace PET.Tests.Models
         }
 
         [Fact]
+        public void F101LoadCombinationChecksAnEmptyPipeUnderTheWaterPressureAlone()
+        {
+            foreach (var section in Data.StoredData.Profile)
+            {
+                section.MfEmpty = section.MeEmpty = section.SfEmpty = section.SeEmpty = 0;
+            }
+            FENVARIOModel.FENVARIO_ReadInput();
+            var utility = new double[8];
+            var thRequired = new string[8];
+
+            new FENVARIOModel().Calculate(new[] { false, false, false, false, true, false, false, false }, ref utility, ref thRequired, ref _warning);
+
+            Assert.InRange(utility[4], 0.001, 1.0);
+        }
+
+        [Fact]
         public void WeightAndVolumeGivesTheSteelMassPerMetre()
         {
             double[] result = new double[36], resultTotal = new double[10];
@@ -51,6 +68,20 @@ namespace PET.Tests.Models
             Assert.Equal("", _error);
             Assert.Equal(120.8, result[0], 1);
             Assert.Equal(0, Data.ProfileIndex);
+        }
+
+        [Fact]
+        public void WeightAndVolumeTakesABlankWaterAbsorptionAsNone()
+        {
+            double[] result = new double[36], resultTotal = new double[10];
+            Data.ResultsData.WeightAndVolumeResultData = new WeightAndVolumeResultData();
+            Data.StoredData.Profile.ForEach(section => section.WaterAbsPercent = null);
+
+            new WeightAndVolumeModel().Calculate("Mass [kg/m]", "N/m", ref result, ref resultTotal, ref _error, ref _warning);
+
+            Assert.Equal("", _error);
+            Assert.Equal(0, WeightAndVolumeInputData.ConcrWater);
+            Assert.Equal(120.8, result[0], 1);
         }
 
         [Fact]
@@ -189,6 +220,10 @@ namespace PET.Tests.Models
 
             Assert.InRange(SLayInputData.URatio[0], 0.001, 1.0);
             Assert.InRange(SLayInputData.URatio[1], 0.001, 1.0);
+            // The catenary from the stinger tip spans the depth and stinger height less the stinger's own drop:
+            // 100 + 5 - 150 * (1 - cos 30°) = 84.90 m.
+            double a = SLayInputData.HorizontalTension / SLayInputData.PipeSubmWeight;
+            Assert.Equal(84.90, a * (Math.Cosh(SLayInputData.TouchdownDistance / a) - 1), 2);
         }
 
         [Fact]
@@ -212,6 +247,17 @@ namespace PET.Tests.Models
             Assert.Equal(323.9, CathodicProtectionInputData.vAnodeInnerDiaMM);
             Assert.True(CathodicProtectionInputData.nAnodes[1, 1] >= 1);
             Assert.True(CathodicProtectionInputData.nAnodes[1, 0] >= CathodicProtectionInputData.nAnodes[1, 2]);
+        }
+
+        [Fact]
+        public void AnAluminiumAnodesPotentialRisesSteadilyFrom60To80Degrees()
+        {
+            bool ok = false;
+
+            Assert.Equal(-1.05, Calculator.GetClosedCircuitPotensial("Aluminium", false, 60, ref ok), 6);
+            Assert.Equal(-1.0375, Calculator.GetClosedCircuitPotensial("Aluminium", false, 65, ref ok), 6);
+            Assert.Equal(-1.0, Calculator.GetClosedCircuitPotensial("Aluminium", false, 80, ref ok), 6);
+            Assert.True(ok);
         }
 
         [Fact]

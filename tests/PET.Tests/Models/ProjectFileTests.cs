@@ -37,11 +37,16 @@ namespace PET.Tests.Models
         }
 
         [Fact]
-        public void OpeningAMissingFileSaysSoAndKeepsTheProject()
+        public void OpeningAMissingOrForeignFileSaysSoAndKeepsTheProject()
         {
             var current = Data.StoredData;
 
             Assert.Equal("File does not exist!", DataModelFile.OpenDataFile(Path.Combine(_folder, "none.xml")));
+            Assert.Same(current, Data.StoredData);
+
+            string notes = Path.Combine(_folder, "notes.txt");
+            File.WriteAllText(notes, "not a project");
+            Assert.Equal("Unsupported file type!", DataModelFile.OpenDataFile(notes));
             Assert.Same(current, Data.StoredData);
         }
 
