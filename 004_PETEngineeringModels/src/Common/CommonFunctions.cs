@@ -106,10 +106,10 @@ namespace PET.EngineeringModels.Common
         /// <param name="postxt">
         /// Text following the error and warning message
         /// </param>
-        public static void CheckConcrOnReel(ref string errRenamed, ref string wrn, double T, string pretxt, string postxt)
+        public static void CheckConcrOnReel(ref string err, ref string wrn, double T, string pretxt, string postxt)
         {
             // Any positive concrete thickness only produces a warning, so reeling can still
-            // proceed. errRenamed is accepted for a uniform signature but is never written.
+            // proceed. err is accepted for a uniform signature but is never written.
             if ( T > 0.0 ) 
             { 
                 wrn = wrn + pretxt + "It is not recommended to reel a concrete coated pipe, edit on 'Weight and Volume' module." + postxt;
@@ -131,11 +131,11 @@ namespace PET.EngineeringModels.Common
         /// <param name="postxt">
         /// Text following the error and warning message
         /// </param>
-        public static void CheckReelSize(ref string errRenamed, ref string wrn, double r, string what, string pretxt, string postxt)
+        public static void CheckReelSize(ref string err, ref string wrn, double r, string what, string pretxt, string postxt)
         {
             // A size of zero or less is an error and also trips the "< 1m" warning below, so both
             // messages appear for the same value.
-            if (r <= 0.0) { errRenamed = errRenamed + pretxt + what + " < or = 0.".ToString() + postxt; }
+            if (r <= 0.0) { err = err + pretxt + what + " < or = 0.".ToString() + postxt; }
             if (r < 1.0) { wrn = wrn + pretxt + what + " < 1m.".ToString() + postxt; }
             if (r > 100.0) { wrn = wrn + pretxt + what + " > 100m.".ToString() + postxt; }
         }
@@ -146,7 +146,7 @@ namespace PET.EngineeringModels.Common
         /// <param name="r">
         /// Size
         /// </param>
-        public static void CheckReelWidth(ref string errRenamed, ref string wrn, double r, double d)
+        public static void CheckReelWidth(ref string err, ref string wrn, double r, double d)
         {
             // The check relies on the ratio of width to diameter rather than the difference. A
             // width of zero gives a ratio of exactly 0 and is skipped here; CheckReelSize already
@@ -154,7 +154,7 @@ namespace PET.EngineeringModels.Common
             // raised. No pretxt or postxt is added, so the message has no trailing newline. It can
             // therefore run into the next message, and the line-based duplicate removal treats the
             // joined text as one line.
-            if ((r / d) < 1.0 && (r / d) != 0.0) { errRenamed = errRenamed + "Reel width smaller than pipe outer diameter"; }
+            if ((r / d) < 1.0 && (r / d) != 0.0) { err = err + "Reel width smaller than pipe outer diameter"; }
         }
 
         /// <summary>
@@ -169,11 +169,11 @@ namespace PET.EngineeringModels.Common
         /// <param name="postxt">
         /// Text following the error and warning message
         /// </param>
-        public static void CheckReelLoad(ref string errRenamed, ref string wrn, double m, string pretxt, string postxt)
+        public static void CheckReelLoad(ref string err, ref string wrn, double m, string pretxt, string postxt)
         {
             // The load must be in metric tons. ReelPacking_CheckInput converts from newtons before
             // calling, dividing by 9.81 and then by 1000.
-            if (m <= 0.0) { errRenamed = errRenamed + pretxt + "Load capacity < or = 0.".ToString() + postxt; }
+            if (m <= 0.0) { err = err + pretxt + "Load capacity < or = 0.".ToString() + postxt; }
             if (m < 100.0) { wrn = wrn + pretxt + "Load capacity < 100Te.".ToString() + postxt; }
             if (m > 10000.0) { wrn = wrn + pretxt + "Load capacity > 10000Te.".ToString() + postxt; }
         }
@@ -181,9 +181,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Steel pipe outer diameter
         /// </summary>
-        public static void CheckSteelD(ref string errRenamed, ref string wrn, double d, string pretxt, string postxt)
+        public static void CheckSteelD(ref string err, ref string wrn, double d, string pretxt, string postxt)
         {
-            if (d <= 0) { errRenamed = errRenamed + pretxt + "Diameter < 0.".ToString() + postxt; }
+            if (d <= 0) { err = err + pretxt + "Diameter < 0.".ToString() + postxt; }
             if (d > 2) { wrn = wrn + pretxt + "Diameter > 2 metres".ToString() + postxt; }
             if (d < 0.001) { wrn = wrn + pretxt + "Diameter < 1 mm".ToString() + postxt; }
         }
@@ -191,14 +191,14 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Steel pipe wall thickness
         /// </summary>
-        public static void CheckSteelT(string frm, ref string errRenamed, ref string wrn, double T, double d, string pretxt, string postxt)
+        public static void CheckSteelT(string frm, ref string err, ref string wrn, double T, double d, string pretxt, string postxt)
         {
-            if (T <= 0.0) { errRenamed = errRenamed + pretxt + "Wall thickness <= 0.".ToString() + postxt; }
+            if (T <= 0.0) { err = err + pretxt + "Wall thickness <= 0.".ToString() + postxt; }
             // The checks are ordered so that a thickness above D/2 gives both the D/4 warning and
             // the D/2 error. Example: D 0.3 m and t 0.16 m exceed both 0.075 and 0.15.
             if (T > (d / 4.0)) { wrn = wrn + pretxt + "Wall thickness > D/4".ToString() + postxt; }
             // Exceeding D/2 is an error because the wall would close the bore entirely.
-            if (T > (d / 2.0)) { errRenamed = errRenamed + pretxt + "Wall thickness > D/2".ToString() + postxt; }
+            if (T > (d / 2.0)) { err = err + pretxt + "Wall thickness > D/2".ToString() + postxt; }
             // This applies only when the caller passes "FENVARIO". A thickness below D/45 means
             // D/t exceeds 45. Example: for D 0.45 m the threshold is t < 0.01 m.
             if (frm.Equals("FENVARIO") && T < (d / 45.0)) { wrn = wrn + pretxt + "D/t > 45.".ToString() + postxt; } //FENVARIO Table C.7. Burst pressure formular not valid for D/t > 45
@@ -207,10 +207,10 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Pipe joint length
         /// </summary>
-        public static void CheckJointLength(ref string errRenamed, ref string wrn, double l, string pretxt, string postxt)
+        public static void CheckJointLength(ref string err, ref string wrn, double l, string pretxt, string postxt)
         {
             // A length of exactly 0 is not an error but still gives the "< 1.0m" warning.
-            if (l < 0) { errRenamed = errRenamed + pretxt + "Pipe joint length < 0.".ToString() + postxt; }
+            if (l < 0) { err = err + pretxt + "Pipe joint length < 0.".ToString() + postxt; }
             if (l < 1.0) { wrn = wrn + pretxt + "Pipe joint length < 1.0m.".ToString() + postxt; }
             if (l > 100.0) { wrn = wrn + pretxt + "Pipe joint length > 100m.".ToString() + postxt; }
         }
@@ -218,9 +218,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         ///  Steel mass density
         /// </summary>
-        public static void CheckSteelDens(ref string errRenamed, ref string wrn, double rho, string pretxt, string postxt)
+        public static void CheckSteelDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { errRenamed = errRenamed + pretxt + "Steel density < 0.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Steel density < 0.".ToString() + postxt; }
             if (rho < 7000) { wrn = wrn + pretxt + "Steel density < 7000kg/m^3.".ToString() + postxt; }
             if (rho > 10000) { wrn = wrn + pretxt + "Steel density > 10.000kg/m^3.".ToString() + postxt; }
         }
@@ -228,37 +228,37 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Internal coating thickness
         /// </summary>
-        public static void CheckIntCoatT(ref string errRenamed, ref string wrn, double T, double d, string pretxt, string postxt)
+        public static void CheckIntCoatT(ref string err, ref string wrn, double T, double d, string pretxt, string postxt)
         {
-            if (T < 0.0) { errRenamed = errRenamed + pretxt + "Internal coating thickness < 0.".ToString() + postxt; }
+            if (T < 0.0) { err = err + pretxt + "Internal coating thickness < 0.".ToString() + postxt; }
             // The caller passes the internal steel diameter, OD - 2*t, so a coating thicker than
             // half of it would fill the bore.
-            if (T > (d / 2.0)) { errRenamed = errRenamed + pretxt + "Internal coating thickness > half the internal steel diameter.".ToString() + postxt; }
+            if (T > (d / 2.0)) { err = err + pretxt + "Internal coating thickness > half the internal steel diameter.".ToString() + postxt; }
             if (T > 0.030) { wrn = wrn + pretxt + "Internal coating thickness > 30mm.".ToString() + postxt; }
         }
 
         /// <summary>
         /// External coating thickness
         /// </summary>
-        public static void CheckExtCoatT(ref string errRenamed, ref string wrn, double T, int i, string pretxt, string postxt)
+        public static void CheckExtCoatT(ref string err, ref string wrn, double T, int i, string pretxt, string postxt)
         {
-            if (T < 0.0) { errRenamed = errRenamed + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", thickness < 0.".ToString() + postxt; }
+            if (T < 0.0) { err = err + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", thickness < 0.".ToString() + postxt; }
             if (T > 0.5) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", thickness > 0.5m.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Additional submerged weight
         /// </summary>
-        public static void CheckAddSubWeight(ref string errRenamed, ref string wrn, double wgt, string pretxt, string postxt)
+        public static void CheckAddSubWeight(ref string err, ref string wrn, double wgt, string pretxt, string postxt)
         {
-            if (wgt < 0.0) { errRenamed = errRenamed + pretxt + "Additional submerged weight < 0.".ToString() + postxt; }
+            if (wgt < 0.0) { err = err + pretxt + "Additional submerged weight < 0.".ToString() + postxt; }
             if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional submerged weight > than 10kN/m.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Design temperature
         /// </summary>
-        public static void CheckTemperature(ref string errRenamed, ref string wrn, double T, string pretxt, string postxt)
+        public static void CheckTemperature(ref string err, ref string wrn, double T, string pretxt, string postxt)
         {
             if (T < 0.0) { wrn = wrn + pretxt + "Design temperature < zero deg.".ToString() + postxt; }
             if (T > 200.0) { wrn = wrn + pretxt + "Design temperature > 200 deg.".ToString() + postxt; }
@@ -267,18 +267,18 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Additional dry weight
         /// </summary>
-        public static void CheckAddDryWeight(ref string errRenamed, ref string wrn, double wgt, string pretxt, string postxt)
+        public static void CheckAddDryWeight(ref string err, ref string wrn, double wgt, string pretxt, string postxt)
         {
-            if (wgt < 0.0) { errRenamed = errRenamed + pretxt + "Additional dry weight < 0.".ToString() + postxt; }
+            if (wgt < 0.0) { err = err + pretxt + "Additional dry weight < 0.".ToString() + postxt; }
             if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional dry weight > than 10kN/m.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Lay angle
         /// </summary>
-        public static void CheckJLayAngle(ref string errRenamed, ref string wrn, double a, string pretxt, string postxt)
+        public static void CheckJLayAngle(ref string err, ref string wrn, double a, string pretxt, string postxt)
         {
-            if (a <= 0) { errRenamed = errRenamed + pretxt + "Lay angle <= 0 degrees".ToString() + postxt; }
+            if (a <= 0) { err = err + pretxt + "Lay angle <= 0 degrees".ToString() + postxt; }
             // The angle is in radians here, although the messages say degrees. The upper warning
             // is at PI/2, which is 90 degrees.
             if (a >= (System.Math.PI/2.0)) { wrn = wrn + pretxt + "Lay angle >= 90 degrees".ToString() + postxt; }
@@ -287,9 +287,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Stingger departure angle
         /// </summary>
-        public static void CheckSLayAngle(ref string errRenamed, ref string wrn, double a, string pretxt, string postxt)
+        public static void CheckSLayAngle(ref string err, ref string wrn, double a, string pretxt, string postxt)
         {
-            if (a <= 0) { errRenamed = errRenamed + pretxt + "Stinge departure angle <= 0 degrees".ToString() + postxt; }
+            if (a <= 0) { err = err + pretxt + "Stinge departure angle <= 0 degrees".ToString() + postxt; }
             // This is the same radian convention as CheckJLayAngle.
             if (a >= (System.Math.PI / 2.0)) { wrn = wrn + pretxt + "Stinge departure >= 90 degrees".ToString() + postxt; }
         }
@@ -297,45 +297,45 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Tensioner height
         /// </summary>
-        public static void CheckTensionerHeight(ref string errRenamed, ref string wrn, double h, string pretxt, string postxt)
+        public static void CheckTensionerHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
-            if (h < 0) { errRenamed = errRenamed + pretxt + "Tensioner height < 0.".ToString() + postxt; }
+            if (h < 0) { err = err + pretxt + "Tensioner height < 0.".ToString() + postxt; }
             if (h > 100) { wrn = wrn + pretxt + "Tensioner height > 100m.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Concrete volume to weight absorption
         /// </summary>
-        public static void CheckConcrAbs(ref string errRenamed, ref string wrn, double water, string pretxt, string postxt)
+        public static void CheckConcrAbs(ref string err, ref string wrn, double water, string pretxt, string postxt)
         {
-            if (water < 0) { errRenamed = errRenamed + pretxt + "Concrete water absorption per cent < 0.".ToString() + postxt; }
+            if (water < 0) { err = err + pretxt + "Concrete water absorption per cent < 0.".ToString() + postxt; }
             if (water > 0.10) { wrn = wrn + pretxt + "Concrete water absorption > 10% by volume.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Uplift instability load factor
         /// </summary>
-        public static void CheckUpLift_F(ref string errRenamed, ref string wrn, double f, string pretxt, string postxt)
+        public static void CheckUpLift_F(ref string err, ref string wrn, double f, string pretxt, string postxt)
         {
-            if (f < 0) { errRenamed = errRenamed + pretxt + "Uplift coeffient 'f' < 0.".ToString() + postxt; }
+            if (f < 0) { err = err + pretxt + "Uplift coeffient 'f' < 0.".ToString() + postxt; }
             if (f > 10) { wrn = wrn + pretxt + "Uplift coeffient 'f' > 10.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Cover height
         /// </summary>
-        public static void CheckCoverHeight(ref string errRenamed, ref string wrn, double h, string pretxt, string postxt)
+        public static void CheckCoverHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
-            if (h < 0) { errRenamed = errRenamed + pretxt + "Cover height < 0.".ToString() + postxt; }
+            if (h < 0) { err = err + pretxt + "Cover height < 0.".ToString() + postxt; }
             if (h > 100) { wrn = wrn + pretxt + "Cover height > 100m.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Target safety margin
         /// </summary>
-        public static void CheckTargetSM(ref string errRenamed, ref string wrn, double target, string pretxt, string postxt)
+        public static void CheckTargetSM(ref string err, ref string wrn, double target, string pretxt, string postxt)
         {
-            if (target <= 0.0) { errRenamed = errRenamed + pretxt + "Target safety margin must be a positive number.".ToString() + postxt; }
+            if (target <= 0.0) { err = err + pretxt + "Target safety margin must be a positive number.".ToString() + postxt; }
             if (target < 0.010) { wrn = wrn + pretxt + "Target safety margin is very small.".ToString() + postxt; }
             if (target > 100.0) { wrn = wrn + pretxt + "Target safety margin is very large.".ToString() + postxt; }
         }
@@ -343,10 +343,10 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Imperfection height
         /// </summary>
-        public static void CheckImpHeight(ref string errRenamed, ref string wrn, double h, string pretxt, string postxt)
+        public static void CheckImpHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
             // Zero height is an error here, unlike cover height, where zero is allowed.
-            if (h <= 0) { errRenamed = errRenamed + pretxt + "Imperfection height < or = 0.".ToString() + postxt; }
+            if (h <= 0) { err = err + pretxt + "Imperfection height < or = 0.".ToString() + postxt; }
             if (h < 0.001) { wrn = wrn + pretxt + "Imperfection height < 0.001m.".ToString() + postxt; }
             if (h > 10) { wrn = wrn + pretxt + "Imperfection height > 10m.".ToString() + postxt; }
         }
@@ -354,9 +354,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Uplift instability load factor
         /// </summary>
-        public static void CheckUpLift_B(ref string errRenamed, ref string wrn, double b, string pretxt, string postxt)
+        public static void CheckUpLift_B(ref string err, ref string wrn, double b, string pretxt, string postxt)
         {
-            if (b < 0) { errRenamed = errRenamed + pretxt + "Uplift coeffient 'b' < 0.".ToString() + postxt; }
+            if (b < 0) { err = err + pretxt + "Uplift coeffient 'b' < 0.".ToString() + postxt; }
             if (b < 0.001) { wrn = wrn + pretxt + "Uplift coeffient 'b' < 0.001.".ToString() + postxt; }
             if (b > 10) { wrn = wrn + pretxt + "Uplift coeffient 'b' > 10.".ToString() + postxt; }
         }
@@ -364,9 +364,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Soil density
         /// </summary>
-        public static void CheckSoilDensity(ref string errRenamed, ref string wrn, double dens, string pretxt, string postxt)
+        public static void CheckSoilDensity(ref string err, ref string wrn, double dens, string pretxt, string postxt)
         {
-            if (dens < 0) { errRenamed = errRenamed + pretxt + "Soil density < 0.".ToString() + postxt; }
+            if (dens < 0) { err = err + pretxt + "Soil density < 0.".ToString() + postxt; }
             if (dens < 500) { wrn = wrn + pretxt + "Soil density < 500kg/m^3.".ToString() + postxt; }
             if (dens > 1500) { wrn = wrn + pretxt + "Soil density > 1500kg/m^3.".ToString() + postxt; }
         }
@@ -374,9 +374,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// FJC coating density
         /// </summary>
-        public static void CheckFieldCoatDens(ref string errRenamed, ref string wrn, double rho, string pretxt, string postxt)
+        public static void CheckFieldCoatDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { errRenamed = errRenamed + pretxt + "Field joint coating density < 0.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Field joint coating density < 0.".ToString() + postxt; }
             if (rho < 50) { wrn = wrn + pretxt + "Field joint coating density < 50kg/m^3.".ToString() + postxt; }
             if (rho > 2000) { wrn = wrn + pretxt + "Field joint coating density > 2.000kg/m^3.".ToString() + postxt; }
         }
@@ -384,9 +384,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// External coating density
         /// </summary>
-        public static void CheckExtCoatDens(ref string errRenamed, ref string wrn, double rho, int i, string pretxt, string postxt)
+        public static void CheckExtCoatDens(ref string err, ref string wrn, double rho, int i, string pretxt, string postxt)
         {
-            if (rho < 0.0) { errRenamed = errRenamed + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
+            if (rho < 0.0) { err = err + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
             if (rho < 100.0) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density < than 100kg/m^3.".ToString() + postxt; }
             if (rho > 3000.0) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density > than 3.000kg/m^3.".ToString() + postxt; }
         }
@@ -394,9 +394,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Concrete coating density
         /// </summary>
-        public static void CheckConcrDens(ref string errRenamed, ref string wrn, double rho, string pretxt, string postxt)
+        public static void CheckConcrDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { errRenamed = errRenamed + pretxt + "Concrete coating density < 0.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Concrete coating density < 0.".ToString() + postxt; }
             if (rho < 500) { wrn = wrn + pretxt + "Concrete coating density < 500kg/m^3.".ToString() + postxt; }
             if (rho > 5000) { wrn = wrn + pretxt + "Concrete coating density > 5.000kg/m^3.".ToString() + postxt; }
         }
@@ -404,9 +404,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Internal coating density
         /// </summary>
-        public static void CheckIntCoatDens(ref string errRenamed, ref string wrn, double rho, string pretxt, string postxt)
+        public static void CheckIntCoatDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { errRenamed = errRenamed + pretxt + "Internal coating density < 0.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Internal coating density < 0.".ToString() + postxt; }
             if (rho < 100) { wrn = wrn + pretxt + "Internal coating density < 100kg/m^3.".ToString() + postxt; }
             if (rho > 3000) { wrn = wrn + pretxt + "Internal coating density > 3.000kg/m^3.".ToString() + postxt; }
         }
@@ -420,13 +420,13 @@ namespace PET.EngineeringModels.Common
         /// <param name="lj">
         /// Joint length
         /// </param>
-        public static void CheckCutBackL(ref string errRenamed, ref string wrn, double l, double lj, string pretxt, string postxt)
+        public static void CheckCutBackL(ref string err, ref string wrn, double l, double lj, string pretxt, string postxt)
         {
-            if (l < 0) { errRenamed = errRenamed + pretxt + "Cut back length < 0.".ToString() + postxt; }
+            if (l < 0) { err = err + pretxt + "Cut back length < 0.".ToString() + postxt; }
             // The error is raised when the cut back exceeds half the joint length, because field
             // joint coating covers a cut back at each end of the joint (twice this length per
             // joint).
-            if (l > lj/2.0) { errRenamed = errRenamed + pretxt + "Cut back length > half the pipe joint length".ToString() + postxt; }
+            if (l > lj/2.0) { err = err + pretxt + "Cut back length > half the pipe joint length".ToString() + postxt; }
             if (l < 0.020) { wrn = wrn + pretxt + "Cut back length < 20mm.".ToString() + postxt; }
             if (l > 1.000) { wrn = wrn + pretxt + "Cut back length > 1m.".ToString() + postxt; }
         }
@@ -434,9 +434,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Concrete coating thickness thickness
         /// </summary>
-        public static void CheckConcrT(ref string errRenamed, ref string wrn, double T, string pretxt, string postxt)
+        public static void CheckConcrT(ref string err, ref string wrn, double T, string pretxt, string postxt)
         {
-            if (T < 0) { errRenamed = errRenamed + pretxt + "Concrete coating thickness < 0.".ToString() + postxt; }
+            if (T < 0) { err = err + pretxt + "Concrete coating thickness < 0.".ToString() + postxt; }
             // Zero thickness means "no concrete" and is accepted silently. Only thin but non-zero
             // coatings are warned about.
             if (T > 0 && T < 0.020) { wrn = wrn + pretxt + "Concrete coating thickness < 20mm.".ToString() + postxt; }
@@ -447,20 +447,20 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Check content density
         /// </summary>
-        public static void CheckContentDens(ref string errRenamed, ref string wrn, double rho, int i, string pretxt, string postxt)
+        public static void CheckContentDens(ref string err, ref string wrn, double rho, int i, string pretxt, string postxt)
         {
             // A negative index selects the message text without a content number.
             // Stability_RPF109_CheckInput passes -1.
             if ( i >= 0 )
             {
-                if (rho < 0) { errRenamed = errRenamed + pretxt + "Content no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
+                if (rho < 0) { err = err + pretxt + "Content no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
                 // A density of exactly zero counts as an empty pipe and raises no warning.
                 if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content no. ".ToString() + i.ToString() + ", density < than 10kg/m^3.".ToString() + postxt; }
                 if (rho > 2000) { wrn = wrn + pretxt + "Content no. ".ToString() + i.ToString() + ", density > than 2.000kg/m^3.".ToString() + postxt; }
             }
             else //Calling without content number, no. argument = -1
             {
-                if (rho < 0) { errRenamed = errRenamed + pretxt + "Content density < 0.".ToString() + postxt; }
+                if (rho < 0) { err = err + pretxt + "Content density < 0.".ToString() + postxt; }
                 if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content density < than 10kg/m^3.".ToString() + postxt; }
                 if (rho > 2000) { wrn = wrn + pretxt + "Content density > than 2.000kg/m^3.".ToString() + postxt; }
             }
@@ -469,20 +469,20 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Axial resistance
         /// </summary>
-        public static void CheckAxialResistance(ref string errRenamed, ref string wrn, double resistance, string rtype, string pretxt, string postxt)
+        public static void CheckAxialResistance(ref string err, ref string wrn, double resistance, string rtype, string pretxt, string postxt)
         {
             // The resistance type string decides whether the value is a friction coefficient (it
             // contains "coeff") or a resistance per metre. Only the coefficient branch has an
             // upper bound of 1.0.
             if ( rtype.Contains("coeff"))
             {
-                if (resistance <= 0) { errRenamed = errRenamed + pretxt + "Axial coefficient of friction < or = 0.".ToString() + postxt; }
+                if (resistance <= 0) { err = err + pretxt + "Axial coefficient of friction < or = 0.".ToString() + postxt; }
                 if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05.".ToString() + postxt; }
                 if (resistance > 1.0) { wrn = wrn + pretxt + "Axial coefficient of friction > 1.0.".ToString() + postxt; }
             }
             else
             {
-                if (resistance <= 0) { errRenamed = errRenamed + pretxt + "Axial resistance < or = 0.".ToString() + postxt; }
+                if (resistance <= 0) { err = err + pretxt + "Axial resistance < or = 0.".ToString() + postxt; }
                 if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05.".ToString() + postxt; }
             }
         }
@@ -490,9 +490,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Grain size
         /// </summary>
-        public static void CheckGrainSize(ref string errRenamed, ref string wrn, double size, string pretxt, string postxt)
+        public static void CheckGrainSize(ref string err, ref string wrn, double size, string pretxt, string postxt)
         {
-            if (size <= 0) { errRenamed = errRenamed + pretxt + "Grain size < or = 0.".ToString() + postxt; }
+            if (size <= 0) { err = err + pretxt + "Grain size < or = 0.".ToString() + postxt; }
             if (size < 0.00001) { wrn = wrn + pretxt + "Grain size < 0.01mm.".ToString() + postxt; }
             if (size > 1) { wrn = wrn + pretxt + "Grain size > 1m.".ToString() + postxt; }
         }
@@ -500,9 +500,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// The drag coefficient must be positive. Values outside 0.1 to 2.0 only raise warnings.
         /// </summary>
-        public static void CheckDragCoeff(ref string errRenamed, ref string wrn, double coeff, string pretxt, string postxt) 
+        public static void CheckDragCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt) 
         {
-            if ( coeff <= 0 ) { errRenamed = errRenamed + pretxt + "Drag coefficient < or = 0.".ToString() + postxt; }
+            if ( coeff <= 0 ) { err = err + pretxt + "Drag coefficient < or = 0.".ToString() + postxt; }
             if ( coeff < 0.1) { wrn = wrn + pretxt + "Drag coefficient < 0.1.".ToString() + postxt; }
             if ( coeff > 2.0) { wrn = wrn + pretxt + "Drag coefficient > 2.0.".ToString() + postxt; }
         }
@@ -510,9 +510,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// The lift coefficient must be positive. Values outside 0.1 to 2.0 only raise warnings.
         /// </summary>
-        public static void CheckLiftCoeff(ref string errRenamed, ref string wrn, double coeff, string pretxt, string postxt)
+        public static void CheckLiftCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { errRenamed = errRenamed + pretxt + "Lift coefficient < or = 0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Lift coefficient < or = 0.".ToString() + postxt; }
             if (coeff < 0.1) { wrn = wrn + pretxt + "Lift coefficient < 0.1.".ToString() + postxt; }
             if (coeff > 2.0) { wrn = wrn + pretxt + "Lift coefficient > 2.0.".ToString() + postxt; }
         }
@@ -520,9 +520,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// The inertia coefficient must be positive. Values outside 2.0 to 4.0 only raise warnings.
         /// </summary>
-        public static void CheckInertiaCoeff(ref string errRenamed, ref string wrn, double coeff, string pretxt, string postxt)
+        public static void CheckInertiaCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { errRenamed = errRenamed + pretxt + "Inertia coefficient < or = 0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Inertia coefficient < or = 0.".ToString() + postxt; }
             if (coeff < 2.0) { wrn = wrn + pretxt + "Inertia coefficient < 2.0.".ToString() + postxt; }
             if (coeff > 4.0) { wrn = wrn + pretxt + "Inertia coefficient > 4.0.".ToString() + postxt; }
         }
@@ -530,9 +530,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Lateral friction
         /// </summary>
-        public static void CheckLateralFriction(ref string errRenamed, ref string wrn, double coeff, string pretxt, string postxt)
+        public static void CheckLateralFriction(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { errRenamed = errRenamed + pretxt + "Lateral coefficient of friction < or = 0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Lateral coefficient of friction < or = 0.".ToString() + postxt; }
             if (coeff < 0.00001) { wrn = wrn + pretxt + "Lateral coefficient of friction < 0.05.".ToString() + postxt; }
             if (coeff > 1) { wrn = wrn + pretxt + "Lateral coefficient of friction > 1.0.".ToString() + postxt; }
         }
@@ -542,16 +542,16 @@ namespace PET.EngineeringModels.Common
         /// Negative velocity and a non-positive reference height are errors, and the rest are
         /// warnings.
         /// </summary>
-        public static void CheckCurrent(ref string errRenamed, ref string wrn, double vel, double angle, double refheight, string pretxt, string postxt)
+        public static void CheckCurrent(ref string err, ref string wrn, double vel, double angle, double refheight, string pretxt, string postxt)
         {
-            if (vel < 0) { errRenamed = errRenamed + pretxt + "Current velocity < 0.".ToString() + postxt; }
+            if (vel < 0) { err = err + pretxt + "Current velocity < 0.".ToString() + postxt; }
             if (vel < 0.001) { wrn = wrn + pretxt + "Current velocity < 0.01m/s.".ToString() + postxt; }
             if (vel > 4) { wrn = wrn + pretxt + "Current velocity > 4m/s.".ToString() + postxt; }
             // The angle is given in degrees and converted to radians. A sine below 1e-10 flags a
             // current parallel to the pipe, such as 0 or 180 degrees. Angles whose sine is
             // negative, such as 270 degrees, are also flagged.
             if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Current to pipe angle = 0.0.".ToString() + postxt; }
-            if (refheight <= 0) { errRenamed = errRenamed + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
+            if (refheight <= 0) { err = err + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
             if (refheight < 0.1) { wrn = wrn + pretxt + "Current reference height < 0.1m.".ToString() + postxt; }
             if (refheight > 10) { wrn = wrn + pretxt + "Current reference height > 10m.".ToString() + postxt; }
         }
@@ -560,32 +560,32 @@ namespace PET.EngineeringModels.Common
         /// This checks the wave height, period, direction, peakedness and spreading exponent for
         /// one sea state. Negative values are errors, and out-of-range values are warnings.
         /// </summary>
-        public static void CheckWaves(ref string errRenamed, ref string wrn, double height, double period, double peakedness, double angle, double n, string pretxt, string postxt)
+        public static void CheckWaves(ref string err, ref string wrn, double height, double period, double peakedness, double angle, double n, string pretxt, string postxt)
         {
-            if (height < 0) { errRenamed = errRenamed + pretxt + "Wave height < 0.".ToString() + postxt; }
+            if (height < 0) { err = err + pretxt + "Wave height < 0.".ToString() + postxt; }
             if (height < 0.01) { wrn = wrn + pretxt + "Wave height < 0.1m.".ToString() + postxt; }
             if (height > 100) { wrn = wrn + pretxt + "Wave height > 100m.".ToString() + postxt; }
-            if (period < 0) { errRenamed = errRenamed + pretxt + "Wave period < or = 0.".ToString() + postxt; }
+            if (period < 0) { err = err + pretxt + "Wave period < or = 0.".ToString() + postxt; }
             if (period < 0.1) { wrn = wrn + pretxt + "Wave period < 0.1m.".ToString() + postxt; }
             if (period > 100) { wrn = wrn + pretxt + "Wave period > 100m.".ToString() + postxt; }
             // The sine test uses the wave angle, and a near-zero sine means the waves are parallel
             // to the pipe.
             if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Peakedness parameter < or = 0.".ToString() + postxt; }
-            if (peakedness < 0) { errRenamed = errRenamed + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
+            if (peakedness < 0) { err = err + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
             if (peakedness < 1) { wrn = wrn + pretxt + "Peakedness parameter < 1.".ToString() + postxt; }
             if (peakedness > 5) { wrn = wrn + pretxt + "Peakedness parameter > 5.".ToString() + postxt; }
             // The exponent is treated as zero when its magnitude is below 1e-9. A negative
             // exponent is a separate error below.
             if (System.Math.Abs(n) < 1.0E-009) { wrn = wrn + pretxt + "Spreading exponent = 0.".ToString() + postxt; }
-            if (n < 0.0) { errRenamed = errRenamed + pretxt + "Spreading exponent < 0.".ToString() + postxt; }
+            if (n < 0.0) { err = err + pretxt + "Spreading exponent < 0.".ToString() + postxt; }
         }
 
         /// <summary>
         /// Target utilisation ratio
         /// </summary>
-        public static void CheckTargetURatio(ref string errRenamed, ref string wrn, double target, string pretxt, string postxt)
+        public static void CheckTargetURatio(ref string err, ref string wrn, double target, string pretxt, string postxt)
         {
-            if (target <= 0.0) { errRenamed = errRenamed + pretxt + "Target utilisation ratio must be a positive number.".ToString() + postxt; }
+            if (target <= 0.0) { err = err + pretxt + "Target utilisation ratio must be a positive number.".ToString() + postxt; }
             if (target < 0.010) { wrn = wrn + pretxt + "Target utilisation ratio is very small.".ToString() + postxt; }
             if (target > 100.0) { wrn = wrn + pretxt + "Target utilisation ratio is very large.".ToString() + postxt; }
         }
@@ -594,9 +594,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// SMYS, check of steel minimum yield stress
         /// </summary>
-        public static void CheckSmys(ref string errRenamed, ref string wrn, double smys, double smts, string pretxt, string postxt)
+        public static void CheckSmys(ref string err, ref string wrn, double smys, double smts, string pretxt, string postxt)
         {
-            if (smys < 0) { errRenamed = errRenamed + pretxt + "SMYS < 0.".ToString() + postxt; }
+            if (smys < 0) { err = err + pretxt + "SMYS < 0.".ToString() + postxt; }
             // A yield above tensile only warns here. CheckSmts reports the mirror case, so the
             // inputs used by FENVARIO and ReelPipeStraining get both messages.
             if (smys > smts) { wrn = wrn + pretxt + "SMYS > SMTS.".ToString() + postxt; }
@@ -609,9 +609,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// SMTS, check of steel minimum tensile stress
         /// </summary>
-        public static void CheckSmts(ref string errRenamed, ref string wrn, double smys, double smts, string pretxt, string postxt)
+        public static void CheckSmts(ref string err, ref string wrn, double smys, double smts, string pretxt, string postxt)
         {
-            if (smts < 0) { errRenamed = errRenamed + pretxt + "SMTS < 0.".ToString() + postxt; }
+            if (smts < 0) { err = err + pretxt + "SMTS < 0.".ToString() + postxt; }
             if (smts < smys) { wrn = wrn + pretxt + "SMTS < SMYS.".ToString() + postxt; }
             if (smts * 1.0E-006 < 10.0) { wrn = wrn + pretxt + "SMTS < 10MPa.".ToString() + postxt; }
             if (smts * 1.0E-006 > 3.0E+003) { wrn = wrn + pretxt + "SMTS > 3000MPa.".ToString() + postxt; }
@@ -620,9 +620,9 @@ namespace PET.EngineeringModels.Common
         /// <summary>
         /// Steel youngs modulus
         /// </summary>
-        public static void CheckYoungsModulus(ref string errRenamed, ref string wrn, double e, string pretxt, string postxt)
+        public static void CheckYoungsModulus(ref string err, ref string wrn, double e, string pretxt, string postxt)
         {
-            if (e < 0) { errRenamed = errRenamed + pretxt + "Young's modulus < 0.".ToString() + postxt; }
+            if (e < 0) { err = err + pretxt + "Young's modulus < 0.".ToString() + postxt; }
             // The modulus is in pascals. Multiplying by 1e-9 gives GPa.
             if (e * 1.0E-009 < 10.0) { wrn = wrn + pretxt + "Young's modulus < 10GPa.".ToString() + postxt; }
             if (e * 1.0E-009 > 60000.0) { wrn = wrn + pretxt + "Young's modulus > 60000GPa.".ToString() + postxt; }
@@ -634,7 +634,7 @@ namespace PET.EngineeringModels.Common
         /// <param name="frm">
         /// Instance of calling form
         /// </param> 
-        public static void CheckWaterDepth(string frm, ref string errRenamed, ref string wrn, double depth, string pretxt, string postxt)
+        public static void CheckWaterDepth(string frm, ref string err, ref string wrn, double depth, string pretxt, string postxt)
         {
             // For FENVARIO, out-of-range depths are warnings only. Every other caller gets
             // errors, which stop the calculation in WriteWarningAndErrorMessages.
@@ -646,8 +646,8 @@ namespace PET.EngineeringModels.Common
             }
             else
             {
-                if (depth <= 0) { errRenamed = errRenamed + pretxt + "Depth < or = 0.".ToString() + postxt; }
-                if (depth > 20000.0) { errRenamed = errRenamed + pretxt + "Depth > 20000m.".ToString() + postxt; }
+                if (depth <= 0) { err = err + pretxt + "Depth < or = 0.".ToString() + postxt; }
+                if (depth > 20000.0) { err = err + pretxt + "Depth > 20000m.".ToString() + postxt; }
             }
         }
 
@@ -657,9 +657,9 @@ namespace PET.EngineeringModels.Common
         /// <param name="alpha">
         /// Coefficient of themal expansion (strain per degree (F or C))
         /// </param>
-        public static void CheckThermalExpansion(ref string errRenamed, ref string wrn, double alpha, string pretxt, string postxt)
+        public static void CheckThermalExpansion(ref string err, ref string wrn, double alpha, string pretxt, string postxt)
         {
-            if (alpha < 0) { errRenamed = errRenamed + pretxt + "Coefficient of thermal expansion < 0.".ToString() + postxt; }
+            if (alpha < 0) { err = err + pretxt + "Coefficient of thermal expansion < 0.".ToString() + postxt; }
             if (alpha < 1.0E-006) { wrn = wrn + pretxt + "Coefficient of thermal expansion < 1.0E-6.".ToString() + postxt; }
             if (alpha > 1.0E-004) { wrn = wrn + pretxt + "Coefficient of thermal expansion > 1.0E-4.".ToString() + postxt; }
         }
@@ -670,9 +670,9 @@ namespace PET.EngineeringModels.Common
         /// <param name="rho">
         /// External water mass density
         /// </param>
-        public static void CheckWaterDens(ref string errRenamed, ref string wrn, double rho, string pretxt, string postxt)
+        public static void CheckWaterDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { errRenamed = errRenamed + pretxt + "External water mass density < 0.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "External water mass density < 0.".ToString() + postxt; }
             if (rho < 900) { wrn = wrn + pretxt + "External water mass density < 900kg/m^3.".ToString() + postxt; }
             if (rho > 1100) { wrn = wrn + pretxt + "External water mass density > 1100kg/m^3.".ToString() + postxt; }
         }
@@ -689,19 +689,19 @@ namespace PET.EngineeringModels.Common
         /// <param name="BR">
         /// Bending radius between reel and aligner
         /// </param> 
-        public static void CheckReelingUnreelingData(ref string errRenamed, ref string wrn, double dr, double ar, double BR, string pretxt, string postxt)
+        public static void CheckReelingUnreelingData(ref string err, ref string wrn, double dr, double ar, double BR, string pretxt, string postxt)
         {
-            if (dr < 0) { errRenamed = errRenamed + pretxt + "Reel diameter < or = 0.".ToString() + postxt; }
+            if (dr < 0) { err = err + pretxt + "Reel diameter < or = 0.".ToString() + postxt; }
             if (dr < 1.0) { wrn = wrn + pretxt + "Reel diameter < 1m.".ToString() + postxt; }
             if (dr > 100) { wrn = wrn + pretxt + "Reel diameter > 100m.".ToString() + postxt; }
-            if (ar < 0) { errRenamed = errRenamed + pretxt + "Aligner diameter < or = 0.".ToString() + postxt; }
+            if (ar < 0) { err = err + pretxt + "Aligner diameter < or = 0.".ToString() + postxt; }
             if (ar < 1.0) { wrn = wrn + pretxt + "Aligner diameter < 1m.".ToString() + postxt; }
             if (ar > 100) { wrn = wrn + pretxt + "Aligner diameter > 100m.".ToString() + postxt; }
             // BR and dr are compared directly even though the messages speak of radius and the
             // parameters are called diameters. Both comparisons require BR to be at least as large
             // as each value.
-            if (BR < dr) { errRenamed = errRenamed + pretxt + "Bending radius between reel and aligner is less than reel radius.".ToString() + postxt; }
-            if (BR < ar) { errRenamed = errRenamed + pretxt + "Bending radius between reel and aligner is less than aligner radius.".ToString() + postxt; }
+            if (BR < dr) { err = err + pretxt + "Bending radius between reel and aligner is less than reel radius.".ToString() + postxt; }
+            if (BR < ar) { err = err + pretxt + "Bending radius between reel and aligner is less than aligner radius.".ToString() + postxt; }
             if (ar < dr) { wrn = wrn + pretxt + "Aligner diameter is less than reel diameter.".ToString() + postxt; }
 
         }
