@@ -135,9 +135,9 @@ namespace PET.EngineeringModels.Common
         {
             // A size of zero or less is an error and also trips the "< 1m" warning below, so both
             // messages appear for the same value.
-            if (r <= 0.0) { err = err + pretxt + what + " < or = 0.".ToString() + postxt; }
-            if (r < 1.0) { wrn = wrn + pretxt + what + " < 1m.".ToString() + postxt; }
-            if (r > 100.0) { wrn = wrn + pretxt + what + " > 100m.".ToString() + postxt; }
+            if (r <= 0.0) { err = err + pretxt + what + " < or = 0." + postxt; }
+            if (r < 1.0) { wrn = wrn + pretxt + what + " < 1m." + postxt; }
+            if (r > 100.0) { wrn = wrn + pretxt + what + " > 100m." + postxt; }
         }
 
         /// <summary>
@@ -173,9 +173,9 @@ namespace PET.EngineeringModels.Common
         {
             // The load must be in metric tons. ReelPacking_CheckInput converts from newtons before
             // calling, dividing by 9.81 and then by 1000.
-            if (m <= 0.0) { err = err + pretxt + "Load capacity < or = 0.".ToString() + postxt; }
-            if (m < 100.0) { wrn = wrn + pretxt + "Load capacity < 100Te.".ToString() + postxt; }
-            if (m > 10000.0) { wrn = wrn + pretxt + "Load capacity > 10000Te.".ToString() + postxt; }
+            if (m <= 0.0) { err = err + pretxt + "Load capacity < or = 0." + postxt; }
+            if (m < 100.0) { wrn = wrn + pretxt + "Load capacity < 100Te." + postxt; }
+            if (m > 10000.0) { wrn = wrn + pretxt + "Load capacity > 10000Te." + postxt; }
         }
 
         /// <summary>
@@ -183,9 +183,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSteelD(ref string err, ref string wrn, double d, string pretxt, string postxt)
         {
-            if (d <= 0) { err = err + pretxt + "Diameter < 0.".ToString() + postxt; }
-            if (d > 2) { wrn = wrn + pretxt + "Diameter > 2 metres".ToString() + postxt; }
-            if (d < 0.001) { wrn = wrn + pretxt + "Diameter < 1 mm".ToString() + postxt; }
+            if (d <= 0) { err = err + pretxt + "Diameter < 0." + postxt; }
+            if (d > 2) { wrn = wrn + pretxt + "Diameter > 2 metres" + postxt; }
+            if (d < 0.001) { wrn = wrn + pretxt + "Diameter < 1 mm" + postxt; }
         }
 
         /// <summary>
@@ -193,15 +193,15 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSteelT(string frm, ref string err, ref string wrn, double T, double d, string pretxt, string postxt)
         {
-            if (T <= 0.0) { err = err + pretxt + "Wall thickness <= 0.".ToString() + postxt; }
+            if (T <= 0.0) { err = err + pretxt + "Wall thickness <= 0." + postxt; }
             // The checks are ordered so that a thickness above D/2 gives both the D/4 warning and
             // the D/2 error. Example: D 0.3 m and t 0.16 m exceed both 0.075 and 0.15.
-            if (T > (d / 4.0)) { wrn = wrn + pretxt + "Wall thickness > D/4".ToString() + postxt; }
+            if (T > (d / 4.0)) { wrn = wrn + pretxt + "Wall thickness > D/4" + postxt; }
             // Exceeding D/2 is an error because the wall would close the bore entirely.
-            if (T > (d / 2.0)) { err = err + pretxt + "Wall thickness > D/2".ToString() + postxt; }
+            if (T > (d / 2.0)) { err = err + pretxt + "Wall thickness > D/2" + postxt; }
             // This applies only when the caller passes "FENVARIO". A thickness below D/45 means
             // D/t exceeds 45. Example: for D 0.45 m the threshold is t < 0.01 m.
-            if (frm.Equals("FENVARIO") && T < (d / 45.0)) { wrn = wrn + pretxt + "D/t > 45.".ToString() + postxt; } //FENVARIO Table C.7. Burst pressure formular not valid for D/t > 45
+            if (frm.Equals("FENVARIO") && T < (d / 45.0)) { wrn = wrn + pretxt + "D/t > 45." + postxt; } //FENVARIO Table C.7. Burst pressure formular not valid for D/t > 45
         }
 
         /// <summary>
@@ -210,9 +210,9 @@ namespace PET.EngineeringModels.Common
         public static void CheckJointLength(ref string err, ref string wrn, double l, string pretxt, string postxt)
         {
             // A length of exactly 0 is not an error but still gives the "< 1.0m" warning.
-            if (l < 0) { err = err + pretxt + "Pipe joint length < 0.".ToString() + postxt; }
-            if (l < 1.0) { wrn = wrn + pretxt + "Pipe joint length < 1.0m.".ToString() + postxt; }
-            if (l > 100.0) { wrn = wrn + pretxt + "Pipe joint length > 100m.".ToString() + postxt; }
+            if (l < 0) { err = err + pretxt + "Pipe joint length < 0." + postxt; }
+            if (l < 1.0) { wrn = wrn + pretxt + "Pipe joint length < 1.0m." + postxt; }
+            if (l > 100.0) { wrn = wrn + pretxt + "Pipe joint length > 100m." + postxt; }
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSteelDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { err = err + pretxt + "Steel density < 0.".ToString() + postxt; }
-            if (rho < 7000) { wrn = wrn + pretxt + "Steel density < 7000kg/m^3.".ToString() + postxt; }
-            if (rho > 10000) { wrn = wrn + pretxt + "Steel density > 10.000kg/m^3.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Steel density < 0." + postxt; }
+            if (rho < 7000) { wrn = wrn + pretxt + "Steel density < 7000kg/m^3." + postxt; }
+            if (rho > 10000) { wrn = wrn + pretxt + "Steel density > 10.000kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -230,11 +230,11 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckIntCoatT(ref string err, ref string wrn, double T, double d, string pretxt, string postxt)
         {
-            if (T < 0.0) { err = err + pretxt + "Internal coating thickness < 0.".ToString() + postxt; }
+            if (T < 0.0) { err = err + pretxt + "Internal coating thickness < 0." + postxt; }
             // The caller passes the internal steel diameter, OD - 2*t, so a coating thicker than
             // half of it would fill the bore.
-            if (T > (d / 2.0)) { err = err + pretxt + "Internal coating thickness > half the internal steel diameter.".ToString() + postxt; }
-            if (T > 0.030) { wrn = wrn + pretxt + "Internal coating thickness > 30mm.".ToString() + postxt; }
+            if (T > (d / 2.0)) { err = err + pretxt + "Internal coating thickness > half the internal steel diameter." + postxt; }
+            if (T > 0.030) { wrn = wrn + pretxt + "Internal coating thickness > 30mm." + postxt; }
         }
 
         /// <summary>
@@ -242,8 +242,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckExtCoatT(ref string err, ref string wrn, double T, int i, string pretxt, string postxt)
         {
-            if (T < 0.0) { err = err + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", thickness < 0.".ToString() + postxt; }
-            if (T > 0.5) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", thickness > 0.5m.".ToString() + postxt; }
+            if (T < 0.0) { err = err + pretxt + "External coating layer no. " + i.ToString() + ", thickness < 0." + postxt; }
+            if (T > 0.5) { wrn = wrn + pretxt + "External coating layer no. " + i.ToString() + ", thickness > 0.5m." + postxt; }
         }
 
         /// <summary>
@@ -251,8 +251,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckAddSubWeight(ref string err, ref string wrn, double wgt, string pretxt, string postxt)
         {
-            if (wgt < 0.0) { err = err + pretxt + "Additional submerged weight < 0.".ToString() + postxt; }
-            if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional submerged weight > than 10kN/m.".ToString() + postxt; }
+            if (wgt < 0.0) { err = err + pretxt + "Additional submerged weight < 0." + postxt; }
+            if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional submerged weight > than 10kN/m." + postxt; }
         }
 
         /// <summary>
@@ -260,8 +260,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckTemperature(ref string err, ref string wrn, double T, string pretxt, string postxt)
         {
-            if (T < 0.0) { wrn = wrn + pretxt + "Design temperature < zero deg.".ToString() + postxt; }
-            if (T > 200.0) { wrn = wrn + pretxt + "Design temperature > 200 deg.".ToString() + postxt; }
+            if (T < 0.0) { wrn = wrn + pretxt + "Design temperature < zero deg." + postxt; }
+            if (T > 200.0) { wrn = wrn + pretxt + "Design temperature > 200 deg." + postxt; }
         }
 
         /// <summary>
@@ -269,8 +269,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckAddDryWeight(ref string err, ref string wrn, double wgt, string pretxt, string postxt)
         {
-            if (wgt < 0.0) { err = err + pretxt + "Additional dry weight < 0.".ToString() + postxt; }
-            if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional dry weight > than 10kN/m.".ToString() + postxt; }
+            if (wgt < 0.0) { err = err + pretxt + "Additional dry weight < 0." + postxt; }
+            if (wgt > 10.0e3) { wrn = wrn + pretxt + "Additional dry weight > than 10kN/m." + postxt; }
         }
 
         /// <summary>
@@ -278,10 +278,10 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckJLayAngle(ref string err, ref string wrn, double a, string pretxt, string postxt)
         {
-            if (a <= 0) { err = err + pretxt + "Lay angle <= 0 degrees".ToString() + postxt; }
+            if (a <= 0) { err = err + pretxt + "Lay angle <= 0 degrees" + postxt; }
             // The angle is in radians here, although the messages say degrees. The upper warning
             // is at PI/2, which is 90 degrees.
-            if (a >= (System.Math.PI/2.0)) { wrn = wrn + pretxt + "Lay angle >= 90 degrees".ToString() + postxt; }
+            if (a >= (System.Math.PI/2.0)) { wrn = wrn + pretxt + "Lay angle >= 90 degrees" + postxt; }
         }
 
         /// <summary>
@@ -289,9 +289,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSLayAngle(ref string err, ref string wrn, double a, string pretxt, string postxt)
         {
-            if (a <= 0) { err = err + pretxt + "Stinge departure angle <= 0 degrees".ToString() + postxt; }
+            if (a <= 0) { err = err + pretxt + "Stinge departure angle <= 0 degrees" + postxt; }
             // This is the same radian convention as CheckJLayAngle.
-            if (a >= (System.Math.PI / 2.0)) { wrn = wrn + pretxt + "Stinge departure >= 90 degrees".ToString() + postxt; }
+            if (a >= (System.Math.PI / 2.0)) { wrn = wrn + pretxt + "Stinge departure >= 90 degrees" + postxt; }
         }
 
         /// <summary>
@@ -299,8 +299,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckTensionerHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
-            if (h < 0) { err = err + pretxt + "Tensioner height < 0.".ToString() + postxt; }
-            if (h > 100) { wrn = wrn + pretxt + "Tensioner height > 100m.".ToString() + postxt; }
+            if (h < 0) { err = err + pretxt + "Tensioner height < 0." + postxt; }
+            if (h > 100) { wrn = wrn + pretxt + "Tensioner height > 100m." + postxt; }
         }
 
         /// <summary>
@@ -308,8 +308,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckConcrAbs(ref string err, ref string wrn, double water, string pretxt, string postxt)
         {
-            if (water < 0) { err = err + pretxt + "Concrete water absorption per cent < 0.".ToString() + postxt; }
-            if (water > 0.10) { wrn = wrn + pretxt + "Concrete water absorption > 10% by volume.".ToString() + postxt; }
+            if (water < 0) { err = err + pretxt + "Concrete water absorption per cent < 0." + postxt; }
+            if (water > 0.10) { wrn = wrn + pretxt + "Concrete water absorption > 10% by volume." + postxt; }
         }
 
         /// <summary>
@@ -317,8 +317,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckUpLift_F(ref string err, ref string wrn, double f, string pretxt, string postxt)
         {
-            if (f < 0) { err = err + pretxt + "Uplift coeffient 'f' < 0.".ToString() + postxt; }
-            if (f > 10) { wrn = wrn + pretxt + "Uplift coeffient 'f' > 10.".ToString() + postxt; }
+            if (f < 0) { err = err + pretxt + "Uplift coeffient 'f' < 0." + postxt; }
+            if (f > 10) { wrn = wrn + pretxt + "Uplift coeffient 'f' > 10." + postxt; }
         }
 
         /// <summary>
@@ -326,8 +326,8 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckCoverHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
-            if (h < 0) { err = err + pretxt + "Cover height < 0.".ToString() + postxt; }
-            if (h > 100) { wrn = wrn + pretxt + "Cover height > 100m.".ToString() + postxt; }
+            if (h < 0) { err = err + pretxt + "Cover height < 0." + postxt; }
+            if (h > 100) { wrn = wrn + pretxt + "Cover height > 100m." + postxt; }
         }
 
         /// <summary>
@@ -335,9 +335,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckTargetSM(ref string err, ref string wrn, double target, string pretxt, string postxt)
         {
-            if (target <= 0.0) { err = err + pretxt + "Target safety margin must be a positive number.".ToString() + postxt; }
-            if (target < 0.010) { wrn = wrn + pretxt + "Target safety margin is very small.".ToString() + postxt; }
-            if (target > 100.0) { wrn = wrn + pretxt + "Target safety margin is very large.".ToString() + postxt; }
+            if (target <= 0.0) { err = err + pretxt + "Target safety margin must be a positive number." + postxt; }
+            if (target < 0.010) { wrn = wrn + pretxt + "Target safety margin is very small." + postxt; }
+            if (target > 100.0) { wrn = wrn + pretxt + "Target safety margin is very large." + postxt; }
         }
 
         /// <summary>
@@ -346,9 +346,9 @@ namespace PET.EngineeringModels.Common
         public static void CheckImpHeight(ref string err, ref string wrn, double h, string pretxt, string postxt)
         {
             // Zero height is an error here, unlike cover height, where zero is allowed.
-            if (h <= 0) { err = err + pretxt + "Imperfection height < or = 0.".ToString() + postxt; }
-            if (h < 0.001) { wrn = wrn + pretxt + "Imperfection height < 0.001m.".ToString() + postxt; }
-            if (h > 10) { wrn = wrn + pretxt + "Imperfection height > 10m.".ToString() + postxt; }
+            if (h <= 0) { err = err + pretxt + "Imperfection height < or = 0." + postxt; }
+            if (h < 0.001) { wrn = wrn + pretxt + "Imperfection height < 0.001m." + postxt; }
+            if (h > 10) { wrn = wrn + pretxt + "Imperfection height > 10m." + postxt; }
         }
 
         /// <summary>
@@ -356,9 +356,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckUpLift_B(ref string err, ref string wrn, double b, string pretxt, string postxt)
         {
-            if (b < 0) { err = err + pretxt + "Uplift coeffient 'b' < 0.".ToString() + postxt; }
-            if (b < 0.001) { wrn = wrn + pretxt + "Uplift coeffient 'b' < 0.001.".ToString() + postxt; }
-            if (b > 10) { wrn = wrn + pretxt + "Uplift coeffient 'b' > 10.".ToString() + postxt; }
+            if (b < 0) { err = err + pretxt + "Uplift coeffient 'b' < 0." + postxt; }
+            if (b < 0.001) { wrn = wrn + pretxt + "Uplift coeffient 'b' < 0.001." + postxt; }
+            if (b > 10) { wrn = wrn + pretxt + "Uplift coeffient 'b' > 10." + postxt; }
         }
 
         /// <summary>
@@ -366,9 +366,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSoilDensity(ref string err, ref string wrn, double dens, string pretxt, string postxt)
         {
-            if (dens < 0) { err = err + pretxt + "Soil density < 0.".ToString() + postxt; }
-            if (dens < 500) { wrn = wrn + pretxt + "Soil density < 500kg/m^3.".ToString() + postxt; }
-            if (dens > 1500) { wrn = wrn + pretxt + "Soil density > 1500kg/m^3.".ToString() + postxt; }
+            if (dens < 0) { err = err + pretxt + "Soil density < 0." + postxt; }
+            if (dens < 500) { wrn = wrn + pretxt + "Soil density < 500kg/m^3." + postxt; }
+            if (dens > 1500) { wrn = wrn + pretxt + "Soil density > 1500kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -376,9 +376,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckFieldCoatDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { err = err + pretxt + "Field joint coating density < 0.".ToString() + postxt; }
-            if (rho < 50) { wrn = wrn + pretxt + "Field joint coating density < 50kg/m^3.".ToString() + postxt; }
-            if (rho > 2000) { wrn = wrn + pretxt + "Field joint coating density > 2.000kg/m^3.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Field joint coating density < 0." + postxt; }
+            if (rho < 50) { wrn = wrn + pretxt + "Field joint coating density < 50kg/m^3." + postxt; }
+            if (rho > 2000) { wrn = wrn + pretxt + "Field joint coating density > 2.000kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -386,9 +386,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckExtCoatDens(ref string err, ref string wrn, double rho, int i, string pretxt, string postxt)
         {
-            if (rho < 0.0) { err = err + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
-            if (rho < 100.0) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density < than 100kg/m^3.".ToString() + postxt; }
-            if (rho > 3000.0) { wrn = wrn + pretxt + "External coating layer no. ".ToString() + i.ToString() + ", density > than 3.000kg/m^3.".ToString() + postxt; }
+            if (rho < 0.0) { err = err + pretxt + "External coating layer no. " + i.ToString() + ", density < 0." + postxt; }
+            if (rho < 100.0) { wrn = wrn + pretxt + "External coating layer no. " + i.ToString() + ", density < than 100kg/m^3." + postxt; }
+            if (rho > 3000.0) { wrn = wrn + pretxt + "External coating layer no. " + i.ToString() + ", density > than 3.000kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -396,9 +396,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckConcrDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { err = err + pretxt + "Concrete coating density < 0.".ToString() + postxt; }
-            if (rho < 500) { wrn = wrn + pretxt + "Concrete coating density < 500kg/m^3.".ToString() + postxt; }
-            if (rho > 5000) { wrn = wrn + pretxt + "Concrete coating density > 5.000kg/m^3.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Concrete coating density < 0." + postxt; }
+            if (rho < 500) { wrn = wrn + pretxt + "Concrete coating density < 500kg/m^3." + postxt; }
+            if (rho > 5000) { wrn = wrn + pretxt + "Concrete coating density > 5.000kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -406,9 +406,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckIntCoatDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { err = err + pretxt + "Internal coating density < 0.".ToString() + postxt; }
-            if (rho < 100) { wrn = wrn + pretxt + "Internal coating density < 100kg/m^3.".ToString() + postxt; }
-            if (rho > 3000) { wrn = wrn + pretxt + "Internal coating density > 3.000kg/m^3.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "Internal coating density < 0." + postxt; }
+            if (rho < 100) { wrn = wrn + pretxt + "Internal coating density < 100kg/m^3." + postxt; }
+            if (rho > 3000) { wrn = wrn + pretxt + "Internal coating density > 3.000kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -422,13 +422,13 @@ namespace PET.EngineeringModels.Common
         /// </param>
         public static void CheckCutBackL(ref string err, ref string wrn, double l, double lj, string pretxt, string postxt)
         {
-            if (l < 0) { err = err + pretxt + "Cut back length < 0.".ToString() + postxt; }
+            if (l < 0) { err = err + pretxt + "Cut back length < 0." + postxt; }
             // The error is raised when the cut back exceeds half the joint length, because field
             // joint coating covers a cut back at each end of the joint (twice this length per
             // joint).
-            if (l > lj/2.0) { err = err + pretxt + "Cut back length > half the pipe joint length".ToString() + postxt; }
-            if (l < 0.020) { wrn = wrn + pretxt + "Cut back length < 20mm.".ToString() + postxt; }
-            if (l > 1.000) { wrn = wrn + pretxt + "Cut back length > 1m.".ToString() + postxt; }
+            if (l > lj/2.0) { err = err + pretxt + "Cut back length > half the pipe joint length" + postxt; }
+            if (l < 0.020) { wrn = wrn + pretxt + "Cut back length < 20mm." + postxt; }
+            if (l > 1.000) { wrn = wrn + pretxt + "Cut back length > 1m." + postxt; }
         }
 
         /// <summary>
@@ -436,11 +436,11 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckConcrT(ref string err, ref string wrn, double T, string pretxt, string postxt)
         {
-            if (T < 0) { err = err + pretxt + "Concrete coating thickness < 0.".ToString() + postxt; }
+            if (T < 0) { err = err + pretxt + "Concrete coating thickness < 0." + postxt; }
             // Zero thickness means "no concrete" and is accepted silently. Only thin but non-zero
             // coatings are warned about.
-            if (T > 0 && T < 0.020) { wrn = wrn + pretxt + "Concrete coating thickness < 20mm.".ToString() + postxt; }
-            if (T > 0.5) { wrn = wrn + pretxt + "Concrete coating thickness > 0.5m.".ToString() + postxt; }
+            if (T > 0 && T < 0.020) { wrn = wrn + pretxt + "Concrete coating thickness < 20mm." + postxt; }
+            if (T > 0.5) { wrn = wrn + pretxt + "Concrete coating thickness > 0.5m." + postxt; }
         }
 
 
@@ -453,16 +453,16 @@ namespace PET.EngineeringModels.Common
             // Stability_RPF109_CheckInput passes -1.
             if ( i >= 0 )
             {
-                if (rho < 0) { err = err + pretxt + "Content no. ".ToString() + i.ToString() + ", density < 0.".ToString() + postxt; }
+                if (rho < 0) { err = err + pretxt + "Content no. " + i.ToString() + ", density < 0." + postxt; }
                 // A density of exactly zero counts as an empty pipe and raises no warning.
-                if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content no. ".ToString() + i.ToString() + ", density < than 10kg/m^3.".ToString() + postxt; }
-                if (rho > 2000) { wrn = wrn + pretxt + "Content no. ".ToString() + i.ToString() + ", density > than 2.000kg/m^3.".ToString() + postxt; }
+                if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content no. " + i.ToString() + ", density < than 10kg/m^3." + postxt; }
+                if (rho > 2000) { wrn = wrn + pretxt + "Content no. " + i.ToString() + ", density > than 2.000kg/m^3." + postxt; }
             }
             else //Calling without content number, no. argument = -1
             {
-                if (rho < 0) { err = err + pretxt + "Content density < 0.".ToString() + postxt; }
-                if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content density < than 10kg/m^3.".ToString() + postxt; }
-                if (rho > 2000) { wrn = wrn + pretxt + "Content density > than 2.000kg/m^3.".ToString() + postxt; }
+                if (rho < 0) { err = err + pretxt + "Content density < 0." + postxt; }
+                if (rho > 0.0 && rho < 10.0) { wrn = wrn + pretxt + "Content density < than 10kg/m^3." + postxt; }
+                if (rho > 2000) { wrn = wrn + pretxt + "Content density > than 2.000kg/m^3." + postxt; }
             }
         }
 
@@ -476,14 +476,14 @@ namespace PET.EngineeringModels.Common
             // upper bound of 1.0.
             if ( rtype.Contains("coeff"))
             {
-                if (resistance <= 0) { err = err + pretxt + "Axial coefficient of friction < or = 0.".ToString() + postxt; }
-                if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05.".ToString() + postxt; }
-                if (resistance > 1.0) { wrn = wrn + pretxt + "Axial coefficient of friction > 1.0.".ToString() + postxt; }
+                if (resistance <= 0) { err = err + pretxt + "Axial coefficient of friction < or = 0." + postxt; }
+                if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05." + postxt; }
+                if (resistance > 1.0) { wrn = wrn + pretxt + "Axial coefficient of friction > 1.0." + postxt; }
             }
             else
             {
-                if (resistance <= 0) { err = err + pretxt + "Axial resistance < or = 0.".ToString() + postxt; }
-                if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05.".ToString() + postxt; }
+                if (resistance <= 0) { err = err + pretxt + "Axial resistance < or = 0." + postxt; }
+                if (resistance < 0.05) { wrn = wrn + pretxt + "Axial coefficient of friction < 0.05." + postxt; }
             }
         }
         
@@ -492,9 +492,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckGrainSize(ref string err, ref string wrn, double size, string pretxt, string postxt)
         {
-            if (size <= 0) { err = err + pretxt + "Grain size < or = 0.".ToString() + postxt; }
-            if (size < 0.00001) { wrn = wrn + pretxt + "Grain size < 0.01mm.".ToString() + postxt; }
-            if (size > 1) { wrn = wrn + pretxt + "Grain size > 1m.".ToString() + postxt; }
+            if (size <= 0) { err = err + pretxt + "Grain size < or = 0." + postxt; }
+            if (size < 0.00001) { wrn = wrn + pretxt + "Grain size < 0.01mm." + postxt; }
+            if (size > 1) { wrn = wrn + pretxt + "Grain size > 1m." + postxt; }
         }
 
         /// <summary>
@@ -502,9 +502,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckDragCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt) 
         {
-            if ( coeff <= 0 ) { err = err + pretxt + "Drag coefficient < or = 0.".ToString() + postxt; }
-            if ( coeff < 0.1) { wrn = wrn + pretxt + "Drag coefficient < 0.1.".ToString() + postxt; }
-            if ( coeff > 2.0) { wrn = wrn + pretxt + "Drag coefficient > 2.0.".ToString() + postxt; }
+            if ( coeff <= 0 ) { err = err + pretxt + "Drag coefficient < or = 0." + postxt; }
+            if ( coeff < 0.1) { wrn = wrn + pretxt + "Drag coefficient < 0.1." + postxt; }
+            if ( coeff > 2.0) { wrn = wrn + pretxt + "Drag coefficient > 2.0." + postxt; }
         }
 
         /// <summary>
@@ -512,9 +512,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckLiftCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { err = err + pretxt + "Lift coefficient < or = 0.".ToString() + postxt; }
-            if (coeff < 0.1) { wrn = wrn + pretxt + "Lift coefficient < 0.1.".ToString() + postxt; }
-            if (coeff > 2.0) { wrn = wrn + pretxt + "Lift coefficient > 2.0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Lift coefficient < or = 0." + postxt; }
+            if (coeff < 0.1) { wrn = wrn + pretxt + "Lift coefficient < 0.1." + postxt; }
+            if (coeff > 2.0) { wrn = wrn + pretxt + "Lift coefficient > 2.0." + postxt; }
         }
 
         /// <summary>
@@ -522,9 +522,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckInertiaCoeff(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { err = err + pretxt + "Inertia coefficient < or = 0.".ToString() + postxt; }
-            if (coeff < 2.0) { wrn = wrn + pretxt + "Inertia coefficient < 2.0.".ToString() + postxt; }
-            if (coeff > 4.0) { wrn = wrn + pretxt + "Inertia coefficient > 4.0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Inertia coefficient < or = 0." + postxt; }
+            if (coeff < 2.0) { wrn = wrn + pretxt + "Inertia coefficient < 2.0." + postxt; }
+            if (coeff > 4.0) { wrn = wrn + pretxt + "Inertia coefficient > 4.0." + postxt; }
         }
 
         /// <summary>
@@ -532,9 +532,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckLateralFriction(ref string err, ref string wrn, double coeff, string pretxt, string postxt)
         {
-            if (coeff <= 0) { err = err + pretxt + "Lateral coefficient of friction < or = 0.".ToString() + postxt; }
-            if (coeff < 0.00001) { wrn = wrn + pretxt + "Lateral coefficient of friction < 0.05.".ToString() + postxt; }
-            if (coeff > 1) { wrn = wrn + pretxt + "Lateral coefficient of friction > 1.0.".ToString() + postxt; }
+            if (coeff <= 0) { err = err + pretxt + "Lateral coefficient of friction < or = 0." + postxt; }
+            if (coeff < 0.00001) { wrn = wrn + pretxt + "Lateral coefficient of friction < 0.05." + postxt; }
+            if (coeff > 1) { wrn = wrn + pretxt + "Lateral coefficient of friction > 1.0." + postxt; }
         }
 
         /// <summary>
@@ -544,16 +544,16 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckCurrent(ref string err, ref string wrn, double vel, double angle, double refheight, string pretxt, string postxt)
         {
-            if (vel < 0) { err = err + pretxt + "Current velocity < 0.".ToString() + postxt; }
-            if (vel < 0.001) { wrn = wrn + pretxt + "Current velocity < 0.01m/s.".ToString() + postxt; }
-            if (vel > 4) { wrn = wrn + pretxt + "Current velocity > 4m/s.".ToString() + postxt; }
+            if (vel < 0) { err = err + pretxt + "Current velocity < 0." + postxt; }
+            if (vel < 0.001) { wrn = wrn + pretxt + "Current velocity < 0.01m/s." + postxt; }
+            if (vel > 4) { wrn = wrn + pretxt + "Current velocity > 4m/s." + postxt; }
             // The angle is given in degrees and converted to radians. A sine below 1e-10 flags a
             // current parallel to the pipe, such as 0 or 180 degrees. Angles whose sine is
             // negative, such as 270 degrees, are also flagged.
-            if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Current to pipe angle = 0.0.".ToString() + postxt; }
-            if (refheight <= 0) { err = err + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
-            if (refheight < 0.1) { wrn = wrn + pretxt + "Current reference height < 0.1m.".ToString() + postxt; }
-            if (refheight > 10) { wrn = wrn + pretxt + "Current reference height > 10m.".ToString() + postxt; }
+            if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Current to pipe angle = 0.0." + postxt; }
+            if (refheight <= 0) { err = err + pretxt + "Current reference height < or = 0." + postxt; }
+            if (refheight < 0.1) { wrn = wrn + pretxt + "Current reference height < 0.1m." + postxt; }
+            if (refheight > 10) { wrn = wrn + pretxt + "Current reference height > 10m." + postxt; }
         }
 
         /// <summary>
@@ -562,22 +562,22 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckWaves(ref string err, ref string wrn, double height, double period, double peakedness, double angle, double n, string pretxt, string postxt)
         {
-            if (height < 0) { err = err + pretxt + "Wave height < 0.".ToString() + postxt; }
-            if (height < 0.01) { wrn = wrn + pretxt + "Wave height < 0.1m.".ToString() + postxt; }
-            if (height > 100) { wrn = wrn + pretxt + "Wave height > 100m.".ToString() + postxt; }
-            if (period < 0) { err = err + pretxt + "Wave period < or = 0.".ToString() + postxt; }
-            if (period < 0.1) { wrn = wrn + pretxt + "Wave period < 0.1m.".ToString() + postxt; }
-            if (period > 100) { wrn = wrn + pretxt + "Wave period > 100m.".ToString() + postxt; }
+            if (height < 0) { err = err + pretxt + "Wave height < 0." + postxt; }
+            if (height < 0.01) { wrn = wrn + pretxt + "Wave height < 0.1m." + postxt; }
+            if (height > 100) { wrn = wrn + pretxt + "Wave height > 100m." + postxt; }
+            if (period < 0) { err = err + pretxt + "Wave period < or = 0." + postxt; }
+            if (period < 0.1) { wrn = wrn + pretxt + "Wave period < 0.1m." + postxt; }
+            if (period > 100) { wrn = wrn + pretxt + "Wave period > 100m." + postxt; }
             // The sine test uses the wave angle, and a near-zero sine means the waves are parallel
             // to the pipe.
-            if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Peakedness parameter < or = 0.".ToString() + postxt; }
-            if (peakedness < 0) { err = err + pretxt + "Current reference height < or = 0.".ToString() + postxt; }
-            if (peakedness < 1) { wrn = wrn + pretxt + "Peakedness parameter < 1.".ToString() + postxt; }
-            if (peakedness > 5) { wrn = wrn + pretxt + "Peakedness parameter > 5.".ToString() + postxt; }
+            if (System.Math.Sin(angle * System.Math.PI / 180.0) < 1.0E-010) { wrn = wrn + pretxt + "Peakedness parameter < or = 0." + postxt; }
+            if (peakedness < 0) { err = err + pretxt + "Current reference height < or = 0." + postxt; }
+            if (peakedness < 1) { wrn = wrn + pretxt + "Peakedness parameter < 1." + postxt; }
+            if (peakedness > 5) { wrn = wrn + pretxt + "Peakedness parameter > 5." + postxt; }
             // The exponent is treated as zero when its magnitude is below 1e-9. A negative
             // exponent is a separate error below.
-            if (System.Math.Abs(n) < 1.0E-009) { wrn = wrn + pretxt + "Spreading exponent = 0.".ToString() + postxt; }
-            if (n < 0.0) { err = err + pretxt + "Spreading exponent < 0.".ToString() + postxt; }
+            if (System.Math.Abs(n) < 1.0E-009) { wrn = wrn + pretxt + "Spreading exponent = 0." + postxt; }
+            if (n < 0.0) { err = err + pretxt + "Spreading exponent < 0." + postxt; }
         }
 
         /// <summary>
@@ -585,9 +585,9 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckTargetURatio(ref string err, ref string wrn, double target, string pretxt, string postxt)
         {
-            if (target <= 0.0) { err = err + pretxt + "Target utilisation ratio must be a positive number.".ToString() + postxt; }
-            if (target < 0.010) { wrn = wrn + pretxt + "Target utilisation ratio is very small.".ToString() + postxt; }
-            if (target > 100.0) { wrn = wrn + pretxt + "Target utilisation ratio is very large.".ToString() + postxt; }
+            if (target <= 0.0) { err = err + pretxt + "Target utilisation ratio must be a positive number." + postxt; }
+            if (target < 0.010) { wrn = wrn + pretxt + "Target utilisation ratio is very small." + postxt; }
+            if (target > 100.0) { wrn = wrn + pretxt + "Target utilisation ratio is very large." + postxt; }
         }
 
 
@@ -596,14 +596,14 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSmys(ref string err, ref string wrn, double smys, double smts, string pretxt, string postxt)
         {
-            if (smys < 0) { err = err + pretxt + "SMYS < 0.".ToString() + postxt; }
+            if (smys < 0) { err = err + pretxt + "SMYS < 0." + postxt; }
             // A yield above tensile only warns here. CheckSmts reports the mirror case, so the
             // inputs used by FENVARIO and ReelPipeStraining get both messages.
-            if (smys > smts) { wrn = wrn + pretxt + "SMYS > SMTS.".ToString() + postxt; }
+            if (smys > smts) { wrn = wrn + pretxt + "SMYS > SMTS." + postxt; }
             // SMYS is in pascals. Multiplying by 1e-6 gives MPa, so the warning range is 10 to
             // 3000 MPa.
-            if (smys * 1.0E-006 < 10.0) { wrn = wrn + pretxt + "SMYS < 10MPa.".ToString() + postxt; }
-            if (smys * 1.0E-006 > 3.0E+003) { wrn = wrn + pretxt + "SMYS > 3000MPa.".ToString() + postxt; }
+            if (smys * 1.0E-006 < 10.0) { wrn = wrn + pretxt + "SMYS < 10MPa." + postxt; }
+            if (smys * 1.0E-006 > 3.0E+003) { wrn = wrn + pretxt + "SMYS > 3000MPa." + postxt; }
         }
         
         /// <summary>
@@ -611,10 +611,10 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckSmts(ref string err, ref string wrn, double smys, double smts, string pretxt, string postxt)
         {
-            if (smts < 0) { err = err + pretxt + "SMTS < 0.".ToString() + postxt; }
-            if (smts < smys) { wrn = wrn + pretxt + "SMTS < SMYS.".ToString() + postxt; }
-            if (smts * 1.0E-006 < 10.0) { wrn = wrn + pretxt + "SMTS < 10MPa.".ToString() + postxt; }
-            if (smts * 1.0E-006 > 3.0E+003) { wrn = wrn + pretxt + "SMTS > 3000MPa.".ToString() + postxt; }
+            if (smts < 0) { err = err + pretxt + "SMTS < 0." + postxt; }
+            if (smts < smys) { wrn = wrn + pretxt + "SMTS < SMYS." + postxt; }
+            if (smts * 1.0E-006 < 10.0) { wrn = wrn + pretxt + "SMTS < 10MPa." + postxt; }
+            if (smts * 1.0E-006 > 3.0E+003) { wrn = wrn + pretxt + "SMTS > 3000MPa." + postxt; }
         }
 
         /// <summary>
@@ -622,10 +622,10 @@ namespace PET.EngineeringModels.Common
         /// </summary>
         public static void CheckYoungsModulus(ref string err, ref string wrn, double e, string pretxt, string postxt)
         {
-            if (e < 0) { err = err + pretxt + "Young's modulus < 0.".ToString() + postxt; }
+            if (e < 0) { err = err + pretxt + "Young's modulus < 0." + postxt; }
             // The modulus is in pascals. Multiplying by 1e-9 gives GPa.
-            if (e * 1.0E-009 < 10.0) { wrn = wrn + pretxt + "Young's modulus < 10GPa.".ToString() + postxt; }
-            if (e * 1.0E-009 > 60000.0) { wrn = wrn + pretxt + "Young's modulus > 60000GPa.".ToString() + postxt; }
+            if (e * 1.0E-009 < 10.0) { wrn = wrn + pretxt + "Young's modulus < 10GPa." + postxt; }
+            if (e * 1.0E-009 > 60000.0) { wrn = wrn + pretxt + "Young's modulus > 60000GPa." + postxt; }
         }
 
         /// <summary>
@@ -640,14 +640,14 @@ namespace PET.EngineeringModels.Common
             // errors, which stop the calculation in WriteWarningAndErrorMessages.
             if (frm.Equals("FENVARIO"))
             {
-                if (depth <= 0) { wrn = wrn + pretxt + "Depth < or = 0.".ToString() + postxt; }
+                if (depth <= 0) { wrn = wrn + pretxt + "Depth < or = 0." + postxt; }
                 // This is kept as a warning because Scenarios runs cannot proceed with errors.
-                if (depth > 20000.0) { wrn = wrn + pretxt + "Depth > 20000m.".ToString() + postxt; }  //Using warning instead of error as not allowed with Warning and Error messages when using Scenarios module.
+                if (depth > 20000.0) { wrn = wrn + pretxt + "Depth > 20000m." + postxt; }  //Using warning instead of error as not allowed with Warning and Error messages when using Scenarios module.
             }
             else
             {
-                if (depth <= 0) { err = err + pretxt + "Depth < or = 0.".ToString() + postxt; }
-                if (depth > 20000.0) { err = err + pretxt + "Depth > 20000m.".ToString() + postxt; }
+                if (depth <= 0) { err = err + pretxt + "Depth < or = 0." + postxt; }
+                if (depth > 20000.0) { err = err + pretxt + "Depth > 20000m." + postxt; }
             }
         }
 
@@ -659,9 +659,9 @@ namespace PET.EngineeringModels.Common
         /// </param>
         public static void CheckThermalExpansion(ref string err, ref string wrn, double alpha, string pretxt, string postxt)
         {
-            if (alpha < 0) { err = err + pretxt + "Coefficient of thermal expansion < 0.".ToString() + postxt; }
-            if (alpha < 1.0E-006) { wrn = wrn + pretxt + "Coefficient of thermal expansion < 1.0E-6.".ToString() + postxt; }
-            if (alpha > 1.0E-004) { wrn = wrn + pretxt + "Coefficient of thermal expansion > 1.0E-4.".ToString() + postxt; }
+            if (alpha < 0) { err = err + pretxt + "Coefficient of thermal expansion < 0." + postxt; }
+            if (alpha < 1.0E-006) { wrn = wrn + pretxt + "Coefficient of thermal expansion < 1.0E-6." + postxt; }
+            if (alpha > 1.0E-004) { wrn = wrn + pretxt + "Coefficient of thermal expansion > 1.0E-4." + postxt; }
         }
 
         /// <summary>
@@ -672,9 +672,9 @@ namespace PET.EngineeringModels.Common
         /// </param>
         public static void CheckWaterDens(ref string err, ref string wrn, double rho, string pretxt, string postxt)
         {
-            if (rho < 0) { err = err + pretxt + "External water mass density < 0.".ToString() + postxt; }
-            if (rho < 900) { wrn = wrn + pretxt + "External water mass density < 900kg/m^3.".ToString() + postxt; }
-            if (rho > 1100) { wrn = wrn + pretxt + "External water mass density > 1100kg/m^3.".ToString() + postxt; }
+            if (rho < 0) { err = err + pretxt + "External water mass density < 0." + postxt; }
+            if (rho < 900) { wrn = wrn + pretxt + "External water mass density < 900kg/m^3." + postxt; }
+            if (rho > 1100) { wrn = wrn + pretxt + "External water mass density > 1100kg/m^3." + postxt; }
         }
 
         /// <summary>
@@ -691,18 +691,18 @@ namespace PET.EngineeringModels.Common
         /// </param> 
         public static void CheckReelingUnreelingData(ref string err, ref string wrn, double dr, double ar, double BR, string pretxt, string postxt)
         {
-            if (dr < 0) { err = err + pretxt + "Reel diameter < or = 0.".ToString() + postxt; }
-            if (dr < 1.0) { wrn = wrn + pretxt + "Reel diameter < 1m.".ToString() + postxt; }
-            if (dr > 100) { wrn = wrn + pretxt + "Reel diameter > 100m.".ToString() + postxt; }
-            if (ar < 0) { err = err + pretxt + "Aligner diameter < or = 0.".ToString() + postxt; }
-            if (ar < 1.0) { wrn = wrn + pretxt + "Aligner diameter < 1m.".ToString() + postxt; }
-            if (ar > 100) { wrn = wrn + pretxt + "Aligner diameter > 100m.".ToString() + postxt; }
+            if (dr < 0) { err = err + pretxt + "Reel diameter < or = 0." + postxt; }
+            if (dr < 1.0) { wrn = wrn + pretxt + "Reel diameter < 1m." + postxt; }
+            if (dr > 100) { wrn = wrn + pretxt + "Reel diameter > 100m." + postxt; }
+            if (ar < 0) { err = err + pretxt + "Aligner diameter < or = 0." + postxt; }
+            if (ar < 1.0) { wrn = wrn + pretxt + "Aligner diameter < 1m." + postxt; }
+            if (ar > 100) { wrn = wrn + pretxt + "Aligner diameter > 100m." + postxt; }
             // BR and dr are compared directly even though the messages speak of radius and the
             // parameters are called diameters. Both comparisons require BR to be at least as large
             // as each value.
-            if (BR < dr) { err = err + pretxt + "Bending radius between reel and aligner is less than reel radius.".ToString() + postxt; }
-            if (BR < ar) { err = err + pretxt + "Bending radius between reel and aligner is less than aligner radius.".ToString() + postxt; }
-            if (ar < dr) { wrn = wrn + pretxt + "Aligner diameter is less than reel diameter.".ToString() + postxt; }
+            if (BR < dr) { err = err + pretxt + "Bending radius between reel and aligner is less than reel radius." + postxt; }
+            if (BR < ar) { err = err + pretxt + "Bending radius between reel and aligner is less than aligner radius." + postxt; }
+            if (ar < dr) { wrn = wrn + pretxt + "Aligner diameter is less than reel diameter." + postxt; }
 
         }
 
