@@ -192,8 +192,8 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(SLayInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(SLayInputData.SteelTh*1000).ToString()),
+            new ReportParameter("SteelDiameter", (SLayInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (SLayInputData.SteelTh*1000).ToString()),
             new ReportParameter("ThickFabrChk", ""),
             new ReportParameter("ThickFabr", ""),
             new ReportParameter("ThickCorr", ""),
@@ -230,8 +230,8 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(JLayInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(JLayInputData.SteelTh*1000).ToString()),
+            new ReportParameter("SteelDiameter", (JLayInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (JLayInputData.SteelTh*1000).ToString()),
             new ReportParameter("ThickFabrChk", ""),
             new ReportParameter("ThickFabr", ""),
             new ReportParameter("ThickCorr", ""),
@@ -266,14 +266,14 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(ReelPackingInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(ReelPackingInputData.SteelTh*1000).ToString()),
+            new ReportParameter("SteelDiameter", (ReelPackingInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (ReelPackingInputData.SteelTh*1000).ToString()),
             new ReportParameter("ExternalCoating", (string) Data.ResultsData.ReelPackingReportData.CoatingThickness.ToString()),
             new ReportParameter("OverallDiameter", (string)Data.ResultsData.ReelPackingReportData.OverallDiameter.ToString()),
             new ReportParameter("ContentDens", (string)Data.ResultsData.ReelPackingReportData.IntMassDens.ToString()),
             new ReportParameter("PipeDryWeight", (string)Math.Round(Data.ResultsData.ReelPackingReportData.PipeDryWeight, 0).ToString()),
             new ReportParameter("ReelDiameter", (string)Data.ResultsData.ReelPackingReportData.ReelDiameter.ToString()),
-            new ReportParameter("ReelWidth", (string)(Data.ResultsData.ReelPackingReportData.ReelWidth).ToString()),
+            new ReportParameter("ReelWidth", (Data.ResultsData.ReelPackingReportData.ReelWidth).ToString()),
             new ReportParameter("FlangerHeight", (string)Data.ResultsData.ReelPackingReportData.ReelFlangeHeight.ToString()),
             new ReportParameter("LoadCapacity", (string)Data.ResultsData.ReelPackingReportData.Loadcapacity.ToString()),
 				// one layer
@@ -289,7 +289,7 @@ namespace PET.OtherForms
 				// On load capacity
 			new ReportParameter("PipeLengthOnLoad", (string)Math.Round(Math.Min(Data.ResultsData.ReelPackingReportData.PipeLengthOnReel[0],Data.ResultsData.ReelPackingReportData.PipeLengthOnReel[1]),3).ToString()),
             new ReportParameter("PipeMassOnLoad", (string)Math.Round(Math.Min(Data.ResultsData.ReelPackingReportData.PipeLengthOnReel[0],Data.ResultsData.ReelPackingReportData.PipeLengthOnReel[1])*Data.ResultsData.ReelPackingReportData.PipeDryWeight, 0).ToString()),
-            new ReportParameter("NofRoundTrips", (string)(Math.Truncate(ReelPackingInputData.NumberOfTrips + 1)+" ("+Math.Round(ReelPackingInputData.NumberOfTrips,1)+")").ToString())
+            new ReportParameter("NofRoundTrips", (Math.Truncate(ReelPackingInputData.NumberOfTrips + 1)+" ("+Math.Round(ReelPackingInputData.NumberOfTrips,1)+")").ToString())
             };
             return reportParameters;
         }
@@ -306,8 +306,8 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(ReelPipeStrainingInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(ReelPipeStrainingInputData.SteelTh*1000).ToString()),
+            new ReportParameter("SteelDiameter", (ReelPipeStrainingInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (ReelPipeStrainingInputData.SteelTh*1000).ToString()),
             new ReportParameter("OverallDiameter", (string)Data.ResultsData.ReelStrainingReportData.OverallDiameter.ToString()),
             new ReportParameter("SMYS", (string)Data.ResultsData.ReelStrainingReportData.SMYS.ToString()),
             new ReportParameter("SMTS", (string)Data.ResultsData.ReelStrainingReportData.SMTS.ToString()),
@@ -353,9 +353,9 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(FreeSpanInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(FreeSpanInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (string)(FreeSpanInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("SteelDiameter", (FreeSpanInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (FreeSpanInputData.SteelTh*1000).ToString()),
+            new ReportParameter("YoungsModulus", (FreeSpanInputData.Emod*0.000000001).ToString()),
             new ReportParameter("PoissonRatio", (string)FreeSpanInputData.Poiss.ToString()),
             new ReportParameter("OuterDiameter", (string)Data.ResultsData.FreeSpanReportData.OuterDiameter.ToString()),
             new ReportParameter("ThermalExpansion", (string)Data.ResultsData.FreeSpanReportData.ThermalExpansion.ToString()),
@@ -445,8 +445,8 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(StabilityRPF109InputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(StabilityRPF109InputData.SteelTh*1000).ToString()),
+            new ReportParameter("SteelDiameter", (StabilityRPF109InputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (StabilityRPF109InputData.SteelTh*1000).ToString()),
             new ReportParameter("WeightCoatingThickness", (string) Data.ResultsData.StabilityReportData.WeightCoatingThickness.ToString()),
             new ReportParameter("WeightCoatingDensity", (string)Data.ResultsData.StabilityReportData.WeightCoatingDensity.ToString()),
             new ReportParameter("IntMassDens", (string)Data.ResultsData.StabilityReportData.IntMassDens.ToString()),
@@ -570,9 +570,9 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(UpheavalBucklingInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(UpheavalBucklingInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (string)(UpheavalBucklingInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("SteelDiameter", (UpheavalBucklingInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (UpheavalBucklingInputData.SteelTh*1000).ToString()),
+            new ReportParameter("YoungsModulus", (UpheavalBucklingInputData.Emod*0.000000001).ToString()),
             new ReportParameter("PoissonRatio", (string)UpheavalBucklingInputData.Poiss.ToString()),
             new ReportParameter("ThermalExpansion", (string)UpheavalBucklingInputData.TempExp.ToString()),
             new ReportParameter("LayTension", (string)Data.ResultsData.UpheavalBucklingReportData.LayTension.ToString()),
@@ -619,19 +619,19 @@ namespace PET.OtherForms
             GetReportParameter("KPStartValue"),
             GetReportParameter("KPEndValue"),
             GetReportParameter("DateData"),
-            new ReportParameter("SteelDiameter", (string)(ExpansionInputData.SteelD*1000).ToString()),
-            new ReportParameter("WallThickness", (string)(ExpansionInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (string)(ExpansionInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("SteelDiameter", (ExpansionInputData.SteelD*1000).ToString()),
+            new ReportParameter("WallThickness", (ExpansionInputData.SteelTh*1000).ToString()),
+            new ReportParameter("YoungsModulus", (ExpansionInputData.Emod*0.000000001).ToString()),
             new ReportParameter("PoissonRatio", (string)ExpansionInputData.Poiss.ToString()),
             new ReportParameter("ThermalExpansion", (string)Data.ResultsData.ExpansionReportData.ThermalExpansion.ToString()),
-            new ReportParameter("DesignRefPressure", (string)(Convert.ToDouble(ExpansionInputData.DesignRefPressure)*0.00001).ToString()),
-            new ReportParameter("DesignRefHeight", (string)(Convert.ToDouble(ExpansionInputData.DesignPressHeight)).ToString()),
-            new ReportParameter("TestRefPressure", (string)(Convert.ToDouble(ExpansionInputData.TestRefPress)).ToString()),
-            new ReportParameter("TestRefHeight", (string)(Convert.ToDouble(ExpansionInputData.TestPressHeight)).ToString()),
-            new ReportParameter("DesignMassDens", (string)(Convert.ToDouble(ExpansionInputData.DesignMassDens)).ToString()),
-            new ReportParameter("TestMassDens", (string)(Convert.ToDouble(ExpansionInputData.TestMassDens)).ToString()),
-            new ReportParameter("IncDesPresRatioDesign", (string)(Convert.ToDouble(ExpansionInputData.IncDesPresRatio)).ToString()),
-            new ReportParameter("IncDesPresRatioTest", (string)(Convert.ToDouble(ExpansionInputData.IncDesPresRatioTest)).ToString()),
+            new ReportParameter("DesignRefPressure", (Convert.ToDouble(ExpansionInputData.DesignRefPressure)*0.00001).ToString()),
+            new ReportParameter("DesignRefHeight", (Convert.ToDouble(ExpansionInputData.DesignPressHeight)).ToString()),
+            new ReportParameter("TestRefPressure", (Convert.ToDouble(ExpansionInputData.TestRefPress)).ToString()),
+            new ReportParameter("TestRefHeight", (Convert.ToDouble(ExpansionInputData.TestPressHeight)).ToString()),
+            new ReportParameter("DesignMassDens", (Convert.ToDouble(ExpansionInputData.DesignMassDens)).ToString()),
+            new ReportParameter("TestMassDens", (Convert.ToDouble(ExpansionInputData.TestMassDens)).ToString()),
+            new ReportParameter("IncDesPresRatioDesign", (Convert.ToDouble(ExpansionInputData.IncDesPresRatio)).ToString()),
+            new ReportParameter("IncDesPresRatioTest", (Convert.ToDouble(ExpansionInputData.IncDesPresRatioTest)).ToString()),
             new ReportParameter("Depth", (string)ExpansionInputData.Depth.ToString()),
             new ReportParameter("ExtMassDens", (string)ProfileDataOperations.GetDoubleValue("ExtMassDens", Data.ProfileIndex, 0).ToString()),
 				//CoefficientOfFriction
@@ -1067,11 +1067,11 @@ namespace PET.OtherForms
             {
                 // The value is multiplied by 1000 for the label's [mm]. For example, 0.3239
                 // becomes 323.9.
-                return new ReportParameter("SteelDiameter", (string)(FENVARIOInputData.SteelD*1000).ToString());
+                return new ReportParameter("SteelDiameter", (FENVARIOInputData.SteelD*1000).ToString());
             }
             if (input.Equals("WallThickness"))
             {
-                return new ReportParameter("WallThickness", (string)(FENVARIOInputData.SteelTh*1000).ToString());
+                return new ReportParameter("WallThickness", (FENVARIOInputData.SteelTh*1000).ToString());
             }
             if (input.Equals("ThickFabr"))
             {
@@ -1084,25 +1084,25 @@ namespace PET.OtherForms
             }
             if (input.Equals("ThickCorr"))
             {
-                return new ReportParameter("ThickCorr", (string)(FENVARIOInputData.ThickCorr*1000).ToString());
+                return new ReportParameter("ThickCorr", (FENVARIOInputData.ThickCorr*1000).ToString());
             }
             if (input.Equals("SMYS"))
             {
                 // Multiplying by 0.000001 turns a value in Pa into MPa. For example, 450000000
                 // becomes 450.
-                return new ReportParameter("SMYS", (string)(FENVARIOInputData.SMYS*0.000001).ToString());
+                return new ReportParameter("SMYS", (FENVARIOInputData.SMYS*0.000001).ToString());
             }
             if (input.Equals("SMTS"))
             {
-                return new ReportParameter("SMTS", (string)(FENVARIOInputData.SMTS*0.000001).ToString());
+                return new ReportParameter("SMTS", (FENVARIOInputData.SMTS*0.000001).ToString());
             }
             if (input.Equals("FyTemp"))
             {
-                return new ReportParameter("FyTemp", (string)(FENVARIOInputData.FyTemp*0.000001).ToString());
+                return new ReportParameter("FyTemp", (FENVARIOInputData.FyTemp*0.000001).ToString());
             }
             if (input.Equals("FuTemp"))
             {
-                return new ReportParameter("FuTemp", (string)(FENVARIOInputData.FuTemp*0.000001).ToString());
+                return new ReportParameter("FuTemp", (FENVARIOInputData.FuTemp*0.000001).ToString());
             }
             if (input.Equals("MatFactorDesign"))
             {
@@ -1116,7 +1116,7 @@ namespace PET.OtherForms
             {
                 // Multiplying by 0.00001 turns a value in Pa into bar. For example, 25000000
                 // becomes 250. The matching heights are shown unscaled.
-                return new ReportParameter("DesignRefPressure", (string)(FENVARIOInputData.DesignRefPressure*0.00001).ToString());
+                return new ReportParameter("DesignRefPressure", (FENVARIOInputData.DesignRefPressure*0.00001).ToString());
             }
             if (input.Equals("DesignRefHeight"))
             {
@@ -1124,7 +1124,7 @@ namespace PET.OtherForms
             }
             if (input.Equals("TestRefPressure"))
             {
-                return new ReportParameter("TestRefPressure", (string)(FENVARIOInputData.TestRefPress * 0.00001).ToString());
+                return new ReportParameter("TestRefPressure", (FENVARIOInputData.TestRefPress * 0.00001).ToString());
             }
             if (input.Equals("TestRefHeight"))
             {
@@ -1312,13 +1312,13 @@ namespace PET.OtherForms
             if (input.Equals("Ovality"))
             {
                 // Ovality is shown times 100. For example, 0.015 shows as 1.5.
-                return new ReportParameter("Ovality", (string)(FENVARIOInputData.Ovality*100).ToString());
+                return new ReportParameter("Ovality", (FENVARIOInputData.Ovality*100).ToString());
             }
             if (input.Equals("YoungsModulus"))
             {
                 // Multiplying by 0.000000001 turns Pa into GPa. For example, 207000000000 becomes
                 // 207.
-                return new ReportParameter("YoungsModulus", (string)(FENVARIOInputData.Emod*0.000000001).ToString());
+                return new ReportParameter("YoungsModulus", (FENVARIOInputData.Emod*0.000000001).ToString());
             }
             if (input.Equals("PoissonRatio"))
             {
