@@ -1,5 +1,6 @@
 using System;
 using PET.EngineeringModels.Calculations;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 namespace PET.EngineeringModels.Models
 {
@@ -107,8 +108,8 @@ namespace PET.EngineeringModels.Models
             JLayInputData.LayTension = ProfileDataOperations.GetDoubleValue("JLayTension", Data.ProfileIndex, 0) * 1000;
             // Degrees to radians; the report divides by the same factor so it shows the entered
             // value.
-            JLayInputData.LayAngle = ProfileDataOperations.GetDoubleValue("JLayAngle", Data.ProfileIndex, 0) * 0.017453294444444444;
-            Data.ResultsData.JLayReportData.LayAngle = JLayInputData.LayAngle / 0.017453294444444444;
+            JLayInputData.LayAngle = ProfileDataOperations.GetDoubleValue("JLayAngle", Data.ProfileIndex, 0) * CommonData.degToRad;
+            Data.ResultsData.JLayReportData.LayAngle = JLayInputData.LayAngle / CommonData.degToRad;
             JLayInputData.TensionerHeight = ProfileDataOperations.GetDoubleValue("JLayTensionerHeight", Data.ProfileIndex, 0);
             Data.ResultsData.JLayReportData.TensionerHeight = JLayInputData.TensionerHeight;
             JLayInputData.Depth = ProfileDataOperations.GetDoubleValue("Depth", Data.ProfileIndex, 0);

@@ -120,14 +120,14 @@ namespace PET.EngineeringModels.Models
             }
             // Only the component normal to the pipe counts. For example, at 30 degrees the factor
             // is 0.5, and at 0 or 180 degrees the current has no effect.
-            dUd = dUd * System.Math.Abs(System.Math.Sin(StabilityRPF109InputData.CurrAngle * 3.141592653589793d / 180));
+            dUd = dUd * System.Math.Abs(System.Math.Sin(StabilityRPF109InputData.CurrAngle * System.Math.PI / 180));
             dLiftF = 0.5d * StabilityRPF109InputData.ExtWaterDens * od * StabilityRPF109InputData.LiftCoeff;
             dDragF = 0.5d * StabilityRPF109InputData.ExtWaterDens * od * StabilityRPF109InputData.DragCoeff;
             dInertiaF = 0.0d;
             // A zero period would divide by zero, so in that case the inertia term is left at 0.
             if (dTu != 0)
             {
-                dInertiaF = 0.7853981633974483d * StabilityRPF109InputData.ExtWaterDens * System.Math.Pow(od, 2) * StabilityRPF109InputData.InertiaCoeff * 2 * 3.141592653589793d * dUs / dTu;
+                dInertiaF = 0.7853981633974483d * StabilityRPF109InputData.ExtWaterDens * System.Math.Pow(od, 2) * StabilityRPF109InputData.InertiaCoeff * 2 * System.Math.PI * dUs / dTu;
             }
             // The default 1.2 applies when the wave velocity is zero, because the ratio dUd / dUs
             // cannot be formed.
@@ -153,7 +153,7 @@ namespace PET.EngineeringModels.Models
                                    // --------------------------------------------------------------------------------------
                 for (I = 0; I <= 360; I++)
                 {
-                    dAux = I * 3.141592653589793d / 180;
+                    dAux = I * System.Math.PI / 180;
                     dUw = dUs * System.Math.Cos(dAux) + dUd;
                     dAux2 = (dDragF * dUw * System.Math.Abs(dUw) + dInertiaF * System.Math.Sin(dAux) + dLiftF * dUw * dUw * dMu) * dFw;
                     dAux2 = dAux2 / dMu;
@@ -187,10 +187,10 @@ namespace PET.EngineeringModels.Models
                 }
             } while (intCounter < 1000);
             //  -----------------------------------------------------------------------------------
-            dUwMax = dUs * System.Math.Cos(StabilityRPF109InputData.dPhaseAngle * 3.141592653589793d / 180);
+            dUwMax = dUs * System.Math.Cos(StabilityRPF109InputData.dPhaseAngle * System.Math.PI / 180);
             dFlMax = dLiftF * System.Math.Pow(dUwMax + dUd, 2);
             dFdMax = dDragF * (dUwMax + dUd) * System.Math.Abs(dUwMax + dUd);
-            dFiMax = dInertiaF * System.Math.Sin(StabilityRPF109InputData.dPhaseAngle * 3.141592653589793d / 180);
+            dFiMax = dInertiaF * System.Math.Sin(StabilityRPF109InputData.dPhaseAngle * System.Math.PI / 180);
             return 0.5d * (dReqWeight + dWeightOfDisplace);
         }
 
