@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using PET.Model;
 using PET.EngineeringModels.Models;
@@ -1106,7 +1107,7 @@ namespace PET.EngineeringModels.Common
             // Dividing by a zero diameter would give infinity or NaN. When the diameter is below
             // 1e-9, the bound stays 0.0, so any positive design or test pressure raises the ">
             // 10*SMYS*t/D" warning.
-            if (Math.Abs(FENVARIOInputData.SteelOD) > 0.000000001)
+            if (Math.Abs(FENVARIOInputData.SteelOD) > CommonData.Tolerance)
             {
                 // This is the pressure bound 10*SMYS*t/OD used by the design and test pressure
                 // warnings. Example: SMYS 450e6 Pa, t 0.02 m and OD 0.3 m give 3.0e8. The guard

@@ -1,4 +1,5 @@
 using System;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 
 namespace PET.EngineeringModels.Models
@@ -218,7 +219,7 @@ namespace PET.EngineeringModels.Models
 
             // The tolerance check avoids dividing by a zero resistance when the surface area was
             // not positive.
-            if (Math.Abs(rf) > 0.000000001)
+            if (Math.Abs(rf) > CommonData.Tolerance)
             {
                 vLinepipeAnodeMass = (CathodicProtectionInputData.vProtectivePotential -fAnodePotential)/rf;
             }
@@ -228,7 +229,7 @@ namespace PET.EngineeringModels.Models
             vActAnodeQuantities = dscr / vNetAnodeMass;
             vActLinepipeAnodeMass = PET.EngineeringModels.Calculations.Calculator.IntRoundUp(vActAnodeQuantities);
 
-            if (Math.Abs(vLinepipeAnodeMass) > 0.000000001)
+            if (Math.Abs(vLinepipeAnodeMass) > CommonData.Tolerance)
             {
                 dNumberofAnodes = vTotalLinepipeAreaFinal / vLinepipeAnodeMass;
             }

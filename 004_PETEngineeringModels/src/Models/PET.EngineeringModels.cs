@@ -1,4 +1,5 @@
 using System;
+using PET.Model.Common;
 
 namespace PET.EngineeringModels.Models
 {
@@ -645,7 +646,7 @@ namespace PET.EngineeringModels.Models
                 Model.DataStructure.Data.ResultsData.IntemediateData.LCC_Sd[step] = S_d * 0.001;  //Technical documentation uses MN, whereas this file uses kN. 
 
                 //If all loads are zero, utilization is set to null without further calculations.
-                if (Math.Abs(M_d) < 0.000000001 && Math.Abs(S_d) < 0.000000001 && Math.Abs(p_diff) < 0.000000001)
+                if (Math.Abs(M_d) < CommonData.Tolerance && Math.Abs(S_d) < CommonData.Tolerance && Math.Abs(p_diff) < CommonData.Tolerance)
                 { return ""; }
 
                 // Only a positive internal overpressure receives the pressure load factor; an
@@ -678,7 +679,7 @@ namespace PET.EngineeringModels.Models
 
                     // A utilisation of zero would keep the solver's power factor at zero and drive
                     // t to zero, so the start is nudged to 0.001.
-                    if (Math.Abs(InstUtil) < 0.000000001)
+                    if (Math.Abs(InstUtil) < CommonData.Tolerance)
                     {
                         InstUtil = 0.001;
                     }
@@ -720,7 +721,7 @@ namespace PET.EngineeringModels.Models
                     Utility = UtilityLoadCombLCC(M_d, S_d, p_d, FENVARIOInputData.SteelTh, f_y, f_u, FENVARIOInputData.CorrLCombEmpty == 1, FENVARIOInputData.Ovality, FENVARIOInputData.Emod, FENVARIOInputData.Poiss, g_m, g_SC, "utility");
                     InstUtil = Utility;
 
-                    if (Math.Abs(InstUtil) < 0.000000001)
+                    if (Math.Abs(InstUtil) < CommonData.Tolerance)
                     {
                         InstUtil = 0.001;
                     }
@@ -1046,7 +1047,7 @@ namespace PET.EngineeringModels.Models
                 Model.DataStructure.Data.ResultsData.IntemediateData.DCC_ed[step] = e_d * 100;
 
                 //If strain is zero, utilization is set to null without further calculations.
-                if (Math.Abs(e_d) < 0.000000001) { return ""; }
+                if (Math.Abs(e_d) < CommonData.Tolerance) { return ""; }
 
                 //Eventually modified differential pressure
                 if (p_i > p_e)

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Data;
 using Microsoft.Reporting.WinForms;
 using PET.EngineeringModels.Models;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using PET.Model.FileIO;
 
@@ -355,7 +356,7 @@ namespace PET.OtherForms
             GetReportParameter("DateData"),
             new ReportParameter("SteelDiameter", (FreeSpanInputData.SteelD*1000).ToString()),
             new ReportParameter("WallThickness", (FreeSpanInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (FreeSpanInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("YoungsModulus", (FreeSpanInputData.Emod*CommonData.PaToGPa).ToString()),
             new ReportParameter("PoissonRatio", (string)FreeSpanInputData.Poiss.ToString()),
             new ReportParameter("OuterDiameter", (string)Data.ResultsData.FreeSpanReportData.OuterDiameter.ToString()),
             new ReportParameter("ThermalExpansion", (string)Data.ResultsData.FreeSpanReportData.ThermalExpansion.ToString()),
@@ -572,7 +573,7 @@ namespace PET.OtherForms
             GetReportParameter("DateData"),
             new ReportParameter("SteelDiameter", (UpheavalBucklingInputData.SteelD*1000).ToString()),
             new ReportParameter("WallThickness", (UpheavalBucklingInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (UpheavalBucklingInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("YoungsModulus", (UpheavalBucklingInputData.Emod*CommonData.PaToGPa).ToString()),
             new ReportParameter("PoissonRatio", (string)UpheavalBucklingInputData.Poiss.ToString()),
             new ReportParameter("ThermalExpansion", (string)UpheavalBucklingInputData.TempExp.ToString()),
             new ReportParameter("LayTension", (string)Data.ResultsData.UpheavalBucklingReportData.LayTension.ToString()),
@@ -621,7 +622,7 @@ namespace PET.OtherForms
             GetReportParameter("DateData"),
             new ReportParameter("SteelDiameter", (ExpansionInputData.SteelD*1000).ToString()),
             new ReportParameter("WallThickness", (ExpansionInputData.SteelTh*1000).ToString()),
-            new ReportParameter("YoungsModulus", (ExpansionInputData.Emod*0.000000001).ToString()),
+            new ReportParameter("YoungsModulus", (ExpansionInputData.Emod*CommonData.PaToGPa).ToString()),
             new ReportParameter("PoissonRatio", (string)ExpansionInputData.Poiss.ToString()),
             new ReportParameter("ThermalExpansion", (string)Data.ResultsData.ExpansionReportData.ThermalExpansion.ToString()),
             new ReportParameter("DesignRefPressure", (Convert.ToDouble(ExpansionInputData.DesignRefPressure)*0.00001).ToString()),
@@ -1316,9 +1317,9 @@ namespace PET.OtherForms
             }
             if (input.Equals("YoungsModulus"))
             {
-                // Multiplying by 0.000000001 turns Pa into GPa. For example, 207000000000 becomes
+                // Multiplying by PaToGPa turns Pa into GPa. For example, 207000000000 becomes
                 // 207.
-                return new ReportParameter("YoungsModulus", (FENVARIOInputData.Emod*0.000000001).ToString());
+                return new ReportParameter("YoungsModulus", (FENVARIOInputData.Emod*CommonData.PaToGPa).ToString());
             }
             if (input.Equals("PoissonRatio"))
             {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using PET.EngineeringModels.Models;
 using PET.EngineeringModels.Common;
@@ -77,7 +78,7 @@ namespace PET.EngineeringViewModels.ViewModels
             get
             {
                 double kpEnd = ProfileDataOperations.GetDoubleValue("KPEnd", Data.ProfileIndex, 0.0);
-                if (Math.Abs(kpEnd) < 0.000000001)
+                if (Math.Abs(kpEnd) < CommonData.Tolerance)
                 {
                     kpEnd = KPStart + 10;
                 }
@@ -178,11 +179,11 @@ namespace PET.EngineeringViewModels.ViewModels
                 double contentDensity = ProfileDataOperations.GetDoubleValue("ReelingContentDensity", Data.ProfileIndex, 0.0);
                 double testMassDensity = ProfileDataOperations.GetDoubleValue("TestMassDens", Data.ProfileIndex, 0.0);
 
-                if (Math.Abs(contentDensity - 0.0) < 0.000000001)
+                if (Math.Abs(contentDensity - 0.0) < CommonData.Tolerance)
                 {
                     _contentText = "0.0 (Empty)";
                 }
-                else if (Math.Abs(contentDensity - testMassDensity) < 0.000000001)
+                else if (Math.Abs(contentDensity - testMassDensity) < CommonData.Tolerance)
                 {
                     _contentText = testMassDensity + " (System test)";
                 }

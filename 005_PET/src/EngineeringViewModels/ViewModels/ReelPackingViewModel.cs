@@ -6,6 +6,7 @@ using System.Windows.Media;
 using PET.EngineeringModels.Calculations;
 using PET.EngineeringModels.Common;
 using PET.EngineeringModels.Models;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using System.Windows.Forms;
 
@@ -322,15 +323,15 @@ namespace PET.EngineeringViewModels.ViewModels
                 // Content is recognised by comparing the density against the stored values within
                 // 1e-9, checked in this order: empty, then design, then system test. A density
                 // matching none of them shows an empty label.
-                if (Math.Abs(contentDensity - 0) < 0.000000001)
+                if (Math.Abs(contentDensity - 0) < CommonData.Tolerance)
                 {
                     _contentText = "0.0 (Empty)";
                 }
-                else if (Math.Abs(contentDensity - designMassDens) < 0.000000001)
+                else if (Math.Abs(contentDensity - designMassDens) < CommonData.Tolerance)
                 {
                     _contentText = designMassDens + " (Design)";
                 }
-                else if (Math.Abs(contentDensity - testMassDens) < 0.000000001)
+                else if (Math.Abs(contentDensity - testMassDens) < CommonData.Tolerance)
                 {
                     _contentText = testMassDens + " (System test)";
                 }
@@ -595,7 +596,7 @@ namespace PET.EngineeringViewModels.ViewModels
 
             // A zero scale reference would divide by zero below, so the sketch keeps its previous
             // geometry.
-            if (Math.Abs(res) < 0.000000001)
+            if (Math.Abs(res) < CommonData.Tolerance)
             {
                 return;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using PET.EngineeringModels.Models;
 using PET.EngineeringModels.Common;
@@ -95,7 +96,7 @@ namespace PET.EngineeringViewModels.ViewModels
                 // A stored value within 1e-9 of zero counts as "not set". A default span of 10
                 // past the start is shown instead, so KPStart 12.5 shows KPEnd 22.5. The default
                 // is only displayed and is never written back to the profile.
-                if (Math.Abs(kpEnd) < 0.000000001)
+                if (Math.Abs(kpEnd) < CommonData.Tolerance)
                 {
                     kpEnd = KPStart + 10;
                 }
@@ -209,11 +210,11 @@ namespace PET.EngineeringViewModels.ViewModels
 
                 // The label is built from the stored density, not from the text last set. Any
                 // density that is neither zero nor the test mass density gives an empty label.
-                if (Math.Abs(contentDensity - 0.0) < 0.000000001)
+                if (Math.Abs(contentDensity - 0.0) < CommonData.Tolerance)
                 {
                     _contentText = "0.0 (Empty)";
                 }
-                else if (Math.Abs(contentDensity - testMassDensity) < 0.000000001)
+                else if (Math.Abs(contentDensity - testMassDensity) < CommonData.Tolerance)
                 {
                     // A density equal to TestMassDens within 1e-9 is labelled as the system-test
                     // content, for example "1025 (System test)".

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using PET.EngineeringModels.Models;
 using System.Windows.Media;
 using PET.EngineeringModels.Common;
+using PET.Model.Common;
 using PET.Model.DataStructure;
 using System.Collections.ObjectModel;
 
@@ -372,15 +373,15 @@ namespace PET.EngineeringViewModels.ViewModels
                 // Only 1.0, 3.3 and 5.0 are recognised, within a tolerance of 1e-9; any other
                 // stored value returns the string last held in the field, which is null if no
                 // value has been recognised yet.
-                if (Math.Abs(peakParams - 1.0) < 0.000000001)
+                if (Math.Abs(peakParams - 1.0) < CommonData.Tolerance)
                 {
                     _peakParam001yr = "1.0";
                 }
-                else if (Math.Abs(peakParams - 3.3) < 0.000000001)
+                else if (Math.Abs(peakParams - 3.3) < CommonData.Tolerance)
                 {
                     _peakParam001yr = "3.3";
                 }
-                else if (Math.Abs(peakParams - 5.0) < 0.000000001)
+                else if (Math.Abs(peakParams - 5.0) < CommonData.Tolerance)
                 {
                     _peakParam001yr = "5.0";
                 }
@@ -402,15 +403,15 @@ namespace PET.EngineeringViewModels.ViewModels
             get
             {
                 double peakParams = ProfileDataOperations.GetDoubleValue("PeakParam010yr", Data.ProfileIndex, 0.0);
-                if (Math.Abs(peakParams - 1.0) < 0.000000001)
+                if (Math.Abs(peakParams - 1.0) < CommonData.Tolerance)
                 {
                     _peakParam010yr = "1.0";
                 }
-                else if (Math.Abs(peakParams - 3.3) < 0.000000001)
+                else if (Math.Abs(peakParams - 3.3) < CommonData.Tolerance)
                 {
                     _peakParam010yr = "3.3";
                 }
-                else if (Math.Abs(peakParams - 5.0) < 0.000000001)
+                else if (Math.Abs(peakParams - 5.0) < CommonData.Tolerance)
                 {
                     _peakParam010yr = "5.0";
                 }
@@ -432,15 +433,15 @@ namespace PET.EngineeringViewModels.ViewModels
             get
             {
                 double peakParams = ProfileDataOperations.GetDoubleValue("PeakParam100yr", Data.ProfileIndex, 0.0);
-                if (Math.Abs(peakParams - 1.0) < 0.000000001)
+                if (Math.Abs(peakParams - 1.0) < CommonData.Tolerance)
                 {
                     _peakParam100yr = "1.0";
                 }
-                else if (Math.Abs(peakParams - 3.3) < 0.000000001)
+                else if (Math.Abs(peakParams - 3.3) < CommonData.Tolerance)
                 {
                     _peakParam100yr = "3.3";
                 }
-                else if (Math.Abs(peakParams - 5.0) < 0.000000001)
+                else if (Math.Abs(peakParams - 5.0) < CommonData.Tolerance)
                 {
                     _peakParam100yr = "5.0";
                 }
@@ -548,15 +549,15 @@ namespace PET.EngineeringViewModels.ViewModels
                 // Density is matched first against zero, then the design density, then the test
                 // density, within a tolerance of 1e-9; when design and test densities are equal,
                 // the label always reads Design. Any other density gives an empty label.
-                if (Math.Abs(contentDens - 0.0) < 0.000000001)
+                if (Math.Abs(contentDens - 0.0) < CommonData.Tolerance)
                 {
                     _contentText = "0.0 (Empty)";
                 }
-                else if (Math.Abs(contentDens - designDens) < 0.000000001)
+                else if (Math.Abs(contentDens - designDens) < CommonData.Tolerance)
                 {
                     _contentText = designDens + " (Design)";
                 }
-                else if (Math.Abs(contentDens - testDens) < 0.000000001)
+                else if (Math.Abs(contentDens - testDens) < CommonData.Tolerance)
                 {
                     _contentText = testDens + " (System test)";
                 }
@@ -2302,39 +2303,39 @@ namespace PET.EngineeringViewModels.ViewModels
         public string GetGrainSizeType(double input)
         {
             string output = "";
-            if (Math.Abs(input - 0.0) < 0.000000001)
+            if (Math.Abs(input - 0.0) < CommonData.Tolerance)
             {
                 output = " - Grain Size [mm] - ";
             }
-            else if (Math.Abs(input - 0.0625) < 0.000000001)
+            else if (Math.Abs(input - 0.0625) < CommonData.Tolerance)
             {
                 output = "0.0625 - Silt and clay";
             }
-            else if (Math.Abs(input - 0.25) < 0.000000001)
+            else if (Math.Abs(input - 0.25) < CommonData.Tolerance)
             {
                 output = "0.25 - Fine sand";
             }
-            else if (Math.Abs(input - 0.5) < 0.000000001)
+            else if (Math.Abs(input - 0.5) < CommonData.Tolerance)
             {
                 output = "0.5 - Medium sand";
             }
-            else if (Math.Abs(input - 1.0) < 0.000000001)
+            else if (Math.Abs(input - 1.0) < CommonData.Tolerance)
             {
                 output = "1.0 - Coarse sand";
             }
-            else if (Math.Abs(input - 4.0) < 0.000000001)
+            else if (Math.Abs(input - 4.0) < CommonData.Tolerance)
             {
                 output = "4.0 - Gravel";
             }
-            else if (Math.Abs(input - 25) < 0.000000001)
+            else if (Math.Abs(input - 25) < CommonData.Tolerance)
             {
                 output = "25 - Pebble";
             }
-            else if (Math.Abs(input - 125) < 0.000000001)
+            else if (Math.Abs(input - 125) < CommonData.Tolerance)
             {
                 output = "125 - Cobble";
             }
-            else if (Math.Abs(input - 500) < 0.000000001)
+            else if (Math.Abs(input - 500) < CommonData.Tolerance)
             {
                 output = "500 - Boulder";
             }

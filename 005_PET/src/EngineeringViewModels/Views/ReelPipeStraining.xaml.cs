@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using PET.EngineeringModels.Common;
+using PET.Model.Common;
 
 namespace PET.EngineeringViewModels.Views
 {
@@ -114,63 +115,63 @@ namespace PET.EngineeringViewModels.Views
             // Values are compared in this order and the first match wins. The tolerance is far
             // below the spacing of the values, so the order only matters if a duplicate value is
             // added.
-            if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 245) < 0.000000001)
+            if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 245) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 0;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 290) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 290) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 1;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 360) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 360) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 2;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 415) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 415) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 3;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 450) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 450) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 4;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 485) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 485) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 5;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 555) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 555) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 6;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 289.6) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 289.6) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 7;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 317.2) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 317.2) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 8;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 358.5) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 358.5) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 9;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 386.1) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 386.1) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 10;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 413.7) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 413.7) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 11;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 448.2) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 448.2) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 12;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 482.7) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 482.7) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 13;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 551.6) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMYS.Text) - 551.6) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 14;
             }
@@ -197,63 +198,63 @@ namespace PET.EngineeringViewModels.Views
                 return;
             }
 
-            if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 370) < 0.000000001)
+            if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 370) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 0;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 415) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 415) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 1;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 460) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 460) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 2;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 520) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 520) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 3;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 535) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 535) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 4;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 570) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 570) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 5;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 625) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 625) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 6;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 413.7) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 413.7) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 7;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 434.4) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 434.4) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 8;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 455.1) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 455.1) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 9;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 489.5) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 489.5) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 10;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 517.1) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 517.1) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 11;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 530.9) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 530.9) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 12;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 565.4) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 565.4) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 13;
             }
-            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 620.6) < 0.000000001)
+            else if (Math.Abs(Convert.ToDouble(txtSMTS.Text) - 620.6) < CommonData.Tolerance)
             {
                 cboMaterialGrade.SelectedIndex = 14;
             }
