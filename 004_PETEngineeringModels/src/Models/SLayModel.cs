@@ -82,8 +82,9 @@ namespace PET.EngineeringModels.Models
                     SLayInputData.MaxCurvature[1] = 1 / fHorizontalCatenaryParameter;
                 }
 
-                // This holds curvature times EI, which is a moment, yet it is stored in MaxStrain
-                // and passed to the sagbend check as strain.
+                // This holds curvature times EI, the moment at the TDP, although it is stored in
+                // MaxStrain. The sagbend check below takes it as its moment, and the screen and the
+                // report show it as the moment.
                 SLayInputData.MaxStrain[1] = SLayInputData.MaxCurvature[1] * SLayInputData.Emod *
                                              Calculator.Inertia(SLayInputData.SteelOd, SLayInputData.SteelTh);
 
