@@ -58,7 +58,8 @@ namespace STF101.Interop.Reports.Standard
             // reuse sheet 
             var st = _excelApplicationInstance!.ActiveWorkbook.Sheets;
             // Every visible sheet checked before a match is hidden, so reusing an existing sheet
-            // still hides the sheets that come before it.
+            // still hides the sheets that come before it. The last visible sheet stays visible.
+            int visibleSheets = VisibleSheetCount(st);
             foreach (Worksheet? s in st)
             {
                 if (s is null)
@@ -70,9 +71,10 @@ namespace STF101.Interop.Reports.Standard
                     s.Visible = XlSheetVisibility.xlSheetVisible;
                     return s;
                 }
-                else if (s.Visible == XlSheetVisibility.xlSheetVisible && VisibleSheetCount(st) > 1)
+                else if (s.Visible == XlSheetVisibility.xlSheetVisible && visibleSheets > 1)
                 {
                     s.Visible = XlSheetVisibility.xlSheetHidden;
+                    visibleSheets--;
                 }
             }
 
