@@ -174,12 +174,8 @@ namespace PET.EngineeringModels.Models
                 {
                     intCounter = intCounter + 1;
                     dWeightOfDisplace = 0.4d * dReqWeight + 0.6d * dWeightOfDisplace;
-                    // This zero is overwritten on the next pass. If the loop ends on the count
-                    // limit, the last computed weight is kept for the mean returned.
-                    if (intCounter < 1000)
-                    {
-                        dReqWeight = 0;
-                    }
+                    // dReqWeight is reset at the top of the next pass, so if the loop ends on the
+                    // count limit, the last computed weight is kept for the mean returned.
                 }
                 else
                 {
