@@ -154,9 +154,11 @@ namespace PET.EngineeringModels.Models
 									{
 										L1[End] = L1[End] + L[k];
 										as_Fu[End] = as_Fu[End] + L[k] * A[k, ii];
-										// A fully sliding section whose friction builds up
-										// linearly adds 0.5 * A * L^2 / EA to the end expansion.
-										ExpansionInputData.DEndExpansion[End, ii] = ExpansionInputData.DEndExpansion[End, ii] + 0.5 * Math.Pow(L[k], 2) * A[k, ii] / as_EA[k];
+										// A fully sliding section stretches by the force still unbalanced
+										// at its start over its length, less the friction that builds up
+										// linearly in it: ((I - as_Fu + A * L) * L - 0.5 * A * L^2) / EA,
+										// with as_Fu already holding the friction at its far end.
+										ExpansionInputData.DEndExpansion[End, ii] = ExpansionInputData.DEndExpansion[End, ii] + ((I[k, ii] - as_Fu[End]) * L[k] + 0.5 * Math.Pow(L[k], 2) * A[k, ii]) / as_EA[k];
 									}
 								}
 							}
@@ -201,7 +203,7 @@ namespace PET.EngineeringModels.Models
 									{
 										L1[End] = L1[End] + L[k];
 										as_Fu[End] = as_Fu[End] + L[k] * A[k, ii];
-										ExpansionInputData.DEndExpansion[End, ii] = ExpansionInputData.DEndExpansion[End, ii] + 0.5 * Math.Pow(L[k], 2) * A[k, ii] / as_EA[k];
+										ExpansionInputData.DEndExpansion[End, ii] = ExpansionInputData.DEndExpansion[End, ii] + ((I[k, ii] - as_Fu[End]) * L[k] + 0.5 * Math.Pow(L[k], 2) * A[k, ii]) / as_EA[k];
 									}
 								}
 							}

@@ -108,6 +108,23 @@ namespace PET.Tests.Models
         }
 
         [Fact]
+        public void EndExpansionIsTheSameWhereverThePipeIsSectioned()
+        {
+            double EndExpansionWithSectionsEndingAt(double kp)
+            {
+                Data.StoredData.Profile[0].KPEnd = Data.StoredData.Profile[1].KpStart = kp;
+                Data.StoredData.Profile[1].ThicknessNom = 15.9;
+                Data.StoredData.Profile[1].LayTension = 100;
+                ExpansionModel.CleanResults();
+                Assert.Equal("", new ExpansionModel().Calculate(0, ref _error, ref _warning));
+                return ExpansionInputData.DEndExpansion[1, 1];
+            }
+
+            // The anchor lies inside the first section at KP 10, and beyond it at KP 0.1.
+            Assert.Equal(EndExpansionWithSectionsEndingAt(10), EndExpansionWithSectionsEndingAt(0.1), 9);
+        }
+
+        [Fact]
         public void UpheavalBucklingReportsTheOperatingTemperature()
         {
             UpheavalBucklingModel.UpHeavalBuckling_ReadInput(ref _error);
