@@ -36,6 +36,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range Cells => new Range(this, 1, 1, 1048576, 16384);
 
+        /// <summary>A defined name (this sheet's, then the workbook's) or an address on this sheet.</summary>
+        public dynamic Evaluate(object Name)
+        {
+            return Resolve(Convert.ToString(Name));
+        }
+
         public void Activate()
         {
             var previous = Parent.ActiveSheet;

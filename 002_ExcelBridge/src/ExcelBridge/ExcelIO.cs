@@ -66,6 +66,7 @@ namespace ExcelBridge
 
             ExcelApplicationInstance = null;
             Workbook = null;
+            HasControl = false;
             if (Current == this)
                 Current = null;
             _parsersByName.Clear();
@@ -106,8 +107,7 @@ namespace ExcelBridge
         {
             Workbook = book;
             ExcelApplicationInstance = book.Application;
-            // This path disposes on BeforeClose even when a subscriber sets cancel, unlike the
-            // handler in LinkToWorkbook.
+            // As in LinkToWorkbook, a BeforeClose subscriber that sets cancel keeps the connection.
             Workbook.BeforeClose += _onWorkBookBeforeClose;
             Workbook.SheetChange += _onSheetChange;
             HasControl = true;
@@ -119,7 +119,8 @@ namespace ExcelBridge
         {
             BeforeClose?.Invoke(ref cancel);
 
-            Dispose();
+            if (!cancel)
+                Dispose();
         }
 
         ///<params>Takes a file path to an excel document.</params>
@@ -283,15 +284,14 @@ namespace ExcelBridge
         public T[] ReadNamedArray1D<T>(string name, string sheetName = null)
         {
             _resolveName(ref name, ref sheetName);
-            // Unlike the single-cell read, the lambdas here call parser3 directly, so a missing
-            // parser produces a NullReferenceException rather than a fallback.
+            // As in the single-cell read, a missing parser leaves the values as they are.
             var parser3 = _parsersByName.TryGetValue(name, out var parser1) ? parser1
                 :  _parsersByType.TryGetValue(typeof(T[]), out var parser) ? parser : null;
                 
             var nameExtract = GetNamedRange(name, sheetName);
 
             var outData = _ParserUtils.ArrOrNull(_ParserUtils
-                .ParseToObj1D(_ParserUtils.ParseNType((object)nameExtract.Value2, x => parser3(x), x => parser3(x), (g, i) => _ParserUtils.GetFirstSubsequentNonNull1D(g, i, parser3)(g)) as Array), x => GetParser<T>(name)(x)) as T[];
+                .ParseToObj1D(_ParserUtils.ParseNType((object)nameExtract.Value2, x => parser3?.Invoke(x) ?? x, x => parser3?.Invoke(x) ?? x, (g, i) => _ParserUtils.GetFirstSubsequentNonNull1D(g, i, parser3)(g)) as Array), x => GetParser<T>(name)(x)) as T[];
             return outData ?? throw new ArgumentException($"Array parser was unable to extract a 1-d array from the named range {name}");
         }
 
@@ -513,13 +513,16 @@ namespace ExcelBridge
                       .Names.Item(name)?.RefersToRange.Cells.Address;
 
             // A temporary sheet-level name "deleteRange" is created and removed again below. An
-            // existing name with that spelling on the sheet is overwritten and then deleted.
+            // existing name with that spelling on the sheet is overwritten and then deleted. The
+            // address names its sheet and the name is evaluated on that sheet, so a sheet that is
+            // not the active one is cleared too.
             Workbook.Sheets.Cast<Excel.Worksheet>()
                 .First(sheet => sheet.Name == sheetName).Names
-                .Add("deleteRange", RefersToLocal: $"={clearRange}");
+                .Add("deleteRange", RefersToLocal: $"='{sheetName}'!{clearRange}");
 
 
-            var clearDelay = ExcelApplicationInstance.Evaluate($"deleteRange");
+            var clearDelay = Workbook.Sheets.Cast<Excel.Worksheet>()
+                .First(sheet => sheet.Name == sheetName).Evaluate("deleteRange");
             // The same contents are cleared a second time through the name's RefersToRange, so
             // both paths end with the range empty.
             clearDelay.ClearContents();

@@ -50,6 +50,7 @@ namespace PET.Tests.ExcelBridge
         public void NamedCellsAndArraysAreReadThroughTheirParsers()
         {
             Connect();
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, _io.ReadNamedArray1D<double>("Lengths"));
             _io.AddParser("Length", Parsers.ParseLengthTomm);
             _io.AddParser(typeof(double[]), values => values);
             _io.AddParser(typeof(double), value => Convert.ToDouble(value) * 10);
@@ -152,16 +153,38 @@ namespace PET.Tests.ExcelBridge
         }
 
         [Fact]
-        public void ClosingTheWorkbookDisconnects()
+        public void ClearingANamedRangeWorksOnASheetThatIsNotActive()
         {
             Connect();
-            bool askedBeforeClose = false;
-            _io.BeforeClose += (ref bool cancel) => askedBeforeClose = true;
+            _sheet.Names.Add("Block", "=$B$8:$C$8");
+            _sheet.Range["B8:C8"].Value2 = new object[,] { { 1.0, 2.0 } };
+            var other = _book.Sheets.Add();
+            other.Range["B8"].Value2 = 5.0;
 
+            _io.ClearRangeContents("Data!Block");
+
+            Assert.Null(_sheet.Range["B8"].Value2);
+            Assert.Null(_sheet.Range["C8"].Value2);
+            Assert.Equal(5.0, other.Range["B8"].Value2);
+        }
+
+        [Fact]
+        public void ClosingTheWorkbookDisconnectsUnlessASubscriberCancels()
+        {
+            Connect();
+            bool askedBeforeClose = false, keepOpen = true;
+            _io.BeforeClose += (ref bool cancel) => { askedBeforeClose = true; cancel = keepOpen; };
+
+            _book.Close();
+            Assert.Same(_book, _io.Workbook);
+            Assert.True(_io.HasControl);
+
+            keepOpen = false;
             _book.Close();
 
             Assert.True(askedBeforeClose);
             Assert.Null(_io.Workbook);
+            Assert.False(_io.HasControl);
             Assert.Empty(_excel.Workbooks);
         }
     }
