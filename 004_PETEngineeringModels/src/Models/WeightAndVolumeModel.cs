@@ -85,18 +85,20 @@ namespace PET.EngineeringModels.Models
                 WeightAndVolume_ReadInput();
                 CommonFunctions.WeightAndVolume_CheckInput(ref errorMessage, ref warningMessage);
                 // A validation error ends the run with an empty return value; the message is
-                // handed back only through errorMessage, and the profile index is left on the
-                // failing section.
+                // handed back only through errorMessage, and the profile index goes back to the
+                // section on screen.
                 if (!errorMessage.Equals(""))
                 {
+                    Data.ProfileIndex = originalIndex;
                     return "";
                 }
 
-                // A calculation failure returns at once as well, leaving the profile index on the
-                // failing section and the totals only partly built.
+                // A calculation failure returns at once as well, with the profile index back on
+                // the section on screen and the totals only partly built.
                 errorMessage = WeightAndVolume_Calculate(true);
                 if (!errorMessage.Equals(""))
                 {
+                    Data.ProfileIndex = originalIndex;
                     return errorMessage;
                 }
             }

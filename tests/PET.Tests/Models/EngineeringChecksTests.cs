@@ -68,6 +68,11 @@ namespace PET.Tests.Models
             Assert.Equal("", _error);
             Assert.Equal(120.8, result[0], 1);
             Assert.Equal(0, Data.ProfileIndex);
+
+            Data.StoredData.Profile[1].SteelMassDensity = -1;
+            new WeightAndVolumeModel().Calculate("Mass [kg/m]", "N/m", ref result, ref resultTotal, ref _error, ref _warning);
+            Assert.Contains("Steel density < 0.", _error);
+            Assert.Equal(0, Data.ProfileIndex);
         }
 
         [Fact]

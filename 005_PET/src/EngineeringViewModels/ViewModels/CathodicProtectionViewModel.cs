@@ -1100,8 +1100,9 @@ namespace PET.EngineeringViewModels.ViewModels
             }
             catch (Exception)
             {
-                // Any exception in the loop or the model leaves Data.ProfileIndex at whatever
-                // section it had reached, because the restore above is skipped.
+                // The restore above is skipped when the loop or the model throws, so the section
+                // on screen is restored here.
+                Data.ProfileIndex = currentProfileIndex;
                 MessageBox.Show("Error in CathProt calculations. Check input.");
             }
 
