@@ -59,10 +59,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A defined name (active sheet's, then the workbook's) or an address on the active sheet.</summary>
         public dynamic Evaluate(object Name)
         {
-            string text = Convert.ToString(Name);
-            Worksheet sheet = ActiveWorkbook?.ActiveSheet;
-            var name = sheet?.Names.Find(text) ?? ActiveWorkbook?.Names.Find(text);
-            return name != null ? name.RefersToRange : sheet?.Range[text];
+            return ActiveWorkbook?.ActiveSheet?.Evaluate(Name);
         }
     }
 

@@ -86,12 +86,7 @@ namespace ExcelBridge
         {
             // Dispose runs only when no BeforeClose subscriber set cancel, so a cancelled close
             // leaves the connection intact.
-            book.BeforeClose += (ref bool cancel) =>
-            {
-                BeforeClose?.Invoke(ref cancel);
-                if (!cancel)
-                    Dispose();
-            };
+            book.BeforeClose += _onWorkBookBeforeClose;
             book.SheetChange += _onSheetChange;
             Workbook = book;
             ExcelApplicationInstance = book.Application;
@@ -107,7 +102,8 @@ namespace ExcelBridge
         {
             Workbook = book;
             ExcelApplicationInstance = book.Application;
-            // As in LinkToWorkbook, a BeforeClose subscriber that sets cancel keeps the connection.
+            // The same BeforeClose handler as in LinkToWorkbook, so a cancelled close keeps the
+            // connection here too.
             Workbook.BeforeClose += _onWorkBookBeforeClose;
             Workbook.SheetChange += _onSheetChange;
             HasControl = true;
